@@ -1,0 +1,15 @@
+using DG.Tweening;
+using Pathfinding;
+using Sirenix.OdinInspector;
+using UnityEngine;
+
+/// <summary>
+/// Only the first two members say how recapture works; the others are used by name alone.
+/// </summary>
+public enum TG_BuidingBehaviorType
+{
+    ENEMY_CAN_RECAPTURE,
+    ENEMY_CANNOT_RECAPTURE,
+    Type_C,
+    Type_D
+}

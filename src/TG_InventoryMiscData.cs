@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+using TG;
+using UnityEngine.Serialization;
+
+/// <summary>
+/// Serializable so Unity can store the sort order and ID.
+/// </summary>
+[System.Serializable]
+public class TG_InventoryMiscData
+{
+    public int sortOrder;
+    public string uniqueID;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "IsLeaderChanged", menuName = "BehaviorTree/Unit/Condition/IsLeaderChanged")]
+public class TG_SO_IsLeaderChanged : TG_SO_Condition
+{
+    [SerializeField]
+    private bool m_Value = true;
+
+    public override bool IsConditionMeet(TG_StateController controller)
+    {
+        TG_Unit unitController = (TG_Unit)controller;
+        // The target is cast to TG_Unit, which throws when the target is a building or waypoint.
+        // The check is true when the target differs from the leader, compared against m_Value.
+        return (bool)((TG_Unit)unitController.GetCurrentTarget() != unitController.GetLeader()) == m_Value;
+    }
+}
