@@ -1,4 +1,3 @@
-using MyTools;
 using DG.Tweening;
 using Sirenix.OdinInspector;
 using System.Collections;

@@ -1,4 +1,3 @@
-using SpaceShooterTemplate;
 using UnityEngine;
 
 /// <summary>

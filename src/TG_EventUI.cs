@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using static TG_SO_TraitTagTable;
 
 /// <summary>
 /// Event screen. StartEvent fills title, story, portrait and buttons from a TG_Event, builds each
@@ -203,7 +202,7 @@ public class TG_EventUI : MonoBehaviour
 
         if(currentEvent.eventPortrait != null)
         {
-            if(currentEvent.eventPortrait.portraitType == CharacterPortraitManager.PortraitType.staticPortrait)
+            if(currentEvent.eventPortrait.portraitType == TG_Event.PortraitType.STATIC)
             {
                 m_CharacterPortrait.gameObject.SetActive(true);
                 m_CharacterPortraitAnim.gameObject.SetActive(false);

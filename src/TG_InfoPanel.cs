@@ -1,11 +1,4 @@
 using System.Collections.Generic;
-using DefaultNamespace.Game._Scripts.Data;
-using DefaultNamespace.Game._Scripts.Utility;
-using DefaultNamespace.Game._Scripts.Views.HUD;
-using DefaultNamespace.Game.Script.Data;
-using DefaultNamespace.MyTools;
-using TG;
-using TG.AbilitySystem;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -176,7 +169,7 @@ public class TG_InfoPanel : MonoBehaviour
     public void ShowBaseSquadInfo(TG_SO_SquadData squadData, TG_UnitModelViewer modelViewer,
         TG_SquadInventoryButton selectedInventoryButton,
         bool showUpgradeChoices,
-        bool isCenter,
+        bool isCenter = true,
         System.Action commandButtonAction = null)
     {
         // Kept so HideAllInfoPanel can notify this button when the panel closes.
@@ -326,7 +319,7 @@ public class TG_InfoPanel : MonoBehaviour
     /// <summary>
     /// Same flow as the squad version, but with no model viewer and no selected button kept.
     /// </summary>
-    public void ShowBaseSpellInfo(TG_SO_SpellData spellData, bool showUpgradeChoices, bool isCenter,
+    public void ShowBaseSpellInfo(TG_SO_SpellData spellData, bool showUpgradeChoices, bool isCenter = true,
         System.Action commandButtonAction = null)
     {
         ShowInfoPanel();
@@ -453,7 +446,7 @@ public class TG_InfoPanel : MonoBehaviour
     /// <summary>
     /// Same flow as the spell version, for utility cards.
     /// </summary>
-    public void ShowBaseUtilityInfo(TG_SO_UtilityCardData utilityCardData, bool showUpgradeChoices, bool isCenter,
+    public void ShowBaseUtilityInfo(TG_SO_UtilityCardData utilityCardData, bool showUpgradeChoices, bool isCenter = true,
         System.Action commandButtonAction = null)
     {
         ShowInfoPanel();

@@ -1,11 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DefaultNamespace.Game._Scripts.Data;
-using DefaultNamespace.Game._Scripts.Utility;
-using DefaultNamespace.Game._Scripts.Views.HUD;
-using DefaultNamespace.Game.Script.Data;
-using DefaultNamespace.MyTools;
-using TG.AbilitySystem;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Serialization;

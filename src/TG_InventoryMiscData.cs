@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using TG;
 using UnityEngine.Serialization;
 
 /// <summary>

@@ -251,7 +251,7 @@ public class TG_PlayerInventoryUI : TG_InventoryBaseUI
     }
 
     /// <summary>
-    /// Overload that takes the type directly instead of reading the toggles. NONE stands for all
+    /// Overload that takes the type directly instead of reading the toggles. ALL stands for all
     /// types.
     /// </summary>
     public void ShowDeckBasedOnCardTypeFilter(TG_CardType m_CardType)
@@ -271,7 +271,7 @@ public class TG_PlayerInventoryUI : TG_InventoryBaseUI
             return;
         }
 
-        if (m_CardType == TG_CardType.NONE)
+        if (m_CardType == TG_CardType.ALL)
         {
             foreach (var card in MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.SquadSaveData)
             {

@@ -108,7 +108,7 @@ public class TG_RelicInventoryButton : TG_ItemInventoryButton
     public override void UpdateButtonWithAssignedData()
     {
         // This needs AssignedRelicData set through Init first, or it throws.
-        CardComponents.CardIcon.sprite = m_AssignedRelicData.RelicIcon;
+        ((UnityEngine.UI.Image)CardComponents.CardIcon).sprite = m_AssignedRelicData.RelicIcon;
         ItemInventoryUI.buyPriceText.text = m_AssignedRelicData.RelicShopCost.ToString();
         // The GameObject is renamed to the localized relic name, so hierarchy names change with
         // language.

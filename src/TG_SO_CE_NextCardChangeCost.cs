@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using static TG_CardTargetSelection;
 
 /// <summary>
 /// Stores a next-card usage cost modifier for m_CardType on the player manager, then mirrors the

@@ -1,11 +1,9 @@
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
-using TowerGame.Data;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityModule.Utilities.Collection;
 
 /// <summary>
 /// Shop screen. Buttons are pooled in per-type lists and reused across visits. A button's list

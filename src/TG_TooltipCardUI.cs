@@ -50,7 +50,7 @@ public class TG_TooltipCardUI : TG_TooltipUI
 
         // The card is activated before Init and PlayCardAnimation, because Unity does not run
         // coroutines or Animators on an inactive GameObject.
-        SquadPreviewCard.Init(squadData, assignedEvent: null, modelViewer: modelViewer, isPreview: true);
+        SquadPreviewCard.Init(squadData, inventoryMiscData: null, modelViewer: modelViewer, isPreview: true);
         SquadPreviewCard.UpdateButtonWithAssignedData();
         SquadPreviewCard.PlayCardAnimation();
     }
@@ -62,8 +62,8 @@ public class TG_TooltipCardUI : TG_TooltipUI
         UtilityPreviewCard.gameObject.SetActive(false);
         RelicPreviewCard.gameObject.SetActive(false);
 
-        // A null assignedEvent leaves the preview card with no action to raise.
-        SpellPreviewCard.Init(spellData, assignedEvent: null);
+        // A null inventoryMiscData leaves the preview card without inventory data.
+        SpellPreviewCard.Init(spellData, inventoryMiscData: null);
         SpellPreviewCard.UpdateButtonWithAssignedData();
     }
 
@@ -74,7 +74,7 @@ public class TG_TooltipCardUI : TG_TooltipUI
         UtilityPreviewCard.gameObject.SetActive(true);
         RelicPreviewCard.gameObject.SetActive(false);
 
-        UtilityPreviewCard.Init(utilityCardData, assignedEvent: null);
+        UtilityPreviewCard.Init(utilityCardData, inventoryMiscData: null);
         UtilityPreviewCard.UpdateButtonWithAssignedData();
     }
 
@@ -85,7 +85,7 @@ public class TG_TooltipCardUI : TG_TooltipUI
         UtilityPreviewCard.gameObject.SetActive(false);
         RelicPreviewCard.gameObject.SetActive(true);
 
-        RelicPreviewCard.Init(relicData, assignedEvent: null);
+        RelicPreviewCard.Init(relicData, invMiscData: null);
         RelicPreviewCard.UpdateButtonWithAssignedData();
     }
 

@@ -54,7 +54,7 @@ public class TG_UtilityInventoryButton : TG_ItemInventoryButton
     /// </summary>
     public override void UpdateButtonWithAssignedData()
     {
-        CardComponents.CardIcon.sprite = m_AssignedUtilityData.CardIcon;
+        ((Image)CardComponents.CardIcon).sprite = m_AssignedUtilityData.CardIcon;
         UpdateButtonNameAndDesc();
 
         CardComponents.CostText.text = m_AssignedUtilityData.UsageCost.ToString();

@@ -8,13 +8,14 @@ namespace Rensarex.FFT.LevelEditor
 	public class TG_ModelViewer : MonoBehaviour
 	{
 		[SerializeField]
-		private Transform m_ModelContainer;
+		protected Transform m_ModelContainer;
 
 		private GameObject m_PropObject;
 
 		//Renderer
 		[SerializeField]
 		private Camera m_Camera;
+		public Camera Camera => m_Camera;
 
 		[Header("RenderTexture Settings")]
 		[SerializeField] private int m_Width = 100;
