@@ -167,7 +167,7 @@ public class TG_AudioManager : MyTools_GenericSingleton<TG_AudioManager>
     #endregion
 
     #region Play Sfx
-    public void PlaySfx(AudioClip audioClip, bool playOneShot)
+    public void PlaySfx(AudioClip audioClip, bool playOneShot = true)
     {
         if (audioClip)
         {

@@ -11,5 +11,7 @@ public enum TG_BuidingBehaviorType
     ENEMY_CAN_RECAPTURE,
     ENEMY_CANNOT_RECAPTURE,
     Type_C,
-    Type_D
+    Type_D,
+    // The name the unit scan uses for the recapture mode; an alias, so no stored value moves.
+    DEFAULT = ENEMY_CAN_RECAPTURE
 }

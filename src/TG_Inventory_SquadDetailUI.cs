@@ -113,7 +113,7 @@ public class TG_Inventory_SquadDetailUI : MonoBehaviour
 			TG_MinMax prevDamage = new TG_MinMax(prevSquadData.GetTotalDamage().minValue / prevSquadData.GetMemberCount(), prevSquadData.GetTotalDamage().maxValue / prevSquadData.GetMemberCount());
 			// The damage range is compared by its rounded midpoint, so 8-12 and 10-10 count as
 			// equal.
-			AdjustStatsTextColor(attackText, Mathf.Round(
+			AdjustStatsTextColor(this.attackText, Mathf.Round(
 				(newDamage.GetMidValue())), Mathf.Round(prevDamage.GetMidValue()));
 
 			// Attack Speed

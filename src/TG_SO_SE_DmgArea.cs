@@ -32,7 +32,7 @@ public class TG_SO_SE_DmgArea : TG_SO_SpellEffect
                 if (Vector3.Distance(unit.GetPosition(), spawnPoint) <= Radius)
                 {
                     // implement damage per unit
-                    unit.TakeDamage(m_Damage, TG_Allegiance.PLAYER, isTrueDamage: false, armorPenetration: m_IgnoreArmor);
+                    unit.TakeDamage(m_Damage, TG_Allegiance.PLAYER, isCritical: false, ignoreArmor: m_IgnoreArmor);
                 }
             }
         }
@@ -49,7 +49,7 @@ public class TG_SO_SE_DmgArea : TG_SO_SpellEffect
                 if (Vector3.Distance(unit.GetPosition(), spawnPoint) < Radius)
                 {
                     // implement damage per building
-                    unit.TakeDamage(m_Damage, TG_Allegiance.PLAYER, isTrueDamage: false, armorPenetration: m_IgnoreArmor);
+                    unit.TakeDamage(m_Damage, TG_Allegiance.PLAYER, isCritical: false, ignoreArmor: m_IgnoreArmor);
                 }
             }
         }

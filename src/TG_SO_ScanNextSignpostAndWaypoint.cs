@@ -28,13 +28,13 @@ public class TG_SO_ScanNextSignpostAndWaypoint : TG_SO_StateAction
             {
                 unitController.CurrentWaypointGroup = tempSignpost.waypointController.currentWaypointGroup;
                 unitController.CurrentWaypointGroupIndex = 0;
-                unitController.NextSignpost = unitController.CurrentWaypointGroup.endPoint;
+                unitController.NextSignpost = (TG_Signpost)unitController.CurrentWaypointGroup.endPoint;
             }
             else if(unitController.CompareTag("EnemyUnit"))
             {
                 unitController.CurrentWaypointGroup = tempSignpost.waypointController.GetRandomEnemyWaypointGroup();
                 unitController.CurrentWaypointGroupIndex = unitController.CurrentWaypointGroup.waypointList.Count - 1;
-                unitController.NextSignpost = unitController.CurrentWaypointGroup.startPoint;
+                unitController.NextSignpost = (TG_Signpost)unitController.CurrentWaypointGroup.startPoint;
             }
         }
         else
@@ -51,13 +51,13 @@ public class TG_SO_ScanNextSignpostAndWaypoint : TG_SO_StateAction
                 {
                     unitController.CurrentWaypointGroup = newSignpostPosition.waypointController.currentWaypointGroup;
                     unitController.CurrentWaypointGroupIndex = 0;
-                    unitController.NextSignpost = unitController.CurrentWaypointGroup.endPoint;
+                    unitController.NextSignpost = (TG_Signpost)unitController.CurrentWaypointGroup.endPoint;
                 }
                 else if (unitController.CompareTag("EnemyUnit"))
                 {
                     unitController.CurrentWaypointGroup = newSignpostPosition.waypointController.GetRandomEnemyWaypointGroup();
                     unitController.CurrentWaypointGroupIndex = unitController.CurrentWaypointGroup.waypointList.Count - 1;
-                    unitController.NextSignpost = unitController.CurrentWaypointGroup.startPoint;
+                    unitController.NextSignpost = (TG_Signpost)unitController.CurrentWaypointGroup.startPoint;
                 }
             }
         }
@@ -73,7 +73,7 @@ public class TG_SO_ScanNextSignpostAndWaypoint : TG_SO_StateAction
                 {
                     unitController.CurrentWaypointGroup = unitController.LastSignpost.waypointController.currentWaypointGroup;
                     unitController.CurrentWaypointGroupIndex = 0;
-                    unitController.NextSignpost = unitController.CurrentWaypointGroup.endPoint;
+                    unitController.NextSignpost = (TG_Signpost)unitController.CurrentWaypointGroup.endPoint;
                 }
             }
         }

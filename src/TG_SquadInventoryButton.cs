@@ -1,5 +1,6 @@
 using Sirenix.OdinInspector;
 using System;
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,7 +23,7 @@ public class TG_SquadInventoryButton : TG_ItemInventoryButton
     private int m_RenderTextureDepth = 16;
 
     private RenderTexture m_RenderTexture;
-    private bool m_IsPreview;
+    private bool m_InitViewer;
 
     /// <summary>
     /// The owning UI hands the viewer back by deactivating it and setting this to null.
@@ -51,24 +52,68 @@ public class TG_SquadInventoryButton : TG_ItemInventoryButton
     }
 
     /// <summary>
-    /// A preview card (shop, drafting, tooltips, upgrade choices) keeps its unit moving; an inventory
-    /// card shows a still unit that moves only while hovered, like a squad card in hand.
+    /// initViewer is false when the viewer is borrowed from another card that already shows this
+    /// squad, as the info panel's large preview borrows the one of the clicked card.
     /// </summary>
-    public void Init(TG_SO_SquadData squadData, TG_InventoryMiscData inventoryMiscData, TG_UnitModelViewer modelViewer, bool isPreview = false)
+    public void Init(TG_SO_SquadData squadData, TG_InventoryMiscData inventoryMiscData, TG_UnitModelViewer modelViewer, bool initViewer = true)
     {
         AssignedSquadData = squadData;
         AssignedMiscData = inventoryMiscData;
         UnitModelViewer = modelViewer;
-        m_IsPreview = isPreview;
+        m_InitViewer = initViewer;
     }
 
     /// <summary>
-    /// Init must come first. The viewer may have been used by another card before, so it is dressed
-    /// and pointed at this card's texture each time.
+    /// Init must come first. The viewer is pointed at this card's texture each time, since pooled
+    /// and borrowed viewers render for one card at a time.
     /// </summary>
     public override void UpdateButtonWithAssignedData()
     {
+        if (m_UnitModelViewer && m_InitViewer)
+        {
+            // The preview shows the first squad member only, as the squad card in hand does. It
+            // stands still until hovered.
+            m_UnitModelViewer.Init(m_AssignedSquadData.SquadMembers[0].m_UnitData, true);
+        }
+        SetupPreviewArea(false);
+
+        UpdateButtonNameAndDesc();
+
+        CardComponents.CostText.text = m_AssignedSquadData.UsageCost.ToString();
+        ItemInventoryUI.buyPriceText.text = m_AssignedSquadData.ShopCost.ToString();
+
+        UpdateRarityIconImage(m_AssignedSquadData.CardTier);
+
+        ToggleLevelupFrame(m_AssignedSquadData.CardLevel > 1);
+    }
+
+    /// <summary>
+    /// Takes the viewer back after a panel borrowed it. The texture is rebuilt at the end of the
+    /// frame, once the layout has given the icon its final size.
+    /// </summary>
+    public void WaitForUIResize()
+    {
+        if (isActiveAndEnabled)
+        {
+            StartCoroutine(DoWaitForUIResize());
+        }
+    }
+
+    private IEnumerator DoWaitForUIResize()
+    {
+        yield return new WaitForEndOfFrame();
+        SetupPreviewArea(true);
+    }
+
+    private void SetupPreviewArea(bool resize)
+    {
         RawImage unitModelImageUI = (RawImage)CardComponents.CardIcon;
+
+        if (resize && m_RenderTexture != null)
+        {
+            m_RenderTexture.Release();
+            m_RenderTexture = null;
+        }
 
         if (m_RenderTexture == null)
         {
@@ -83,19 +128,8 @@ public class TG_SquadInventoryButton : TG_ItemInventoryButton
 
         if (m_UnitModelViewer)
         {
-            // The preview shows the first squad member only, as the squad card in hand does.
-            m_UnitModelViewer.Init(m_AssignedSquadData.SquadMembers[0].m_UnitData, !m_IsPreview);
             m_UnitModelViewer.Camera.targetTexture = m_RenderTexture;
         }
-
-        UpdateButtonNameAndDesc();
-
-        CardComponents.CostText.text = m_AssignedSquadData.UsageCost.ToString();
-        ItemInventoryUI.buyPriceText.text = m_AssignedSquadData.ShopCost.ToString();
-
-        UpdateRarityIconImage(m_AssignedSquadData.CardTier);
-
-        ToggleLevelupFrame(m_AssignedSquadData.CardLevel > 1);
     }
 
     public override void UpdateButtonNameAndDesc()
@@ -138,6 +172,7 @@ public class TG_SquadInventoryButton : TG_ItemInventoryButton
         // Hover events are held back while the card button is not interactable.
         if (ItemInventoryUI.cardButton.interactable)
         {
+            // The unit moves only while hovered, like a squad card in hand.
             PlayCardAnimation();
 
             if (_mouseEnterAction != null)
@@ -149,8 +184,7 @@ public class TG_SquadInventoryButton : TG_ItemInventoryButton
     {
         if (ItemInventoryUI.cardButton.interactable)
         {
-            if (!m_IsPreview)
-                PauseCardAnimation();
+            PauseCardAnimation();
 
             if (_mouseExitAction != null)
                 _mouseExitAction();

@@ -50,7 +50,7 @@ public class TG_TooltipCardUI : TG_TooltipUI
 
         // The card is activated before Init and PlayCardAnimation, because Unity does not run
         // coroutines or Animators on an inactive GameObject.
-        SquadPreviewCard.Init(squadData, inventoryMiscData: null, modelViewer: modelViewer, isPreview: true);
+        SquadPreviewCard.Init(squadData, inventoryMiscData: null, modelViewer: modelViewer, initViewer: true);
         SquadPreviewCard.UpdateButtonWithAssignedData();
         SquadPreviewCard.PlayCardAnimation();
     }

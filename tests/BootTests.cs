@@ -1,8 +1,24 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class BootTests : EngineTest
 {
+    [Fact]
+    public void BootGoesThroughTheSplashToTheMainMenu()
+    {
+        var loaded = new List<string>();
+        SceneManager.sceneLoaded += Record;
+        try { Program.Boot(); }
+        finally { SceneManager.sceneLoaded -= Record; }
+
+        Assert.Equal(new[] { TG_SceneNames.INITSCENE, TG_SceneNames.SPLASHSCENE, TG_SceneNames.MAINMENU }, loaded);
+        Assert.True(SteamManager.Initialized);
+        Assert.NotNull(MyTools_GenericSingleton<TG_ChangeScreen>.Instance);
+        void Record(Scene scene, LoadSceneMode mode) => loaded.Add(scene.name);
+    }
+
     [Fact]
     public void SingletonKeepsItsInstanceAndASecondCopyDestroysItself()
     {

@@ -15,6 +15,7 @@ public abstract class EngineTest : IDisposable
         Environment.SetEnvironmentVariable("TOWERGAME_DATA_PATH", DataPath);
         Debug.WriteToConsole = false;
         EngineLoop.Reset();
+        AssetStore.Clear();
         Debug.TakeNewLines();
     }
 

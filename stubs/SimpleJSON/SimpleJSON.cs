@@ -15,11 +15,8 @@ namespace SimpleJSON
         public virtual string Value { get { return ""; } set { } }
         public virtual int Count { get { return 0; } }
         public virtual bool IsNull { get { return false; } }
-        public bool IsObject { get { return this is JSONObject; } }
-        public bool IsArray { get { return this is JSONArray; } }
         public virtual IEnumerable<string> Keys { get { yield break; } }
         public virtual IEnumerable<JSONNode> Children { get { yield break; } }
-        public virtual bool HasKey(string key) { return false; }
 
         public virtual double AsDouble
         {
@@ -116,19 +113,10 @@ namespace SimpleJSON
             get { return index >= 0 && index < m_Items.Count ? m_Items[index].Value : new JSONMissing(); }
         }
         public override int Count { get { return m_Items.Count; } }
-        public override bool HasKey(string key) { return IndexOf(key) >= 0; }
         public override IEnumerable<string> Keys { get { return m_Items.Select(kv => kv.Key).ToList(); } }
         public override IEnumerable<JSONNode> Children { get { return m_Items.Select(kv => kv.Value).ToList(); } }
         protected override IEnumerable<KeyValuePair<string, JSONNode>> Pairs { get { return m_Items.ToList(); } }
         public void Add(string key, JSONNode value) { this[key] = value; }
-        public JSONNode Remove(string key)
-        {
-            int i = IndexOf(key);
-            if (i < 0) return null;
-            JSONNode v = m_Items[i].Value;
-            m_Items.RemoveAt(i);
-            return v;
-        }
 
         internal override void Write(StringBuilder sb)
         {
@@ -164,13 +152,6 @@ namespace SimpleJSON
             get { return m_Items.Select(n => new KeyValuePair<string, JSONNode>(null, n)).ToList(); }
         }
         public void Add(JSONNode value) { m_Items.Add(value ?? new JSONNull()); }
-        public JSONNode Remove(int index)
-        {
-            if (index < 0 || index >= m_Items.Count) return null;
-            JSONNode v = m_Items[index];
-            m_Items.RemoveAt(index);
-            return v;
-        }
 
         internal override void Write(StringBuilder sb)
         {
@@ -256,18 +237,7 @@ namespace SimpleJSON
 
             public void SkipSpace()
             {
-                while (pos < s.Length)
-                {
-                    char c = s[pos];
-                    if (char.IsWhiteSpace(c)) pos++;
-                    else if (c == '/' && pos + 1 < s.Length && s[pos + 1] == '/') { while (pos < s.Length && s[pos] != '\n') pos++; }
-                    else if (c == '/' && pos + 1 < s.Length && s[pos + 1] == '*')
-                    {
-                        int end = s.IndexOf("*/", pos + 2, StringComparison.Ordinal);
-                        pos = end < 0 ? s.Length : end + 2;
-                    }
-                    else break;
-                }
+                while (pos < s.Length && char.IsWhiteSpace(s[pos])) pos++;
             }
 
             bool Take(char c) { SkipSpace(); if (pos < s.Length && s[pos] == c) { pos++; return true; } return false; }
@@ -279,7 +249,7 @@ namespace SimpleJSON
                 char c = s[pos];
                 if (c == '{') return ReadObject();
                 if (c == '[') return ReadArray();
-                if (c == '"' || c == '\'') return new JSONString(ReadString());
+                if (c == '"') return new JSONString(ReadString());
                 if (Word("true")) return new JSONBool(true);
                 if (Word("false")) return new JSONBool(false);
                 if (Word("null")) return new JSONNull();
@@ -306,7 +276,7 @@ namespace SimpleJSON
                 {
                     if (Take('}')) return o;
                     SkipSpace();
-                    if (AtEnd || (s[pos] != '"' && s[pos] != '\'')) throw Error("key expected");
+                    if (AtEnd || s[pos] != '"') throw Error("key expected");
                     string key = ReadString();
                     if (!Take(':')) throw Error("':' expected");
                     o[key] = ReadValue();

@@ -9,12 +9,14 @@ namespace UnityEngine
         private readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 
         public Material() { }
+        public Texture mainTexture { get; set; }
         /// <summary>A copy with the same name and property values.</summary>
         public Material(Material source)
         {
             name = source.name;
             foreach (var p in source.m_Colors) m_Colors[p.Key] = p.Value;
             foreach (var p in source.m_Floats) m_Floats[p.Key] = p.Value;
+            mainTexture = source.mainTexture;
         }
 
         /// <summary>The "_Color" property; white until set, as the usual shaders declare it.</summary>
