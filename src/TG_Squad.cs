@@ -8,7 +8,7 @@ using UnityEngine;
 public class TG_Squad : MonoBehaviour
 {
     // Spacing of the ring the units spawn on around the squad's position.
-    private const float SPAWN_RING_RADIUS = 0.6f;
+    private const float SPAWN_RING_RADIUS = 1f;
 
     [Header("Unit")]
     // Carries the side: the player squad's unit is tagged PlayerUnit, the enemy's EnemyUnit.

@@ -75,6 +75,13 @@ namespace DG.Tweening
             if (t != null && t.active && t.parent == null) t.playing = false;
             return t;
         }
+        public static void Kill(this Tween t, bool complete = false)
+        {
+            if (t == null || !t.active || t.parent != null) return;
+            if (complete) t.DoComplete();
+            t.DoKill();
+        }
+        public static void Complete(this Tween t) { t?.DoComplete(); }
         public static bool IsComplete(this Tween t) => t != null && t.active && t.complete;
         public static float Duration(this Tween t, bool includeLoops = true) => includeLoops ? t.FullDuration : t.duration;
         public static CustomYieldInstruction WaitForCompletion(this Tween t) => new TweenWait(t);

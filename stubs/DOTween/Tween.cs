@@ -95,15 +95,6 @@ namespace DG.Tweening
             playing = true;
         }
 
-        // Instance members, so callers reach them without the namespace.
-        public void Kill(bool complete = false)
-        {
-            if (!active || parent != null) return;
-            if (complete) DoComplete();
-            DoKill();
-        }
-        public void Complete() => DoComplete();
-
         internal void DoComplete()
         {
             if (!active || parent != null || FullDuration == float.PositiveInfinity) return;
