@@ -59,9 +59,7 @@ namespace UnityEngine
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType) chain.Push(t);
             foreach (Type t in chain)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized
-                        && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))
-                        && IsSerializableType(f.FieldType, true))
+                    if (Cloner.IsSerialized(f) && IsSerializableType(f.FieldType, true))
                         yield return f;
         }
 
