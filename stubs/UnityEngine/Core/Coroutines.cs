@@ -107,7 +107,6 @@ namespace UnityEngine
                         co.m_Stack.Push(nested); continue;
                     case CustomYieldInstruction c when !c.keepWaiting: continue;
                     case Coroutine other when other.m_Done: continue;
-                    case AsyncOperation op when op.isDone: continue;
                     case WaitForSeconds w: co.m_ResumeAt = Time.time + w.m_Seconds; break;
                 }
                 co.m_Wait = y;
