@@ -27,9 +27,9 @@ public static class Player
             case "quit": return false;
             case "screen": return true;
             case "wait": EngineLoop.Run(F(words[1])); return true;
-            case "click": Click(Find(words[1])); break;
-            case "toggle": Click(Find(words[1])); break;
-            case "hover": PointerInput.MoveTo(ScreenPos(Find(words[1])), Find(words[1])); break;
+            case "click": Click(Find(rest(1))); break;
+            case "toggle": Click(Find(rest(1))); break;
+            case "hover": PointerInput.MoveTo(ScreenPos(Find(rest(1))), Find(rest(1))); break;
             case "type":
             {
                 GameObject go = Find(words[1]);
@@ -89,15 +89,18 @@ public static class Player
 
     public static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 
-    /// <summary>An active object by its full path, or by the end of its path when that is unique.</summary>
+    /// <summary>An active object by its full path, or by the end of its path; "PATH#N" takes the Nth of several (from 1).</summary>
     public static GameObject Find(string path)
     {
+        int hash = path.LastIndexOf('#'), nth = 1;
+        if (hash > 0 && int.TryParse(path.Substring(hash + 1), out nth)) path = path.Substring(0, hash);
+        else nth = 1;
         var all = EngineLoop.LiveObjects.Where(g => g.activeInHierarchy).ToList();
         GameObject exact = all.FirstOrDefault(g => PathOf(g.transform) == path);
         if (exact != null) return exact;
         var ends = all.Where(g => ("/" + PathOf(g.transform)).EndsWith("/" + path)).ToList();
-        if (ends.Count == 0) throw new ArgumentException("nothing on screen at " + path);
-        return ends[0];
+        if (ends.Count < nth) throw new ArgumentException("nothing on screen at " + path);
+        return ends[nth - 1];
     }
 
     /// <summary>The active scene, the visible UI by path and the new log lines.</summary>

@@ -94,13 +94,13 @@ public static partial class Scenes
     }
 
     /// <summary>A commander card: a toggle of the selection group, and the button that the arrows click,
-    /// hooked in the prefab to turn the toggle on.</summary>
+    /// hooked in the prefab (a persistent call, so copies keep it) to turn the toggle on.</summary>
     static GameObject CommanderButtonPrefab()
     {
         var card = Add<TG_CommanderButton>("Prefab_CommanderButton");
         Set(card, "m_Togggle", card.gameObject.AddComponent<Toggle>());
-        var button = card.gameObject.AddComponent<Button>();
-        button.onClick.AddListener(card.InvokeButtonFunctions);
+        var hook = card.gameObject.AddComponent<ButtonPersistentCall>();
+        hook.Wire(card.gameObject.AddComponent<Button>(), card, nameof(TG_CommanderButton.InvokeButtonFunctions));
         Set(card, "m_MainImage", Add<Image>("MainImage", card.transform));
         Set(card, "m_LockedOverlayImage", Add<Image>("LockedOverlay", card.transform));
         Set(card, "m_SelectedMarker", MmGo("SelectedMarker", card.transform));
@@ -294,7 +294,20 @@ public static partial class Scenes
 
         var ui = MainMenuUI(canvas.transform);
         var (commanders, scenarios) = CommanderSelection(canvas);
+        // Drawn over the menu and the commander screen: banner, dialog, loading screen, tooltips.
+        var banner = Add<TG_BannerTextInfoUI>("BannerTextInfoUI", canvas.transform);
+        banner.titleTextUI = Add<Text>("Title", banner.transform);
+        banner.descTextUI = Add<Text>("Desc", banner.transform);
+        banner.okButton = Add<Button>("OkButton", banner.transform);
+        banner.gameObject.SetActive(false);
+        ui.bannerTextInfoUI = banner;
         BuildConfirmationUI(canvas.transform);
+        var loading = Add<TG_LoadingScreen>("LoadingScreen", canvas.transform);
+        loading.background = Add<Image>("Background", loading.transform).gameObject;
+        loading.loadingText = MmText("LoadingText", loading.transform, "Loading...").gameObject;
+        loading.loadingTextExpo = MmText("LoadingTextExpo", loading.transform, "Loading...").gameObject;
+        loading.gameObject.SetActive(false);
+        ui.loadingScreenUI = loading;
         BuildTooltipManager(canvas);
 
         var menu = Add<TG_MainMenu>("TG_MainMenu");
@@ -319,7 +332,7 @@ public static partial class Scenes
         menu.jsonManager = json;
     }
 
-    /// <summary>The main buttons, the hidden mode picker, and the menu's windows (all hidden until opened).</summary>
+    /// <summary>The main buttons, the hidden mode picker, and the menu's windows (hidden until opened).</summary>
     static TG_MainMenuUI MainMenuUI(Transform canvas)
     {
         var ui = Add<TG_MainMenuUI>("MainMenuUI", canvas);
@@ -364,19 +377,6 @@ public static partial class Scenes
         credits.gameObject.SetActive(false);
         ui.creditUI = credits;
 
-        var banner = Add<TG_BannerTextInfoUI>("BannerTextInfoUI", t);
-        banner.titleTextUI = Add<Text>("Title", banner.transform);
-        banner.descTextUI = Add<Text>("Desc", banner.transform);
-        banner.okButton = Add<Button>("OkButton", banner.transform);
-        banner.gameObject.SetActive(false);
-        ui.bannerTextInfoUI = banner;
-
-        var loading = Add<TG_LoadingScreen>("LoadingScreen", t);
-        loading.background = Add<Image>("Background", loading.transform).gameObject;
-        loading.loadingText = MmText("LoadingText", loading.transform, "Loading...").gameObject;
-        loading.loadingTextExpo = MmText("LoadingTextExpo", loading.transform, "Loading...").gameObject;
-        loading.gameObject.SetActive(false);
-        ui.loadingScreenUI = loading;
         return ui;
     }
 
@@ -413,12 +413,13 @@ public static partial class Scenes
         Set(sel, "levelRewardsIconGroup", MmGo("LevelRewards", t).transform);
         Set(sel, "levelRewardsIconPrefab", Asset<GameObject>("Prefab_LevelUpRewardsIcon"));
 
-        // The deck button shows the chosen deck's name in its child text.
-        var deck = Add<Button>("StarterDeckButton", info.transform);
+        // The deck button shows the chosen deck's name in its child text, which AssignDeck finds only while
+        // active: it runs before the info panel reappears, so the deck controls sit outside the panel.
+        var deck = Add<Button>("StarterDeckButton", t);
         Add<Text>("DeckName", deck.transform);
         Set(sel, "starterDeckButton", deck);
-        Set(sel, "prevDeckButton", Add<Button>("PrevDeckButton", info.transform));
-        Set(sel, "nextDeckButton", Add<Button>("NextDeckButton", info.transform));
+        Set(sel, "prevDeckButton", Add<Button>("PrevDeckButton", t));
+        Set(sel, "nextDeckButton", Add<Button>("NextDeckButton", t));
         Set(sel, "starterRelicGroupTransform", MmGo("StarterRelics", info.transform).transform);
         Set(sel, "starterRelicButtonPrefab", Asset<GameObject>("Prefab_StarterRelicIcon"));
         Set(sel, "prevRelicButton", Add<Button>("PrevRelicButton", info.transform));
@@ -476,5 +477,26 @@ public static partial class Scenes
         cam.transform.localPosition = new Vector3(0f, 0f, -10f);
         viewer.Camera = cam;
         return viewer;
+    }
+}
+
+/// <summary>A designer's inspector hook on a prefab's button (Unity's persistent call): Instantiate copies the
+/// references, so each copy's button calls the method on its own copy of the target.</summary>
+public class ButtonPersistentCall : MonoBehaviour
+{
+    [SerializeField] private Button m_Button;
+    [SerializeField] private MonoBehaviour m_Target;
+    [SerializeField] private string m_Method;
+
+    public void Wire(Button button, MonoBehaviour target, string method)
+    {
+        m_Button = button;
+        m_Target = target;
+        m_Method = method;
+    }
+
+    private void Awake()
+    {
+        m_Button.onClick.AddListener((UnityEngine.Events.UnityAction)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), m_Target, m_Method));
     }
 }
