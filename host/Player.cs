@@ -54,6 +54,7 @@ public static class Player
                 PointerInput.Release();
                 break;
             }
+            case "scroll": Input.SetScroll(F(words[1])); break;
             case "key":
                 Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
                 break;
@@ -131,6 +132,8 @@ public static class Player
         if (toggle != null) parts.Add(toggle.isOn ? "[toggle on]" : "[toggle off]");
         var slider = go.GetComponent<Slider>();
         if (slider != null) parts.Add($"[slider {slider.value.ToString(CultureInfo.InvariantCulture)}]");
+        var image = go.GetComponent<Image>();
+        if (image != null && image.enabled && image.sprite != null) parts.Add("[image " + image.sprite.name + "]");
         var input = go.GetComponent<InputField>();
         if (input != null) parts.Add($"[input \"{input.text}\"]");
         if (parts.Count > 0) sb.AppendLine(PathOf(t) + " " + string.Join(" ", parts));

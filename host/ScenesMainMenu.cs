@@ -65,6 +65,12 @@ public static partial class Scenes
             Set(viewer, "m_UnitModelPrefab", Asset<GameObject>("Prefab_UnitModel"));
             return viewer.gameObject;
         });
+        AssetStore.RegisterPrefab("Prefab_SquadModelViewer", () =>
+        {
+            var viewer = Add<TG_SquadModelViewer>("Prefab_SquadModelViewer");
+            Set(viewer, "m_UnitModelPrefab", Asset<GameObject>("Prefab_UnitModel"));
+            return viewer.gameObject;
+        });
         AssetStore.RegisterPrefab("Prefab_TooltipText", () =>
         {
             var tip = Add<TG_TooltipTextUI>("Prefab_TooltipText");
@@ -153,6 +159,45 @@ public static partial class Scenes
         return pool;
     }
 
+    /// <summary>The whole-squad previews of the detail panels, below the unit previews' row.</summary>
+    public static TG_SquadModelViewerManager BuildSquadModelViewerManager()
+    {
+        var pool = Add<TG_SquadModelViewerManager>("SquadModelViewerManager");
+        Set(pool, "m_ModelViewerPrefab", Asset<GameObject>("Prefab_SquadModelViewer"));
+        Set(pool, "m_ModelsViewerHolder", pool.transform);
+        Set(pool, "m_SpawnPosY", -3000f);
+        return pool;
+    }
+
+    /// <summary>A card's detail view: the large preview card of each type, the detail panel of each type
+    /// (their stat texts are blank widgets) and the command button that discard and upgrade label.</summary>
+    public static TG_ItemDetailInfoUI BuildItemDetailInfoUI(string name, Transform parent, float pivotX = 0f)
+    {
+        var ui = Add<TG_ItemDetailInfoUI>(name, parent);
+        Transform t = ui.transform;
+        var rect = ui.GetComponent<RectTransform>();
+        rect.pivot = new Vector2(pivotX, 0.5f);
+        Set(ui, "choiceRectTransform", rect);
+        Set(ui, "m_LargeSquadPreviewButton", InventoryCard<TG_SquadInventoryButton>("SquadPreview", t, true));
+        Set(ui, "m_LargeSpellPreviewButton", InventoryCard<TG_SpellInventoryButton>("SpellPreview", t, false));
+        Set(ui, "m_LargeUtilityPreviewButton", InventoryCard<TG_UtilityInventoryButton>("UtilityPreview", t, false));
+        var squad = Add<TG_Inventory_SquadDetailUI>("SquadDetail", t);
+        squad.squadModelViewImage = Add<RawImage>("SquadModelView", squad.transform);
+        squad.squadModelViewImage.rectTransform.sizeDelta = new Vector2(400f, 300f);
+        Set(ui, "m_SquadCardDetailUI", squad);
+        Set(ui, "m_SpellCardDetailUI", Add<TG_Inventory_SpellDetailUI>("SpellDetail", t));
+        Set(ui, "m_UtilityCardDetailUI", Add<TG_Inventory_UtilityDetailUI>("UtilityDetail", t));
+        Set(ui, "m_RelicCardDetailUI", Add<TG_Inventory_RelicDetailUI>("RelicDetail", t));
+        var command = Add<Button>("CommandButton", t);
+        Set(ui, "commandButton", command);
+        Set(ui, "commandButtonText", Add<Text>("Text", command.transform));
+        // Only the upgrade choices give the full-detail button an action; it starts hidden.
+        var fullDetail = Add<Button>("FullDetailButton", t);
+        fullDetail.gameObject.SetActive(false);
+        Set(ui, "fullDetailButton", fullDetail);
+        return ui;
+    }
+
     /// <summary>The tooltip singleton under the canvas: the pooled text tooltips and the card preview.</summary>
     public static TG_TooltipManager BuildTooltipManager(Canvas canvas)
     {
@@ -219,7 +264,7 @@ public static partial class Scenes
     }
 
     /// <summary>The player inventory (hidden): tab and type-filter toggle groups, the card grid, the card
-    /// prefabs and the unit previews. Its info and upgrade panels are wired only as far as browsing needs.</summary>
+    /// prefabs and the unit previews, the card detail panel (browse and discard) and the upgrade panel.</summary>
     public static TG_PlayerInventoryUI BuildPlayerInventoryUI(Transform parent, Canvas canvas, TG_UnitModelViewerManager viewers)
     {
         var inv = Add<TG_PlayerInventoryUI>("PlayerInventoryUI", parent);
@@ -253,15 +298,34 @@ public static partial class Scenes
         slots.relicGroup = MmGo("Relics", slots.transform).transform;
         Set(inv, "slotPanel", slots);
 
+        var squadViewers = BuildSquadModelViewerManager();
         var info = Add<TG_InfoPanel>("InfoPanel", t);
         info.unitModelViewerManager = viewers;
+        info.squadModelViewerManager = squadViewers;
         info.squadButtonPrefab = inv.squadButtonPrefab;
         info.spellButtonPrefab = inv.spellButtonPrefab;
         info.utilityButtonPrefab = inv.utilityButtonPrefab;
+        Set(info, "backButton", Add<Button>("BackButton", info.transform));
+        info.baseDetailInfoUI = BuildItemDetailInfoUI("BaseDetail", info.transform);
+        info.upgradeDetailInfoUI = BuildItemDetailInfoUI("UpgradeDetail", info.transform);
+        info.upgradeDetailInfoUI.gameObject.SetActive(false);
+        var choices = MmGo("UpgradeChoices", info.transform, false);
+        Set(info, "upgradeChoiceObject", choices);
+        Set(info, "upgradeChoiceHolderTransform", choices.transform);
+        Set(info, "arrowImage", Add<Image>("Arrow", info.transform).gameObject);
         info.gameObject.SetActive(false);
         Set(inv, "infoPanel", info);
+
+        // The upgrade screen (rest): the owned card between its two choices, which slide out and to the centre.
         var upgrade = Add<TG_UpgradePanel>("UpgradePanel", t);
         upgrade.unitModelViewerManager = viewers;
+        upgrade.squadModelViewerManager = squadViewers;
+        upgrade.squadInventoryButton = InventoryCard<TG_SquadInventoryButton>("SquadCard", upgrade.transform, true);
+        upgrade.spellInventoryButton = InventoryCard<TG_SpellInventoryButton>("SpellCard", upgrade.transform, false);
+        upgrade.utilityInventoryButton = InventoryCard<TG_UtilityInventoryButton>("UtilityCard", upgrade.transform, false);
+        upgrade.leftDetailInfoUI = BuildItemDetailInfoUI("LeftChoice", upgrade.transform, 0f);
+        upgrade.rightDetailInfoUI = BuildItemDetailInfoUI("RightChoice", upgrade.transform, 1f);
+        Set(upgrade, "particleSystemGO", MmGo("UpgradeVfx", upgrade.transform, false));
         upgrade.gameObject.SetActive(false);
         Set(inv, "upgradePanel", upgrade);
 

@@ -406,6 +406,7 @@ public class TG_CommanderSelectionUI : MonoBehaviour
         else
         {
             rewardsIcon = levelRewardsIconList[spawnedLevelUpIconRewards].GetComponent<TG_LevelUpRewardsIconScript>();
+            rewardsIcon.gameObject.SetActive(true);
         }
 
         rewardsIcon._mouseEnterAction = hoverAction;

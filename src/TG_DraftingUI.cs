@@ -138,6 +138,7 @@ public class TG_DraftingUI : MonoBehaviour
         {
             MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.AddSquad(squadData, randomSeed);
 
+            MyTools_GenericSingleton<TG_WorldMap>.Instance.AssignAfterDiscardingAction(MyTools_GenericSingleton<TG_WorldMap>.Instance.FinishDrafting);
             MyTools_GenericSingleton<TG_WorldMap>.Instance.StartSquadDiscard();
         }
     }
@@ -162,6 +163,7 @@ public class TG_DraftingUI : MonoBehaviour
         {
             MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.AddSpell(spellData, randomSeed);
 
+            MyTools_GenericSingleton<TG_WorldMap>.Instance.AssignAfterDiscardingAction(MyTools_GenericSingleton<TG_WorldMap>.Instance.FinishDrafting);
             MyTools_GenericSingleton<TG_WorldMap>.Instance.StartSpellDiscard();
         }
     }
@@ -185,6 +187,7 @@ public class TG_DraftingUI : MonoBehaviour
         {
             MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.AddUtility(utilityData, randomSeed);
 
+            MyTools_GenericSingleton<TG_WorldMap>.Instance.AssignAfterDiscardingAction(MyTools_GenericSingleton<TG_WorldMap>.Instance.FinishDrafting);
             MyTools_GenericSingleton<TG_WorldMap>.Instance.StartUtilityDiscard();
         }
     }

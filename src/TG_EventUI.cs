@@ -496,7 +496,7 @@ public class TG_EventUI : MonoBehaviour
                 // node's seed. The click only plays out that pick. Within this class the seed is
                 // moved only by MoveSeed in the click handler, so every button on one screen reads
                 // the same seed state.
-                int seed = MyTools_GenericSingleton<TG_WorldMap>.Instance.currentNode.nodeData.ReturnRandomSeed(1);
+                int seed = _isEditor ? 0 : MyTools_GenericSingleton<TG_WorldMap>.Instance.currentNode.nodeData.ReturnRandomSeed(1);
                 string outcomeEventID = eventChoice.GetRandomOutcomeEventID(seed);
                 // This assigns with =, which replaces any earlier click action. The tooltip hiding
                 // further down is appended with +=. Swapping those two operators would drop the
@@ -505,7 +505,7 @@ public class TG_EventUI : MonoBehaviour
                     // Moving the seed before starting the next event means that event's choices,
                     // outcome picks and RandomShown previews are built from the moved seed and not
                     // from this screen's state.
-                    MyTools_GenericSingleton<TG_WorldMap>.Instance.currentNode.nodeData.MoveSeed();
+                    if (!_isEditor) MyTools_GenericSingleton<TG_WorldMap>.Instance.currentNode.nodeData.MoveSeed();
                     StartEventByID(outcomeEventID);
                 };
 
@@ -1372,7 +1372,7 @@ public class TG_EventUI : MonoBehaviour
             // previews are drawn from the seed state at the time the screen is built. Only
             // RandomShown and Preset resolve to data. Random and Draft tags fall through to null
             // and so get no tooltip.
-            int _tempSeed = MyTools_GenericSingleton<TG_WorldMap>.Instance.currentNode.nodeData.ReturnRandomSeed(1);
+            int _tempSeed = _isEditor ? 0 : MyTools_GenericSingleton<TG_WorldMap>.Instance.currentNode.nodeData.ReturnRandomSeed(1);
 
             string[] tag_Split = tag.Split(new[] { '_' });
 
@@ -1477,7 +1477,7 @@ public class TG_EventUI : MonoBehaviour
         {
             // Same seed read as in GetCommandCardResult. Only RandomShown and Preset relic tags
             // resolve here, and every other tag returns null.
-            int _tempSeed = MyTools_GenericSingleton<TG_WorldMap>.Instance.currentNode.nodeData.ReturnRandomSeed(1);
+            int _tempSeed = _isEditor ? 0 : MyTools_GenericSingleton<TG_WorldMap>.Instance.currentNode.nodeData.ReturnRandomSeed(1);
 
             string[] tag_Split = tag.Split(new[] { '_' });
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using SimpleJSON;
 using UnityEngine;
 
@@ -14,11 +15,15 @@ public partial class TG_JSONManager
     /// <summary>
     /// Returns one entry per language for the text under type and key, taken from the loaded dialog
     /// files (a later file wins for the same language). A text node with no type is looked up
-    /// directly under data. An unknown key gives an empty list, so the text shows empty.
+    /// directly under data. An unknown key gives an empty list, so the text shows empty. The event
+    /// editor loads events without InitScenario, so the dialog files are read here if none is loaded.
     /// </summary>
     public List<TG_TextContent.ContentText> GetAllTextContent(JSONNode key, JSONNode type)
     {
         List<TG_TextContent.ContentText> result = new List<TG_TextContent.ContentText>();
+        if (dialogJsonNodeList.Count == 0)
+            foreach (FileInfo file in new DirectoryInfo(Path.Combine(Application.streamingAssetsPath, json_DialogPath)).GetFiles("*.json"))
+                dialogJsonNodeList.Add(JSON.Parse(File.ReadAllText(file.FullName)));
         string keyString = key;
         string typeString = type;
         if (string.IsNullOrEmpty(keyString)) return result;

@@ -129,15 +129,14 @@ public class TG_SettingsUI : MonoBehaviour
             _SwitchLanguage(-1);
         });
 
-        // Finds the index of the stored language by comparing its translated name with _LangName.
-        // If nothing matches, languageIndex keeps its previous value, 0 on first run.
+        // Finds the index of the stored language by its _LangName.
         availableLanguageList = TG_Languages.availableLanguages;
 
         string currentLanguage = TG_Localizer.GetTranslation($"languages/{SO_Settings.m_CurrentLanguage._LangName}", SO_Settings.m_CurrentLanguage._LangName);
 
         for (int l = 0; l < availableLanguageList.Count; l++)
         {
-            if (currentLanguage == availableLanguageList[l]._LangName)
+            if (SO_Settings.m_CurrentLanguage._LangName == availableLanguageList[l]._LangName)
             {
                 languageIndex = l;
                 break;
@@ -176,7 +175,7 @@ public class TG_SettingsUI : MonoBehaviour
 
         for (int l = 0; l < availableLanguageList.Count; l++)
         {
-            if (currentLanguage == availableLanguageList[l]._LangName)
+            if (SO_Settings.m_CurrentLanguage._LangName == availableLanguageList[l]._LangName)
             {
                 languageIndex = l;
                 break;

@@ -1351,7 +1351,8 @@ public class TG_WorldMap : MyTools_GenericSingleton<TG_WorldMap>
 
     public void StartSquadDiscard()
     {
-        worldMapUI.playerInventoryUI.ShowInventoryUI();
+        InitInventory();
+        worldMapUI.playerInventoryUI.StartDiscarding(TG_PlayerInventoryUI.State.DECK);
 
         // Moves the inventory in front of the drafting UI in sibling order, so discarding works
         // while a draft is showing.
@@ -1364,13 +1365,15 @@ public class TG_WorldMap : MyTools_GenericSingleton<TG_WorldMap>
 
     public void StartSpellDiscard()
     {
-        worldMapUI.playerInventoryUI.ShowInventoryUI();
+        InitInventory();
+        worldMapUI.playerInventoryUI.StartDiscarding(TG_PlayerInventoryUI.State.DECK);
         worldMapUI.inventoryButton.gameObject.SetActive(false);
     }
 
     public void StartUtilityDiscard()
     {
-        worldMapUI.playerInventoryUI.ShowInventoryUI();
+        InitInventory();
+        worldMapUI.playerInventoryUI.StartDiscarding(TG_PlayerInventoryUI.State.DECK);
         worldMapUI.inventoryButton.gameObject.SetActive(false);
     }
 

@@ -1,0 +1,43 @@
+// Jobs 35 and 36: the event editor from the main menu, and the expo end screen.
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class EventEditorTests : EngineTest
+{
+    [Fact]
+    public void EditorPreviewsAStoryEventWithItsTitleChoicesAndLanguage()
+    {
+        Program.Boot();
+        foreach (string line in new[] { "click EventEditorButton", "wait 2", "click EventsButton", "wait 1",
+                     "click Buttons/Prefab_EventEditorButton(Clone)#1", "click Buttons/Prefab_EventEditorButton(Clone)#3" })
+            Player.Execute(line);
+
+        var editor = Object.FindObjectOfType<TG_EventEditor>();
+        Assert.Equal(TG_EventEditor.State.DETAIL_EVENT, editor.currState);
+        Assert.Equal("event_story_ruins", editor.eventPreviewUI.currentPassageName);
+        Assert.Equal("The Ruined Keep", editor.eventPreviewUI.titleText.text);
+        Assert.Equal(2, editor.eventPreviewUI.choiceButtonList.Count);
+
+        // English -> Chinese -> German: the open passage is shown again in the new language.
+        Player.Execute("click NextLanguageButton");
+        Player.Execute("click NextLanguageButton");
+        Assert.Equal("DEUTSCH", editor.languageText.text);
+        Assert.Equal("Die verfallene Burg", editor.eventPreviewUI.titleText.text);
+    }
+
+    [Fact]
+    public void ExpoScreenAppendsEachSentAddressAndSkipsAnEmptyOne()
+    {
+        Scenes.RegisterAll();
+        SceneManager.LoadNow(TG_SceneNames.ENDEXPOSCENE);
+        EngineLoop.Run(1f);
+        foreach (string line in new[] { "click SubmitButton", "type EmailInput a@example.com", "click SubmitButton",
+                     "type EmailInput b@example.com", "click SubmitButton" })
+            Player.Execute(line);
+
+        string file = Path.Combine(Application.persistentDataPath, "Email", "email.txt");
+        Assert.Equal(new[] { "a@example.com", "b@example.com" }, File.ReadAllLines(file));
+    }
+}
