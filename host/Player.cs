@@ -41,7 +41,8 @@ public static class Player
             case "slide": Find(words[1]).GetComponent<Slider>().value = F(words[2]); break;
             case "drag":
             {
-                GameObject go = Find(words[1]);
+                // The path may hold spaces (a card named after its data); the last two words are X Y.
+                GameObject go = Find(string.Join(" ", words.Skip(1).Take(words.Length - 3)));
                 PointerInput.MoveTo(ScreenPos(go), go);
                 PointerInput.Press();
                 EngineLoop.Frame();
@@ -74,6 +75,8 @@ public static class Player
     {
         PointerInput.MoveTo(ScreenPos(go), go);
         PointerInput.Press();
+        // A click spans frames, as a hand's does: scripts see the button go down before the click fires.
+        EngineLoop.Frame();
         PointerInput.Release();
     }
 

@@ -159,7 +159,7 @@ public class TG_SettingsUI : MonoBehaviour
         // here.
         string quality = SO_Settings.m_QualityList[SO_Settings.m_CurrentQualityIndex];
 
-        m_GraphicQualitySC.m_ValueText.text = quality.ToUpper();
+        m_GraphicQualitySC.m_ValueText.text = GetQualityNameTranslation(quality).ToUpper();
 
         string resolution = SO_Settings.m_ResolutionList[SO_Settings.m_CurrentResolutionIndex];
 
@@ -167,7 +167,7 @@ public class TG_SettingsUI : MonoBehaviour
 
         string fullscreen = SO_Settings.m_FullscreenList[SO_Settings.m_CurrentFullscreenIndex];
 
-        m_FullscreenSC.m_ValueText.text = fullscreen.ToUpper();
+        m_FullscreenSC.m_ValueText.text = TG_Localizer.GetTranslation($"GeneralUI/{fullscreen}", "").ToUpper();
 
         availableLanguageList = TG_Languages.availableLanguages;
 

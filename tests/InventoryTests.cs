@@ -28,9 +28,9 @@ public class InventoryTests : EngineTest
         Play("click UtilityFilter");
         Assert.Equal(new[] { "Soul Harvest" }, ListedCards());
 
-        Play("hover Deck/Soul Harvest/CardButton");
-        Assert.Equal("Draw", Text("TextTooltips/Prefab_TooltipText/Title"));
-        Play("click SpellFilter", "click Deck/Firebolt/CardButton");
+        Play("click SpellFilter", "hover Deck/Firebolt/CardButton");
+        Assert.Equal("Hostile", Text("TextTooltips/Prefab_TooltipText/Title"));
+        Play("click Deck/Firebolt/CardButton");
         Assert.Equal("Firebolt", Text("InfoPanel/BaseDetail/Firebolt/Name"));
         Assert.Equal("2", Text("InfoPanel/BaseDetail/SpellDetail/m_ManaCostText"));
 

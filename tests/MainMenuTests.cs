@@ -25,6 +25,20 @@ public class MainMenuTests : EngineTest
     }
 
     [Fact]
+    public void TheEarlyAccessBannerShowsOncePerLaunchAndThePatchNotesOnDemand()
+    {
+        TG_StaticParameters.HasSeenEarlyAccessDisclaimer = false;
+        Program.Boot();
+        Assert.Equal("Early Access", Player.Find("BannerTextInfoUI/Title").GetComponent<Text>().text);
+
+        Play("click OkButton", "click PatchNotesButton");
+        Assert.Equal("Patch Notes", Player.Find("BannerTextInfoUI/Title").GetComponent<Text>().text);
+        SceneManager.LoadScene(TG_SceneNames.MAINMENU);
+        Play("wait 3");
+        Assert.Throws<System.ArgumentException>(() => Player.Find("BannerTextInfoUI/Title"));
+    }
+
+    [Fact]
     public void NewRunSavesTheChosenCommanderDeckAndSeedAndGoesToTheWorldMap()
     {
         Program.Boot();
@@ -108,9 +122,34 @@ public class MainMenuTests : EngineTest
         var mixer = AssetStore.Get<UnityEngine.Audio.AudioMixer>("TG_AudioMixer");
         Assert.True(mixer.GetFloat("BGMVolume", out float music) && mixer.GetFloat("SfxVolume", out float sfx) && music < sfx);
 
-        // A menu built anew (as after the world map) finds the stored language: German's next is French.
+        // A menu built anew (as after the world map) shows the stored language, and German's next is French.
         SceneManager.LoadScene(TG_SceneNames.MAINMENU);
-        Play("wait 3", "click SettingsButton", "click Language/NextButton");
+        Play("wait 3", "click SettingsButton");
+        Assert.Equal("VOLLBILD", Player.Find("Fullscreen/Value").GetComponent<Text>().text);
+        Play("click Language/NextButton");
         Assert.Equal("FRENCH", Player.Find("Language/Value").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void CreditsScrollAndCloseTheLinkOpensAndExitQuits()
+    {
+        Program.Boot();
+        Play("click CreditsButton");
+        var content = Player.Find("CreditUI/Content").GetComponent<RectTransform>();
+        float start = content.anchoredPosition.y;
+        Play("wait 2");
+        Assert.True(content.anchoredPosition.y > start);
+        Play("click CreditUI/CloseButton");
+        Assert.False(content.gameObject.activeInHierarchy);
+
+        Debug.TakeNewLines();
+        Play("click FeedbackLinkButton");
+        Assert.Contains(Debug.TakeNewLines(), l => l.Contains("https://example.com/feedback"));
+        bool quit = false;
+        System.Action onQuit = () => quit = true;
+        Application.quitting += onQuit;
+        try { Play("click ExitButton"); }
+        finally { Application.quitting -= onQuit; }
+        Assert.True(quit);
     }
 }

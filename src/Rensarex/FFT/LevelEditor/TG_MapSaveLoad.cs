@@ -57,8 +57,8 @@ namespace Rensarex.FFT.LevelEditor
             string directory = string.Empty;
             directory = Application.persistentDataPath + m_MapDirectory;
             List<string> temp = new List<string>();
-            // The directory is not created here, so GetFiles throws if nothing has been saved yet.
             DirectoryInfo dir = new DirectoryInfo(directory);
+            dir.Create();
             FileInfo[] files = dir.GetFiles(); 
             foreach(FileInfo info in files)
             {

@@ -1,0 +1,91 @@
+// Issue K: the level editor run as a user would, by mouse and keys (jobs 31-34).
+using System;
+using System.Linq;
+using Rensarex.FFT.LevelEditor;
+using UnityEngine;
+using Xunit;
+
+public class LevelEditorTests : EngineTest
+{
+    const int Width = 10;
+
+    static void Run(params string[] lines)
+    {
+        foreach (string line in lines) Player.Execute(line);
+    }
+
+    /// <summary>The pointer over the middle of a cell of the flat map, as the editor camera sees it.</summary>
+    static string Over(int x, int z)
+    {
+        Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(x * 2f + 1f, 0f, z * 2f + 1f));
+        return FormattableString.Invariant($"mouse {p.x} {p.y}");
+    }
+
+    static float[] Heights(int x, int z)
+    {
+        int cell = z * Width + x;
+        return TG_GridHelper.CurrentMapData.Vertices.GetRange(cell * 4, 4).Select(v => v.y).ToArray();
+    }
+
+    static void NewMap()
+    {
+        Program.Boot(TG_SceneNames.LEVELEDITOR);
+        Run("type WidthField " + Width, "type HeightField " + Width, "click CreateButton");
+    }
+
+    [Fact]
+    public void ExtrudeRaisesTheCellAndUndoRedoTakeItBackAndForth()
+    {
+        Program.Boot(TG_SceneNames.LEVELEDITOR);
+        Run("type WidthField ten", "type HeightField 10", "click CreateButton");
+        System.IO.File.WriteAllText("/tmp/editor/dbg.txt", Player.Screen());
+        Assert.NotNull(Player.Find("NewMapWindow"));
+
+        Run("type WidthField 10", "click CreateButton", "click Brush_EXTRUDE", Over(3, 4), "press", "release");
+        Assert.Throws<ArgumentException>(() => Player.Find("NewMapWindow"));
+        Assert.Equal(new[] { 0.2f, 0.2f, 0.2f, 0.2f }, Heights(3, 4));
+
+        Run("key Z");
+        Assert.Equal(new[] { 0f, 0f, 0f, 0f }, Heights(3, 4));
+        Run("key Y");
+        Assert.Equal(new[] { 0.2f, 0.2f, 0.2f, 0.2f }, Heights(3, 4));
+    }
+
+    [Fact]
+    public void AIEditorClicksDrawADirectionBetweenSignpostsAndRightClickDeletesOne()
+    {
+        NewMap();
+        Run("click AIEditorButton",
+            Over(1, 1), "press", "release", "key Escape",
+            Over(7, 7), "press", "release", "key Escape",
+            Over(1, 1), "press", "release", Over(4, 1), "press", "release", Over(7, 7), "press", "release");
+
+        var signposts = TG_GridHelper.CurrentMapData.PlacedSignPostDataList;
+        Assert.Equal(2, signposts.Count);
+        TG_DirectionData direction = Assert.Single(signposts[0].DirectionDataList);
+        Assert.Equal(signposts[1].SignpostGridIndexes, direction.NextSignpostGridIndexes);
+        Assert.Equal(new[] { 14, 15, 24, 25 }, Assert.Single(direction.WaypointList).m_GridIndexes);
+
+        Run(Over(7, 7), "key Mouse1");
+        signposts = TG_GridHelper.CurrentMapData.PlacedSignPostDataList;
+        Assert.Empty(Assert.Single(signposts).DirectionDataList);
+    }
+
+    [Fact]
+    public void LoadWindowOpensBeforeAnySaveAndLoadsASavedMapBack()
+    {
+        NewMap();
+        Run("click LoadButton");
+        Assert.NotNull(Player.Find("LoadWindow"));
+        Run("click LoadWindow/CancelButton");
+
+        Run("click Brush_EXTRUDE", Over(2, 2), "press", "release",
+            "click SaveAsButton", "type MapNameField Hill", "click ConfirmButton",
+            "click NewMapButton", "type WidthField 10", "type HeightField 10", "click CreateButton");
+        Assert.Equal(0f, Heights(2, 2)[0]);
+
+        Run("click LoadButton", "click Maps/Prefab_MapDataButton");
+        Assert.Equal(0.2f, Heights(2, 2)[0]);
+        Assert.Equal("Hill", Player.Find("MapNameText").GetComponent<UnityEngine.UI.Text>().text);
+    }
+}
