@@ -46,7 +46,7 @@ public static class Player
                 PointerInput.MoveTo(ScreenPos(go), go);
                 PointerInput.Press();
                 EngineLoop.Frame();
-                var target = new Vector2(F(words[2]), F(words[3]));
+                var target = new Vector2(F(words[words.Length - 2]), F(words[words.Length - 1]));
                 Input.SetMouse(new Vector3(target.x, target.y));
                 PointerInput.MoveTo(Vector2.Lerp(ScreenPos(go), target, 0.5f), go);
                 EngineLoop.Frame();

@@ -38,7 +38,6 @@ public class LevelEditorTests : EngineTest
     {
         Program.Boot(TG_SceneNames.LEVELEDITOR);
         Run("type WidthField ten", "type HeightField 10", "click CreateButton");
-        System.IO.File.WriteAllText("/tmp/editor/dbg.txt", Player.Screen());
         Assert.NotNull(Player.Find("NewMapWindow"));
 
         Run("type WidthField 10", "click CreateButton", "click Brush_EXTRUDE", Over(3, 4), "press", "release");
@@ -69,6 +68,22 @@ public class LevelEditorTests : EngineTest
         Run(Over(7, 7), "key Mouse1");
         signposts = TG_GridHelper.CurrentMapData.PlacedSignPostDataList;
         Assert.Empty(Assert.Single(signposts).DirectionDataList);
+    }
+
+    [Fact]
+    public void TestPlayLoadsTheEditedMapIntoTheBattleAndQuitBringsItBackToTheEditor()
+    {
+        NewMap();
+        Run("click Brush_EXTRUDE", Over(5, 5), "press", "release", "click TestMapButton", "wait 2");
+
+        Assert.Equal(TG_SceneNames.BATTLESCENE, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<TG_LevelEditorManager>());
+        TG_MapData battleMap = UnityEngine.Object.FindObjectOfType<TG_MapLoader>().LoadedMapData;
+        Assert.Equal(0.2f, battleMap.Vertices[(5 * Width + 5) * 4].y);
+
+        Run("click QuitPreviewButton", "wait 1");
+        Assert.Equal(TG_SceneNames.LEVELEDITOR, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal(new[] { 0.2f, 0.2f, 0.2f, 0.2f }, Heights(5, 5));
     }
 
     [Fact]

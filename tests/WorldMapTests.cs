@@ -101,7 +101,7 @@ public class WorldMapTests : EngineTest
         NewRun(tutorial: true);
         var commanders = AssetStore.Get<TG_SO_CommanderManager>("TG_SO_CommanderManager");
         int exp = commanders.GetExpForCommander("commander_succubus");
-        Run.BattleAmount_Count = 5; // as if five battles were fought before: 100 experience, one level
+        Run.BattleAmount_Count = 4; // four battles before this one: 5 x 20 = 100 experience, one level
         Play("click Prefab_EventChoiceButton(Clone)", "click BattleButton", "wait 3");
         // The battle's end as TG_BattleSceneManager.Lose and TG_BattleEndUI leave it.
         var battle = AssetStore.Get<TG_SO_Persistents>("TG_SO_Persistents").battlePersistents;
