@@ -13,7 +13,7 @@ public static partial class Scenes
 {
     static void RegisterBattle()
     {
-        SceneManager.Register(TG_SceneNames.BATTLESCENE, BattleScene);
+        SceneManager.Register(TG_SceneNames.BATTLESCENE, BtBattleScene);
         RegisterBattlePrefabs();
     }
 
@@ -21,30 +21,30 @@ public static partial class Scenes
 
     static GameObject BtGo(string name, Transform parent = null, bool active = true) => MmGo(name, parent, active);
 
-    static void At(Component c, float x, float y) => c.transform.position = new Vector3(x, y, 0f);
+    static void BtAt(Component c, float x, float y) => c.transform.position = new Vector3(x, y, 0f);
 
     static T Bt<T>(string name) where T : Object => Asset<T>(name);
 
-    static TG_SO_Persistents Persistents => Bt<TG_SO_Persistents>("TG_SO_Persistents");
-    static TG_SO_GameParameters GameParams => Bt<TG_SO_GameParameters>("TG_SO_GameParameters");
-    static TG_SO_GlobalStatsMod GlobalStats => Bt<TG_SO_GlobalStatsMod>("TG_SO_GlobalStatsMod");
-    static TG_SO_BattleResources PlayerMana => Bt<TG_SO_BattleResources>("BattleResources_Player");
-    static TG_SO_BattleSceneDebugger Debugger => Bt<TG_SO_BattleSceneDebugger>("BattleSceneDebugger");
-    static TG_SO_State RemainState => Bt<TG_SO_State>("State_Remain");
+    static TG_SO_Persistents BtPersistents => Bt<TG_SO_Persistents>("TG_SO_Persistents");
+    static TG_SO_GameParameters BtGameParams => Bt<TG_SO_GameParameters>("TG_SO_GameParameters");
+    static TG_SO_GlobalStatsMod BtGlobalStats => Bt<TG_SO_GlobalStatsMod>("TG_SO_GlobalStatsMod");
+    static TG_SO_BattleResources BtMana => Bt<TG_SO_BattleResources>("BattleResources_Player");
+    static TG_SO_BattleSceneDebugger BtDebugger => Bt<TG_SO_BattleSceneDebugger>("BattleSceneDebugger");
+    static TG_SO_State BtRemainState => Bt<TG_SO_State>("State_Remain");
 
     /// <summary>The ground layer that spells, landmines and clicks raycast against.</summary>
-    static LayerMask GroundMask => 1 << LayerMask.NameToLayer("Ground");
+    static LayerMask BtGroundMask => 1 << LayerMask.NameToLayer("Ground");
 
     // ---- The scene -------------------------------------------------------------------------------
 
-    static void BattleScene()
+    static void BtBattleScene()
     {
         // Camera first: the spell manager and the units take Camera.main when they wake.
         var rig = Add<TG_IsometricCamera>("IsometricCamera");
         var cam = Add<Camera>("Main Camera", rig.transform);
         cam.gameObject.tag = "MainCamera";
         cam.orthographic = true;
-        cam.transform.localRotation = Quaternion.Euler(40f, 45f, 0f);
+        cam.transform.localRotation = Quaternion.Euler(60f, 45f, 0f);
         cam.transform.localPosition = cam.transform.localRotation * Vector3.back * 60f;
         cam.farClipPlane = 500f;
         Set(rig, "m_Camera", cam);
@@ -62,7 +62,7 @@ public static partial class Scenes
         loader.AddComponent<MeshRenderer>();
         loader.AddComponent<MeshCollider>();
         var mapLoader = loader.AddComponent<TG_MapLoader>();
-        Set(mapLoader, "m_Persistents", Persistents);
+        Set(mapLoader, "m_Persistents", BtPersistents);
         Set(mapLoader, "m_DefaultMapData", Bt<TG_SO_MapData>("Map_Forest"));
         Set(mapLoader, "m_AddEntityDatabase", Bt<TG_SO_BuildingAddEntityDatabase>("TG_SO_BuildingAddEntityDatabase"));
         Set(mapLoader, "m_PropsHolder", BtGo("Props", mapManager.transform).transform);
@@ -95,9 +95,9 @@ public static partial class Scenes
         // The battle's singletons live for this scene only.
         var spells = Add<TG_SpellManager>("SpellManager");
         spells.singletonDestroyOnLoad = true;
-        Set(spells, "m_GroundLayer", GroundMask);
-        Set(spells, "m_BattleResources", PlayerMana);
-        Set(spells, "m_Persistents", Persistents);
+        Set(spells, "m_GroundLayer", BtGroundMask);
+        Set(spells, "m_BattleResources", BtMana);
+        Set(spells, "m_Persistents", BtPersistents);
 
         var projectiles = Add<TG_ProjectileManager>("ProjectileManager");
         projectiles.singletonDestroyOnLoad = true;
@@ -106,17 +106,17 @@ public static partial class Scenes
         var mines = Add<TG_LandMineManager>("LandMineManager");
         mines.singletonDestroyOnLoad = true;
         Set(mines, "m_LandMineHolder", BtGo("LandMines", mines.transform).transform);
-        Set(mines, "m_GroundLayer", GroundMask);
+        Set(mines, "m_GroundLayer", BtGroundMask);
 
         var perks = Add<TG_PerkManager>("PerkManager");
         Set(perks, "m_PerkPersistent", Bt<TG_SO_PerkPersistent>("PerkPersistent"));
         var relics = Add<TG_RelicManager>("RelicManager");
         Set(relics, "m_RelicPersistents", Bt<TG_SO_RelicPersistents>("TG_SO_RelicPersistents"));
-        Set(relics, "m_BattleSceneDebugger", Debugger);
+        Set(relics, "m_BattleSceneDebugger", BtDebugger);
 
         // ---- UI ----
         var viewers = BuildUnitModelViewerManager();
-        var battling = BuildBattlingUI(ui, rig, spells, viewers, out var cardArea, out var mulligan, out var enemyBaseUI, out var playerBaseUI, out var enrage, out var settingButton, out var inventoryButton);
+        var battling = BtBattlingUI(ui, rig, spells, viewers, out var cardArea, out var mulligan, out var enemyBaseUI, out var playerBaseUI, out var enrage, out var settingButton, out var inventoryButton);
         Set(signposts, "m_SignpostShortcutManager", battling.GetComponentInChildren<TG_SignpostShortcutManager>(true));
 
         var players = Add<TG_PlayerBaseManager>("PlayerBaseManager");
@@ -128,33 +128,35 @@ public static partial class Scenes
         Set(players, "m_UnitHolder", units);
         Set(players, "m_SquadSpawner", Bt<TG_SO_SquadSpawner>("SquadSpawner"));
         Set(players, "m_SpellManager", spells);
-        Set(players, "m_Persistents", Persistents);
-        Set(players, "m_PlayerResources", PlayerMana);
-        Set(players, "m_GameParameter", GameParams);
+        Set(players, "m_Persistents", BtPersistents);
+        Set(players, "m_PlayerResources", BtMana);
+        Set(players, "m_GameParameter", BtGameParams);
         Set(players, "m_PerkPersistent", Bt<TG_SO_PerkPersistent>("PerkPersistent"));
-        Set(players, "m_GlobalStatsMod", GlobalStats);
-        Set(players, "m_BattleSceneDebuger", Debugger);
+        Set(players, "m_GlobalStatsMod", BtGlobalStats);
+        Set(players, "m_BattleSceneDebuger", BtDebugger);
 
         var enemies = Add<TG_EnemiesManager>("EnemiesManager");
         Set(enemies, "m_BuildingRuntimeSets", Bt<TG_SO_BuildingRuntimeSets>("RuntimeSets_EnemyBuildings"));
         Set(enemies, "m_SquadSpawner", Bt<TG_SO_SquadSpawner>("SquadSpawner"));
         Set(enemies, "m_UnitsHolder", units);
         Set(enemies, "m_EnemyBaseUI", enemyBaseUI);
-        Set(enemies, "m_Persistents", Persistents);
-        Set(enemies, "m_GlobalStatsMod", GlobalStats);
-        Set(enemies, "m_BattleSceneDebuger", Debugger);
+        Set(enemies, "m_Persistents", BtPersistents);
+        Set(enemies, "m_GlobalStatsMod", BtGlobalStats);
+        Set(enemies, "m_BattleSceneDebuger", BtDebugger);
         // The battle's state machine turns the enemy on when the battling starts.
         enemies.enabled = false;
 
-        var loading = BuildLoadingUI(ui);
-        var start = BuildStartUI(ui);
-        var end = BuildEndUI(ui);
-        var pause = BuildPauseUI(ui, canvas, viewers);
-        var tutorial = BuildTutorialUI(ui);
+        var loading = BtLoadingUI(ui);
+        var start = BtStartUI(ui);
+        var end = BtEndUI(ui);
+        var pause = BtPauseUI(ui, canvas, viewers);
+        var tutorial = BtTutorialUI(ui);
 
+        // The designer's test panel: its buttons end the battle at once with a result.
         var test = Add<TG_BattleTest>("BattleTest", ui);
-        test.persistents = Persistents;
-        test.gameObject.SetActive(false);
+        test.persistents = BtPersistents;
+        Add<Button>("TestWinButton", test.transform).onClick.AddListener(test.Win);
+        Add<Button>("TestLoseButton", test.transform).onClick.AddListener(test.Lose);
 
         var manager = Add<TG_BattleSceneManager>("BattleSceneManager");
         Set(manager, "m_IsometricCamera", rig);
@@ -167,7 +169,7 @@ public static partial class Scenes
         Set(manager, "m_InitialState", Bt<TG_SO_State>("BattleState_Loading"));
         Set(manager, "m_BattlingState", Bt<TG_SO_State>("BattleState_Battling"));
         Set(manager, "m_BattlePausedState", Bt<TG_SO_State>("BattleState_Paused"));
-        Set(manager, "m_RemainInState", RemainState);
+        Set(manager, "m_RemainInState", BtRemainState);
         Set(manager, "m_Canvas", canvas.gameObject);
         Set(manager, "m_BattlingUI", battling);
         Set(manager, "m_BattleLoadingUI", loading);
@@ -176,12 +178,12 @@ public static partial class Scenes
         Set(manager, "m_BattlePauseUI", pause);
         Set(manager, "m_SettingButton", settingButton);
         Set(manager, "m_InventoryButton", inventoryButton);
-        Set(manager, "m_GameParameter", GameParams);
+        Set(manager, "m_GameParameter", BtGameParams);
         Set(manager, "m_EnrageUI", enrage);
         Set(manager, "m_BattleTutorialUI", tutorial);
-        Set(manager, "m_Persistents", Persistents);
-        Set(manager, "m_PlayerResources", PlayerMana);
-        Set(manager, "m_BattleSceneDebuger", Debugger);
+        Set(manager, "m_Persistents", BtPersistents);
+        Set(manager, "m_PlayerResources", BtMana);
+        Set(manager, "m_BattleSceneDebuger", BtDebugger);
 
         BuildTooltipManager(canvas);
         BuildConfirmationUI(ui);
@@ -189,7 +191,7 @@ public static partial class Scenes
 
     /// <summary>The battle's heads-up display: the top info bar, the resources bar with the hand, the
     /// signpost shortcuts, the footer's settings and inventory buttons, and the world-object UI holders.</summary>
-    static TG_BattlingUI BuildBattlingUI(Transform ui, TG_IsometricCamera rig, TG_SpellManager spells, TG_UnitModelViewerManager viewers,
+    static TG_BattlingUI BtBattlingUI(Transform ui, TG_IsometricCamera rig, TG_SpellManager spells, TG_UnitModelViewerManager viewers,
         out TG_CardAreaUI cardArea, out TG_MulliganButton mulligan, out TG_BaseHealthUI enemyBaseUI, out TG_BaseHealthUI playerBaseUI,
         out TG_EnrageUIManager enrage, out Button settingButton, out Button inventoryButton)
     {
@@ -197,22 +199,22 @@ public static partial class Scenes
         Transform t = battling.transform;
 
         // World-object UIs under the rest of the HUD.
-        var unitUIs = WorldUIManager<TG_UnitUIManager>("UnitUIManager", t, rig, "Prefab_UnitUI",
+        var unitUIs = BtWorldUIManager<TG_UnitUIManager>("UnitUIManager", t, rig, "Prefab_UnitUI",
             Bt<TG_SO_UnitRuntimeSets>("RuntimeSets_PlayerUnits"), Bt<TG_SO_UnitRuntimeSets>("RuntimeSets_EnemyUnits"));
-        var buildingUIs = WorldUIManager<TG_BuildingUIManager>("BuildingUIManager", t, rig, "Prefab_BuildingUI",
+        var buildingUIs = BtWorldUIManager<TG_BuildingUIManager>("BuildingUIManager", t, rig, "Prefab_BuildingUI",
             Bt<TG_SO_BuildingRuntimeSets>("RuntimeSets_PlayerBuildings"), Bt<TG_SO_BuildingRuntimeSets>("RuntimeSets_EnemyBuildings"),
             Bt<TG_SO_BuildingRuntimeSets>("RuntimeSets_NeutralBuildings"));
-        var signpostUIs = WorldUIManager<TG_SignpostUIManager>("SignpostUIManager", t, rig, "Prefab_SignpostUI",
+        var signpostUIs = BtWorldUIManager<TG_SignpostUIManager>("SignpostUIManager", t, rig, "Prefab_SignpostUI",
             Bt<TG_SO_SignpostRuntimeSets>("RuntimeSets_Signposts"));
         Set(battling, "m_UnitUIManager", unitUIs);
         Set(battling, "m_BuildingUIManager", buildingUIs);
         Set(battling, "m_SignpostUIManager", signpostUIs);
 
         var info = BtGo("BattleInfoPanel", t);
-        At(info.transform, 960f, 1040f);
+        BtAt(info.transform, 960f, 1040f);
         Set(battling, "m_BattleInfoPanel", info);
-        playerBaseUI = BaseHealthUI("PlayerBaseHealth", info.transform);
-        enemyBaseUI = BaseHealthUI("EnemyBaseHealth", info.transform);
+        playerBaseUI = BtBaseHealthUI("PlayerBaseHealth", info.transform);
+        enemyBaseUI = BtBaseHealthUI("EnemyBaseHealth", info.transform);
         enrage = Add<TG_EnrageUIManager>("EnrageUI", info.transform);
         var overlay = BtGo("EnrageOverlay", enrage.transform, false);
         Set(enrage, "m_EnrageOverlay", overlay);
@@ -228,24 +230,24 @@ public static partial class Scenes
 
         // The resources bar: mana, the hand with its piles, the mulligan.
         var resources = BtGo("ResourcesPanel", t);
-        At(resources.transform, 960f, 0f);
+        BtAt(resources.transform, 960f, 0f);
         Set(battling, "m_ResourcesPanel", resources);
         var mana = Add<TG_ResourcesUI>("ManaUI", resources.transform);
-        Set(mana, "m_BattleResources", PlayerMana);
-        At(mana, 300f, 60f);
+        Set(mana, "m_BattleResources", BtMana);
+        BtAt(mana, 300f, 60f);
         cardArea = Add<TG_CardAreaUI>("CardArea", resources.transform);
         Transform ca = cardArea.transform;
-        var deck = BtGo("Deck", ca); At(deck.transform, 150f, 100f);
+        var deck = BtGo("Deck", ca); BtAt(deck.transform, 150f, 100f);
         Set(cardArea, "m_DeckHolder", deck.transform);
         Set(cardArea, "m_DeckCountText", Add<Text>("Count", deck.transform));
-        var discard = BtGo("DiscardPile", ca); At(discard.transform, 1750f, 100f);
+        var discard = BtGo("DiscardPile", ca); BtAt(discard.transform, 1750f, 100f);
         Set(cardArea, "m_DiscardPileHolder", discard.transform);
         Set(cardArea, "m_DiscardCountText", Add<Text>("Count", discard.transform));
-        var exhaust = BtGo("ExhaustPile", ca); At(exhaust.transform, 1850f, 100f);
+        var exhaust = BtGo("ExhaustPile", ca); BtAt(exhaust.transform, 1850f, 100f);
         Set(cardArea, "m_ExhaustPileHolder", exhaust.transform);
         Set(cardArea, "m_ExhaustCountText", Add<Text>("Count", exhaust.transform));
         var hand = Add<HorizontalLayoutGroup>("Hand", ca);
-        At(hand, 960f, 150f);
+        BtAt(hand, 960f, 150f);
         Set(cardArea, "m_CardsHolder", hand.transform);
         Set(cardArea, "m_InHandLayoutGroup", hand);
         Set(cardArea, "m_SquadCardPrefab", Asset<GameObject>("Prefab_SquadCard"));
@@ -254,21 +256,21 @@ public static partial class Scenes
         var vfx = Add<TG_CardDraftingVfx>("CardDraftingVfx", ca);
         Set(vfx, "m_VfxPrefab", Asset<GameObject>("Prefab_CardDraftVfx"));
         Set(cardArea, "m_CardDraftingVfx", vfx);
-        Set(cardArea, "m_GameParameters", GameParams);
+        Set(cardArea, "m_GameParameters", BtGameParams);
         Set(cardArea, "m_SpellManager", spells);
         Set(cardArea, "m_UnitModelViewerManager", viewers);
         Set(battling, "m_CardAreaUI", cardArea);
 
         mulligan = Add<TG_MulliganButton>("MulliganButton", resources.transform);
-        At(mulligan, 1600f, 260f);
+        BtAt(mulligan, 1600f, 260f);
         Set(mulligan, "m_MulliganParameter", Bt<TG_SO_MulliganParameter>("MulliganParameter"));
         Set(mulligan, "m_MainButton", mulligan.gameObject.AddComponent<Button>());
-        Set(mulligan, "m_PlayerResource", PlayerMana);
+        Set(mulligan, "m_PlayerResource", BtMana);
         Set(battling, "m_MulliganButton", mulligan);
 
         // Signpost shortcuts: a button for each signpost with a choice moves the camera there.
         var shortcutsPanel = BtGo("SignpostShortcutsPanel", t);
-        At(shortcutsPanel.transform, 60f, 540f);
+        BtAt(shortcutsPanel.transform, 60f, 540f);
         Set(battling, "m_SignpostShortcutsPanel", shortcutsPanel);
         var shortcuts = Add<TG_SignpostShortcutManager>("SignpostShortcutManager", shortcutsPanel.transform);
         Set(shortcuts, "m_ButtonPrefab", Asset<GameObject>("Prefab_SignpostShortcutButton"));
@@ -276,7 +278,7 @@ public static partial class Scenes
         Set(shortcuts, "m_IsometricCamera", rig);
 
         var footer = BtGo("FooterPanel", t);
-        At(footer.transform, 1820f, 1000f);
+        BtAt(footer.transform, 1820f, 1000f);
         Set(battling, "m_FooterPanel", footer);
         settingButton = Add<Button>("SettingButton", footer.transform);
         inventoryButton = Add<Button>("InventoryButton", footer.transform);
@@ -287,7 +289,7 @@ public static partial class Scenes
         return battling;
     }
 
-    static T WorldUIManager<T>(string name, Transform parent, TG_IsometricCamera rig, string prefab, params object[] sets) where T : Component
+    static T BtWorldUIManager<T>(string name, Transform parent, TG_IsometricCamera rig, string prefab, params object[] sets) where T : Component
     {
         var manager = Add<T>(name, parent);
         var field = typeof(T).BaseType.GetField("m_RuntimeSetsList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
@@ -300,7 +302,7 @@ public static partial class Scenes
         return manager;
     }
 
-    static TG_BaseHealthUI BaseHealthUI(string name, Transform parent)
+    static TG_BaseHealthUI BtBaseHealthUI(string name, Transform parent)
     {
         var health = Add<TG_BaseHealthUI>(name, parent);
         Set(health, "m_HealthText", Add<Text>("HealthText", health.transform));
@@ -308,7 +310,7 @@ public static partial class Scenes
     }
 
     /// <summary>The loading banner: its animator's clip ends it by an animation event.</summary>
-    static TG_BattleLoadingUI BuildLoadingUI(Transform ui)
+    static TG_BattleLoadingUI BtLoadingUI(Transform ui)
     {
         var loading = Add<TG_BattleLoadingUI>("BattleLoadingUI", ui);
         var panel = BtGo("LoadingPanel", loading.transform);
@@ -319,7 +321,7 @@ public static partial class Scenes
     }
 
     /// <summary>The start banner: hidden until shown, when its animator plays the clip whose event ends it.</summary>
-    static TG_BattleStartUI BuildStartUI(Transform ui)
+    static TG_BattleStartUI BtStartUI(Transform ui)
     {
         var start = Add<TG_BattleStartUI>("BattleStartUI", ui);
         Set(start, "m_BattleStartPanel", start.gameObject);
@@ -330,7 +332,7 @@ public static partial class Scenes
         return start;
     }
 
-    static TG_BattleEndUI BuildEndUI(Transform ui)
+    static TG_BattleEndUI BtEndUI(Transform ui)
     {
         var end = Add<TG_BattleEndUI>("BattleEndUI", ui);
         var panel = BtGo("BattleEndPanel", end.transform, false);
@@ -347,7 +349,7 @@ public static partial class Scenes
         return end;
     }
 
-    static TG_BattlePauseUI BuildPauseUI(Transform ui, Canvas canvas, TG_UnitModelViewerManager viewers)
+    static TG_BattlePauseUI BtPauseUI(Transform ui, Canvas canvas, TG_UnitModelViewerManager viewers)
     {
         var pause = Add<TG_BattlePauseUI>("BattlePauseUI", ui);
         var panel = BtGo("PausePanel", pause.transform, false);
@@ -357,17 +359,17 @@ public static partial class Scenes
         Set(pause, "m_NormalPauseUI", normal);
         Set(pause, "m_SettingsUI", BuildSettingsUI(panel.transform));
         Set(pause, "m_PlayerInventoryUI", BuildPlayerInventoryUI(panel.transform, canvas, viewers));
-        Set(pause, "m_BattleSceneDebuger", Debugger);
-        Set(pause, "m_Persistents", Persistents);
+        Set(pause, "m_BattleSceneDebuger", BtDebugger);
+        Set(pause, "m_Persistents", BtPersistents);
         Set(pause, "m_RelicPersistents", Bt<TG_SO_RelicPersistents>("TG_SO_RelicPersistents"));
         return pause;
     }
 
-    static TG_BattleTutorialUI BuildTutorialUI(Transform ui)
+    static TG_BattleTutorialUI BtTutorialUI(Transform ui)
     {
         var tutorial = Add<TG_BattleTutorialUI>("BattleTutorialUI", ui);
         Transform t = tutorial.transform;
-        Set(tutorial, "m_BattleTutorialSettings", Bt<TG_SO_BattleTutorialData>("TutorialData_Battle"));
+        Set(tutorial, "m_BattleTutorialSettings", Bt<TG_SO_BattleTutorialData>("TG_SO_BattleTutorialData"));
         var main = BtGo("MainPanel", t);
         Set(tutorial, "m_MainPanel", main);
         Set(tutorial, "m_PageUIPrefab", Asset<GameObject>("Prefab_TutorialPage"));
@@ -388,16 +390,16 @@ public static partial class Scenes
 
     /// <summary>Projectiles fly on their own layer, which meets only the ground: they land on it, never on a
     /// unit's or a building's collider (hits are found by distance), as the project's collision matrix holds.</summary>
-    public const int ProjectileLayer = 9;
+    public const int BattleProjectileLayer = 9;
 
     static void RegisterBattlePrefabs()
     {
         for (int layer = 0; layer < 32; layer++)
-            Physics.IgnoreLayerCollision(ProjectileLayer, layer, layer != LayerMask.NameToLayer("Ground"));
+            Physics.IgnoreLayerCollision(BattleProjectileLayer, layer, layer != LayerMask.NameToLayer("Ground"));
 
-        AssetStore.RegisterPrefab("Prefab_SquadCard", () => BattleCard<TG_SquadCardUI>("Prefab_SquadCard", true));
-        AssetStore.RegisterPrefab("Prefab_SpellCard", () => BattleCard<TG_SpellCardUI>("Prefab_SpellCard", false));
-        AssetStore.RegisterPrefab("Prefab_UtilityCard", () => BattleCard<TG_UtilityCardUI>("Prefab_UtilityCard", false));
+        AssetStore.RegisterPrefab("Prefab_SquadCard", () => BtCard<TG_SquadCardUI>("Prefab_SquadCard", true));
+        AssetStore.RegisterPrefab("Prefab_SpellCard", () => BtCard<TG_SpellCardUI>("Prefab_SpellCard", false));
+        AssetStore.RegisterPrefab("Prefab_UtilityCard", () => BtCard<TG_UtilityCardUI>("Prefab_UtilityCard", false));
         AssetStore.RegisterPrefab("Prefab_CardDraftVfx", () => Add<Image>("Prefab_CardDraftVfx").gameObject);
 
         // Signposts, their waypoints, direction markers and route lines.
@@ -415,7 +417,7 @@ public static partial class Scenes
             post.waypointController = ways;
             Set(post, "waypointPrefabs", Asset<GameObject>("Prefab_Waypoint"));
             Set(post, "waypointDirectionMarkerPrefabs", Asset<GameObject>("Prefab_WaypointDirectionMarker"));
-            Set(post, "m_GameParameter", GameParams);
+            Set(post, "m_GameParameter", BtGameParams);
             post.textMesh = Add<TextMeshPro>("Number", post.transform);
             return post.gameObject;
         });
@@ -523,20 +525,20 @@ public static partial class Scenes
         });
 
         // Squads and their units, one of each for either side.
-        AssetStore.RegisterPrefab("Prefab_Squad_Player", () => SquadPrefab("Prefab_Squad_Player", "Prefab_Unit_Player", "RuntimeSets_PlayerSquads"));
-        AssetStore.RegisterPrefab("Prefab_Squad_Enemy", () => SquadPrefab("Prefab_Squad_Enemy", "Prefab_Unit_Enemy", "RuntimeSets_EnemySquads"));
-        AssetStore.RegisterPrefab("Prefab_Unit_Player", () => UnitPrefab("Prefab_Unit_Player", "PlayerUnit", "RuntimeSets_PlayerUnits"));
-        AssetStore.RegisterPrefab("Prefab_Unit_Enemy", () => UnitPrefab("Prefab_Unit_Enemy", "EnemyUnit", "RuntimeSets_EnemyUnits"));
+        AssetStore.RegisterPrefab("Prefab_Squad_Player", () => BtSquadPrefab("Prefab_Squad_Player", "Prefab_Unit_Player", "RuntimeSets_PlayerSquads"));
+        AssetStore.RegisterPrefab("Prefab_Squad_Enemy", () => BtSquadPrefab("Prefab_Squad_Enemy", "Prefab_Unit_Enemy", "RuntimeSets_EnemySquads"));
+        AssetStore.RegisterPrefab("Prefab_Unit_Player", () => BtUnitPrefab("Prefab_Unit_Player", "PlayerUnit", "RuntimeSets_PlayerUnits"));
+        AssetStore.RegisterPrefab("Prefab_Unit_Enemy", () => BtUnitPrefab("Prefab_Unit_Enemy", "EnemyUnit", "RuntimeSets_EnemyUnits"));
         AssetStore.RegisterPrefab("Prefab_HitEffect", () => Add<ParticleSystem>("Prefab_HitEffect").gameObject);
 
         // Buildings as the maps' entity assets name them.
-        AssetStore.RegisterPrefab("Prefab_PlayerBase", () => BuildingPrefab("Prefab_PlayerBase", "Building_PlayerBase", TG_Allegiance.PLAYER, 6f));
-        AssetStore.RegisterPrefab("Prefab_EnemyBase", () => BuildingPrefab("Prefab_EnemyBase", "Building_EnemyBase", TG_Allegiance.ENEMY, 6f));
-        AssetStore.RegisterPrefab("Prefab_Village", () => BuildingPrefab("Prefab_Village", "Building_Village", TG_Allegiance.NEUTRAL, 4f));
-        AssetStore.RegisterPrefab("Prefab_Tower", () => BuildingPrefab("Prefab_Tower", "Building_Tower", TG_Allegiance.ENEMY, 2f));
+        AssetStore.RegisterPrefab("Prefab_PlayerBase", () => BtBuildingPrefab("Prefab_PlayerBase", "Building_PlayerBase", TG_Allegiance.PLAYER, 6f));
+        AssetStore.RegisterPrefab("Prefab_EnemyBase", () => BtBuildingPrefab("Prefab_EnemyBase", "Building_EnemyBase", TG_Allegiance.ENEMY, 6f));
+        AssetStore.RegisterPrefab("Prefab_Village", () => BtBuildingPrefab("Prefab_Village", "Building_Village", TG_Allegiance.NEUTRAL, 4f));
+        AssetStore.RegisterPrefab("Prefab_Tower", () => BtBuildingPrefab("Prefab_Tower", "Building_Tower", TG_Allegiance.ENEMY, 2f));
 
-        AssetStore.RegisterPrefab("Prefab_Projectile_Arrow", () => ProjectilePrefab("Prefab_Projectile_Arrow"));
-        AssetStore.RegisterPrefab("Prefab_Projectile_Bolt", () => ProjectilePrefab("Prefab_Projectile_Bolt"));
+        AssetStore.RegisterPrefab("Prefab_Projectile_Arrow", () => BtProjectilePrefab("Prefab_Projectile_Arrow"));
+        AssetStore.RegisterPrefab("Prefab_Projectile_Bolt", () => BtProjectilePrefab("Prefab_Projectile_Bolt"));
         AssetStore.RegisterPrefab("Prefab_Landmine", () =>
         {
             var mine = Add<TG_LandMineController>("Prefab_Landmine");
@@ -551,22 +553,22 @@ public static partial class Scenes
             Set(circle, "m_ParticleAdjuster", circle.gameObject.AddComponent<TG_ParticleAdjuster>());
             return circle.gameObject;
         });
-        AssetStore.RegisterPrefab("Prefab_SpellEffect_Fire", () => SpellEffectPrefab("Prefab_SpellEffect_Fire", "Fire", 0.5f));
-        AssetStore.RegisterPrefab("Prefab_SpellEffect_Heal", () => SpellEffectPrefab("Prefab_SpellEffect_Heal", "Heal", 0.3f));
-        AssetStore.RegisterPrefab("Prefab_SpellEffect_Bones", () => SpellEffectPrefab("Prefab_SpellEffect_Bones", "Bones", 0.3f));
+        AssetStore.RegisterPrefab("Prefab_SpellEffect_Fire", () => BtSpellEffectPrefab("Prefab_SpellEffect_Fire", "Fire", 0.5f));
+        AssetStore.RegisterPrefab("Prefab_SpellEffect_Heal", () => BtSpellEffectPrefab("Prefab_SpellEffect_Heal", "Heal", 0.3f));
+        AssetStore.RegisterPrefab("Prefab_SpellEffect_Bones", () => BtSpellEffectPrefab("Prefab_SpellEffect_Bones", "Bones", 0.3f));
     }
 
     /// <summary>A hand card: its canvas and layout slot on the root (which takes the pointer), the card's face in
     /// the main panel. A squad card's icon is the RawImage its unit preview renders into.</summary>
-    static GameObject BattleCard<T>(string name, bool rawIcon) where T : TG_BattleCardUI
+    static GameObject BtCard<T>(string name, bool rawIcon) where T : TG_BattleCardUI
     {
         var card = Add<T>(name);
         Set(card, "m_Canvas", card.gameObject.AddComponent<Canvas>());
         Set(card, "m_LayoutElement", card.gameObject.AddComponent<LayoutElement>());
         Set(card, "m_CardSprites", Bt<TG_SO_CardUISettings>("TG_SO_CardUISettings"));
         Set(card, "m_Settings", Bt<TG_SO_Settings>("TG_SO_Settings"));
-        Set(card, "m_BattleResources", PlayerMana);
-        Set(card, "m_GameParameters", GameParams);
+        Set(card, "m_BattleResources", BtMana);
+        Set(card, "m_GameParameters", BtGameParams);
         var parts = card.gameObject.AddComponent<TG_CardComponents>();
         Set(card, "m_CardComponents", parts);
         var panel = BtGo("MainPanel", card.transform);
@@ -588,7 +590,7 @@ public static partial class Scenes
         return card.gameObject;
     }
 
-    static GameObject SquadPrefab(string name, string unitPrefab, string sets)
+    static GameObject BtSquadPrefab(string name, string unitPrefab, string sets)
     {
         var squad = Add<TG_Squad>(name);
         Set(squad, "m_UnitPrefab", Asset<GameObject>(unitPrefab));
@@ -598,7 +600,7 @@ public static partial class Scenes
 
     /// <summary>A unit: its state machine, a kinematic body with its hitbox, the path follower, the animator and
     /// the four sprite parts in their container, and the pooled hit effects.</summary>
-    static GameObject UnitPrefab(string name, string tag, string sets)
+    static GameObject BtUnitPrefab(string name, string tag, string sets)
     {
         var unit = Add<TG_Unit>(name);
         GameObject go = unit.gameObject;
@@ -622,17 +624,17 @@ public static partial class Scenes
         Set(unit, "m_ArmRRenderer", Add<SpriteRenderer>("ArmR", sprites));
         Set(unit, "m_HitEffectPrefab", Asset<GameObject>("Prefab_HitEffect"));
         Set(unit, "m_CriticalHitEffectPrefab", Asset<GameObject>("Prefab_HitEffect"));
-        Set(unit, "m_GameParameters", GameParams);
-        Set(unit, "m_GlobalStatsMod", GlobalStats);
+        Set(unit, "m_GameParameters", BtGameParams);
+        Set(unit, "m_GlobalStatsMod", BtGlobalStats);
         Set(unit, "m_UnitRuntimeSets", Bt<TG_SO_UnitRuntimeSets>(sets));
-        Set(unit, "m_BattleResourcesPlayer", PlayerMana);
-        Set(unit, "m_RemainInState", RemainState);
+        Set(unit, "m_BattleResourcesPlayer", BtMana);
+        Set(unit, "m_RemainInState", BtRemainState);
         return go;
     }
 
     /// <summary>A building: its hitbox and the wider trigger its squads walk out of, the renderer that sinks when
     /// it falls, its flag, effects and the point its projectiles leave from.</summary>
-    static GameObject BuildingPrefab(string name, string data, TG_Allegiance side, float size)
+    static GameObject BtBuildingPrefab(string name, string data, TG_Allegiance side, float size)
     {
         var building = Add<TG_Building>(name);
         GameObject go = building.gameObject;
@@ -643,6 +645,7 @@ public static partial class Scenes
         hitbox.center = new Vector3(0f, size / 2f, 0f);
         Set(building, "m_BuildingCollider", hitbox);
         var spawn = Add<BoxCollider>("SpawnerTrigger", building.transform);
+        spawn.gameObject.layer = 2; // Ignore Raycast: clicks go through to what lies under it
         spawn.isTrigger = true;
         spawn.size = new Vector3(size + 2f, size, size + 2f);
         spawn.center = hitbox.center;
@@ -662,22 +665,22 @@ public static partial class Scenes
         Set(building, "m_PlayerColor", Color.green);
         Set(building, "m_EnemyColor", Color.red);
         Set(building, "m_NeutralColor", Color.white);
-        Set(building, "m_GameParameter", GameParams);
-        Set(building, "m_GlobalStatsMod", GlobalStats);
+        Set(building, "m_GameParameter", BtGameParams);
+        Set(building, "m_GlobalStatsMod", BtGlobalStats);
         Set(building, "m_PlayerRuntimeSets", Bt<TG_SO_BuildingRuntimeSets>("RuntimeSets_PlayerBuildings"));
         Set(building, "m_EnemyRuntimeSets", Bt<TG_SO_BuildingRuntimeSets>("RuntimeSets_EnemyBuildings"));
         Set(building, "m_NeutralRuntimeSets", Bt<TG_SO_BuildingRuntimeSets>("RuntimeSets_NeutralBuildings"));
         Set(building, "m_SignpostRuntimeSets", Bt<TG_SO_SignpostRuntimeSets>("RuntimeSets_Signposts"));
-        Set(building, "m_BattleResourcesPlayer", PlayerMana);
-        Set(building, "m_RemainInState", RemainState);
+        Set(building, "m_BattleResourcesPlayer", BtMana);
+        Set(building, "m_RemainInState", BtRemainState);
         return go;
     }
 
     /// <summary>A projectile: its hit radius, the body that carries it and lets it land on the ground.</summary>
-    static GameObject ProjectilePrefab(string name)
+    static GameObject BtProjectilePrefab(string name)
     {
         var shot = Add<TG_Projectile>(name);
-        shot.gameObject.layer = ProjectileLayer;
+        shot.gameObject.layer = BattleProjectileLayer;
         var hit = shot.gameObject.AddComponent<SphereCollider>();
         hit.radius = 0.3f;
         Set(shot, "m_MyCollider", hit);
@@ -688,7 +691,7 @@ public static partial class Scenes
         return shot.gameObject;
     }
 
-    static GameObject SpellEffectPrefab(string name, string id, float delay)
+    static GameObject BtSpellEffectPrefab(string name, string id, float delay)
     {
         var effect = Add<TG_SpellVisualEffect>(name);
         Set(effect, "m_ID", id);

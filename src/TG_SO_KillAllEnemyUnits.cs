@@ -12,7 +12,7 @@ public class TG_SO_KillAllEnemyUnits : TG_SO_StateAction
     /// </summary>
     public override void StartAction(TG_StateController controller)
     {
-        for (int x = 0; x < m_EnemyRuntimeSets.Count; x++)
+        for (int x = m_EnemyRuntimeSets.Count - 1; x >= 0; x--)
         {
             TG_Unit enemy = m_EnemyRuntimeSets.GetObject(x);
             enemy.TakeDamage(enemy.GetMaxHealth(), TG_Allegiance.NEUTRAL, true, true);

@@ -10,6 +10,7 @@ namespace UnityEngine
         public bool IsSphere;
         public Vector3 Center, Min, Max;
         public float Radius;
+        public Vector3[] Tris; // a non-convex mesh: its world triangles, three corners each (Min/Max their bounds)
 
         public static Shape Sphere(Vector3 c, float r) => new Shape { IsSphere = true, Center = c, Radius = r, Min = c - Vector3.one * r, Max = c + Vector3.one * r };
         public static Shape Box(Vector3 min, Vector3 max) => new Shape { Center = (min + max) * 0.5f, Min = min, Max = max };
@@ -30,6 +31,8 @@ namespace UnityEngine
         // How deep a is in b (negative: the gap) and the direction that pushes a out of b.
         public static float Penetration(in Shape a, in Shape b, out Vector3 n)
         {
+            if (a.IsSphere && b.Tris != null) return SphereInMesh(a, b, out n);
+            if (b.IsSphere && a.Tris != null) { float depth = SphereInMesh(b, a, out n); n = -n; return depth; }
             if (a.IsSphere && b.IsSphere)
             {
                 Vector3 d = a.Center - b.Center;
@@ -55,10 +58,70 @@ namespace UnityEngine
             return best;
         }
 
+        // A sphere against a mesh's triangles: how far it reaches past the nearest one.
+        static float SphereInMesh(in Shape s, in Shape m, out Vector3 n)
+        {
+            n = Vector3.up;
+            Vector3 lo = Vector3.Max(Vector3.Min(s.Center, m.Max), m.Min);
+            float gap = (s.Center - lo).magnitude - s.Radius;
+            if (gap > 0f) return -gap;
+            float best = float.PositiveInfinity;
+            for (int i = 0; i + 2 < m.Tris.Length; i += 3)
+            {
+                Vector3 q = ClosestOnTriangle(s.Center, m.Tris[i], m.Tris[i + 1], m.Tris[i + 2]), d = s.Center - q;
+                float dist = d.magnitude;
+                if (dist >= best) continue;
+                best = dist;
+                n = dist > 1e-6f ? d / dist : Vector3.Cross(m.Tris[i + 1] - m.Tris[i], m.Tris[i + 2] - m.Tris[i]).normalized;
+            }
+            return s.Radius - best;
+        }
+
+        static Vector3 ClosestOnTriangle(Vector3 p, Vector3 a, Vector3 b, Vector3 c)
+        {
+            Vector3 ab = b - a, ac = c - a, ap = p - a;
+            float d1 = Vector3.Dot(ab, ap), d2 = Vector3.Dot(ac, ap);
+            if (d1 <= 0f && d2 <= 0f) return a;
+            Vector3 bp = p - b;
+            float d3 = Vector3.Dot(ab, bp), d4 = Vector3.Dot(ac, bp);
+            if (d3 >= 0f && d4 <= d3) return b;
+            float vc = d1 * d4 - d3 * d2;
+            if (vc <= 0f && d1 >= 0f && d3 <= 0f) return a + ab * (d1 / (d1 - d3));
+            Vector3 cp = p - c;
+            float d5 = Vector3.Dot(ab, cp), d6 = Vector3.Dot(ac, cp);
+            if (d6 >= 0f && d5 <= d6) return c;
+            float vb = d5 * d2 - d1 * d6;
+            if (vb <= 0f && d2 >= 0f && d6 <= 0f) return a + ac * (d2 / (d2 - d6));
+            float va = d3 * d6 - d5 * d4;
+            if (va <= 0f && d4 - d3 >= 0f && d5 - d6 >= 0f) return b + (c - b) * ((d4 - d3) / ((d4 - d3) + (d5 - d6)));
+            float den = 1f / (va + vb + vc);
+            return a + ab * (vb * den) + ac * (vc * den);
+        }
+
         // Distance along a unit direction to the surface; false when missed or when the origin is inside (as Unity).
         public bool Raycast(Vector3 o, Vector3 dir, float maxDistance, out float t, out Vector3 normal)
         {
             t = 0f; normal = Vector3.zero;
+            if (Tris != null)
+            {
+                bool hit = false;
+                for (int i = 0; i + 2 < Tris.Length; i += 3)
+                {
+                    Vector3 e1 = Tris[i + 1] - Tris[i], e2 = Tris[i + 2] - Tris[i], p = Vector3.Cross(dir, e2);
+                    float det = Vector3.Dot(e1, p);
+                    if (Math.Abs(det) < 1e-9f) continue;
+                    Vector3 s = o - Tris[i];
+                    float u = Vector3.Dot(s, p) / det;
+                    if (u < 0f || u > 1f) continue;
+                    Vector3 q = Vector3.Cross(s, e1);
+                    float v = Vector3.Dot(dir, q) / det, d = Vector3.Dot(e2, q) / det;
+                    if (v < 0f || u + v > 1f || d <= 0f || d > maxDistance || (hit && d >= t)) continue;
+                    hit = true; t = d;
+                    normal = Vector3.Cross(e1, e2).normalized;
+                    if (Vector3.Dot(normal, dir) > 0f) normal = -normal;
+                }
+                return hit;
+            }
             if (IsSphere)
             {
                 Vector3 oc = o - Center;
@@ -178,7 +241,8 @@ namespace UnityEngine
         }
     }
 
-    // The box around the mesh (its bounds); a unit box while no mesh is set.
+    // A convex mesh is the box around it (its bounds); a non-convex one meets spheres and rays on its triangles, as a
+    // terrain does in Unity (against boxes, its bounds). A unit box while no mesh is set.
     public class MeshCollider : Collider
     {
         [SerializeField] Mesh m_SharedMesh;
@@ -189,7 +253,14 @@ namespace UnityEngine
         {
             if (m_SharedMesh == null) return LocalBox(Vector3.zero, Vector3.one);
             Bounds b = m_SharedMesh.bounds;
-            return LocalBox(b.center, b.size);
+            Shape box = LocalBox(b.center, b.size);
+            int[] tri = m_Convex ? null : m_SharedMesh.triangles;
+            if (tri == null || tri.Length == 0) return box;
+            Vector3[] v = m_SharedMesh.vertices;
+            Matrix4x4 m = transform.localToWorldMatrix;
+            box.Tris = new Vector3[tri.Length];
+            for (int i = 0; i < tri.Length; i++) box.Tris[i] = m.MultiplyPoint3x4(v[tri[i]]);
+            return box;
         }
     }
 }
