@@ -625,7 +625,8 @@ public static partial class Scenes
         Set(unit, "m_HitEffectPrefab", Asset<GameObject>("Prefab_HitEffect"));
         Set(unit, "m_CriticalHitEffectPrefab", Asset<GameObject>("Prefab_HitEffect"));
         Set(unit, "m_GameParameters", BtGameParams);
-        Set(unit, "m_GlobalStatsMod", BtGlobalStats);
+        // The player's relics and perks: only the player's units carry them.
+        if (tag != "EnemyUnit") Set(unit, "m_GlobalStatsMod", BtGlobalStats);
         Set(unit, "m_UnitRuntimeSets", Bt<TG_SO_UnitRuntimeSets>(sets));
         Set(unit, "m_BattleResourcesPlayer", BtMana);
         Set(unit, "m_RemainInState", BtRemainState);

@@ -38,7 +38,7 @@ public class TG_BattleSceneManager : TG_StateController
     [SerializeField] private Button m_SettingButton;
     [SerializeField] private Button m_InventoryButton;
 
-    private bool m_BattlingUIVisbility;
+    private bool m_BattlingUIVisbility = true;
 
     [Header("Flags")]
     private bool m_IsPaused;
