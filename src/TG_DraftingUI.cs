@@ -470,17 +470,16 @@ public class TG_DraftingUI : MonoBehaviour
                     prefabObj = Instantiate(squadInventoryCardPrefab, cardHolderRectTransform, false);
                     TG_SquadInventoryButton squadDraftButton = prefabObj.GetComponent<TG_SquadInventoryButton>();
                     squadDraftButton.SetIndex(squadDraftIndex);
-                    // Handlers are attached only when a button is first made; a reused button
-                    // keeps the closures from its first draft, so its hover, click and info still
-                    // use that earlier card's data.
-                    squadDraftButton._mouseEnterAction += (int a, TG_SO_SquadData b) => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipSquad(squadData, false, null); };
+                    // Handlers are attached only when a button is first made, so they read the
+                    // card the button holds now, not the one of its first draft.
+                    squadDraftButton._mouseEnterAction += (int a, TG_SO_SquadData b) => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipSquad(b, false, null); };
                     squadDraftButton._mouseExitAction += delegate ()
                     {
                         MyTools_GenericSingleton<TG_TooltipManager>.Instance.HideTooltips();
                     };
                     squadDraftButton._mouseClickAction = delegate (int a, TG_SO_SquadData b)
                     {
-                        chosenCardData = squadData;
+                        chosenCardData = b;
 
                         GetChosenItem();
                         m_CardDraftingVfx.PlayDraftCardVfx(squadDraftButton.transform.position, Vector3.one, Vector3.zero, 1, null);
@@ -488,7 +487,7 @@ public class TG_DraftingUI : MonoBehaviour
                     };
                     squadDraftButton.ShowInfoButton(delegate ()
                     {
-                        OnDraftingInfoButtonClicked(squadDraftIndex, squadData);
+                        OnDraftingInfoButtonClicked(squadDraftIndex, squadDraftButton.AssignedSquadData);
                     });
 
                     squadDraftingCardUiList.Add(squadDraftButton);
@@ -525,14 +524,14 @@ public class TG_DraftingUI : MonoBehaviour
                     prefabObj = Instantiate(spellInventoryCardPrefab, cardHolderRectTransform, false);
                     TG_SpellInventoryButton spellDraftButton = prefabObj.GetComponent<TG_SpellInventoryButton>();
                     spellDraftButton.SetIndex(spellDraftIndex);
-                    spellDraftButton._mouseEnterAction += (int a, TG_SO_SpellData b) => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipSpell(spellData, false); };
+                    spellDraftButton._mouseEnterAction += (int a, TG_SO_SpellData b) => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipSpell(b, false); };
                     spellDraftButton._mouseExitAction += delegate ()
                     {
                         MyTools_GenericSingleton<TG_TooltipManager>.Instance.HideTooltips();
                     };
                     spellDraftButton._mouseClickAction = delegate (int a, TG_SO_SpellData b)
                     {
-                        chosenCardData = spellData;
+                        chosenCardData = b;
 
                         GetChosenItem();
                         m_CardDraftingVfx.PlayDraftCardVfx(spellDraftButton.transform.position, Vector3.one, Vector3.zero, 1, null);
@@ -540,7 +539,7 @@ public class TG_DraftingUI : MonoBehaviour
                     };
                     spellDraftButton.ShowInfoButton(delegate ()
                     {
-                        OnDraftingInfoButtonClicked(spellDraftIndex, spellData);
+                        OnDraftingInfoButtonClicked(spellDraftIndex, spellDraftButton.AssignedSpellData);
                     });
 
                     spellDraftingCardUiList.Add(spellDraftButton);
@@ -566,14 +565,14 @@ public class TG_DraftingUI : MonoBehaviour
                     prefabObj = Instantiate(utilityInventoryCardPrefab, cardHolderRectTransform, false);
                     TG_UtilityInventoryButton utilityDraftButton = prefabObj.GetComponent<TG_UtilityInventoryButton>();
                     utilityDraftButton.SetIndex(utilityDraftIndex);
-                    utilityDraftButton._mouseEnterAction += (int a, TG_SO_UtilityCardData b) => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipUtility(utilityCardData, false); };
+                    utilityDraftButton._mouseEnterAction += (int a, TG_SO_UtilityCardData b) => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipUtility(b, false); };
                     utilityDraftButton._mouseExitAction += delegate ()
                     {
                         MyTools_GenericSingleton<TG_TooltipManager>.Instance.HideTooltips();
                     };
                     utilityDraftButton._mouseClickAction = delegate (int a, TG_SO_UtilityCardData b)
                     {
-                        chosenCardData = utilityCardData;
+                        chosenCardData = b;
 
                         GetChosenItem();
                         m_CardDraftingVfx.PlayDraftCardVfx(utilityDraftButton.transform.position, Vector3.one, Vector3.zero, 1, null);
@@ -581,7 +580,7 @@ public class TG_DraftingUI : MonoBehaviour
                     };
                     utilityDraftButton.ShowInfoButton(delegate ()
                     {
-                        OnDraftingInfoButtonClicked(utilityDraftIndex, utilityCardData);
+                        OnDraftingInfoButtonClicked(utilityDraftIndex, utilityDraftButton.AssignedUtilityData);
                     });
 
                     utilityDraftingCardUiList.Add(utilityDraftButton);

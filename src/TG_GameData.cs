@@ -257,8 +257,8 @@ public class TG_GameData
     }
 
     /// <summary>
-    /// Changes only the first squad with that archetype. The replacement gets no misc data, so its
-    /// inventoryMiscData is null, and unique-ID lookups that reach it will throw.
+    /// Changes only the first squad with that archetype. Like an upgrade, the replacement gets a new
+    /// unique ID and sort order.
     /// </summary>
     public void DowngradeSquad(TG_SO_UnitArchetype downgradeUnitArchetype, TG_SO_SquadData newSquadData)
     {
@@ -267,6 +267,7 @@ public class TG_GameData
             if (m_SquadSaveData[i].SquadArchetype == downgradeUnitArchetype)
             {
                 TG_SquadSaveData newSaveData = new TG_SquadSaveData(newSquadData.CardID, newSquadData.Archetype, m_SquadSaveData[i].RandomSeed);
+                AssignMiscDataToSaveData(newSaveData);
                 SquadSaveData[i] = newSaveData;
                 return;
             }

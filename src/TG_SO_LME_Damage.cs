@@ -17,7 +17,7 @@ public class TG_SO_LME_Damage : TG_SO_LandMineEffect
     /// </summary>
     public override void InvokeEffect(Vector3 minePos, float radius)
     {
-        for (int i = 0; i < m_TargetUnitRuntimeSet.Count; i++)
+        for (int i = m_TargetUnitRuntimeSet.Count - 1; i >= 0; i--)
         {
             TG_Unit unit = m_TargetUnitRuntimeSet.GetObject(i);
             if (Vector3.Distance(unit.GetPosition(), minePos) < radius)

@@ -13,7 +13,7 @@ public class TG_SO_PC_AnySpellCardInHand : TG_SO_PerkCondition
         List<TG_BattleCard> currentInHand = MyTools_GenericSingleton<TG_PlayerBaseManager>.Instance.InHand;
         for (int i = 0; i < currentInHand.Count; i++)
         {
-            if (currentInHand[i].CardData.GetType() == typeof(TG_SO_SpellData))
+            if (currentInHand[i] != null && currentInHand[i].CardData.GetType() == typeof(TG_SO_SpellData))
             {
                 return true;
             }

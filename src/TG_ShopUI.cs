@@ -506,7 +506,7 @@ public class TG_ShopUI : TG_InventoryBaseUI
         if (currentSoul >= buyCost)
         {
             //If Inventory has space
-            if (MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.SpellSaveData.Count < MyTools_GenericSingleton<TG_WorldMap>.Instance.gameParameters.STARTING_MAX_INVENTORY_RELIC)
+            if (MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.RelicSaveData.Count < MyTools_GenericSingleton<TG_WorldMap>.Instance.gameParameters.STARTING_MAX_INVENTORY_RELIC)
             {
                 // If the relic is already owned, nothing is charged and the button stays buyable.
                 bool alreadyOwnsRelic = MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.CheckIfOwnRelic(relicData.RelicID);

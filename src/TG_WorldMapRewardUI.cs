@@ -339,9 +339,10 @@ public class TG_WorldMapRewardUI : MonoBehaviour
             rewardButtonList[buttonIndex].gameObject.SetActive(true);
         }
 
-        // Clears any soul value left from the button's previous use before the Add method assigns
-        // a new one.
+        // Clears any soul value and forced flag left from the button's previous use before the Add
+        // method assigns new ones.
         rewardButtonList[buttonIndex].potentialSoulRewards = 0;
+        rewardButtonList[buttonIndex].SetForced(false);
         // The index is captured by value, so each button always hides itself and counts one pick.
         rewardButtonList[buttonIndex]._buttonClickAction = () => OnClickRewardButton(buttonIndex);
 

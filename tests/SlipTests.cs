@@ -1,0 +1,118 @@
+// The GAPS.md slip candidates whose job ran wrong: each test fails without its mend in src.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class SlipTests : EngineTest
+{
+    static void Play(params string[] lines) { foreach (string line in lines) Player.Execute(line); }
+
+    static TG_GameData Run => MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData;
+    static TG_WorldMap Map => MyTools_GenericSingleton<TG_WorldMap>.Instance;
+
+    /// <summary>A new run (seed 1234) whose start event's forced reward, Skeleton Warriors, is drafted.</summary>
+    static void NewRunPastTheForcedDraft()
+    {
+        TG_SaveDataManager.DeleteGameDataByIndex(1);
+        Program.Boot();
+        Play("click NewGameButton", "click MainButton", "click ContinueButton", "type SeedInput 1234", "click StartGameButton", "wait 5",
+            "click Prefab_EventChoiceButton(Clone)#2", "wait 1", "click Skeleton Warriors/CardButton", "click ContinueButton");
+    }
+
+    /// <summary>An event's command tags as TG_EventUI applies them when its passage opens.</summary>
+    static void EventRewards(params string[] tags)
+    {
+        Map.ResetRewardUI();
+        Map.worldMapUI.eventUI.CheckCommandTag(tags.ToList());
+        Map.CheckRewardUI(null);
+        Play("wait 1");
+    }
+
+    [Fact]
+    public void TheShopWeighsARelicAgainstTheRelicsOwnedNotTheSpells()
+    {
+        NewRunPastTheForcedDraft();
+        Play("click Prefab_MapNode(Clone)#2", "wait 3", "click Prefab_EventChoiceButton(Clone)#3", "click ContinueButton",
+            "click Prefab_MapNode(Clone)#5", "wait 3", "click ShopButton", "click CheatButton", "click Add1000SoulsButton");
+        // A full relic inventory, with room left for spells.
+        Map.gameParameters.STARTING_MAX_INVENTORY_RELIC = Run.SpellSaveData.Count + 1;
+        while (Run.RelicSaveData.Count < Map.gameParameters.STARTING_MAX_INVENTORY_RELIC)
+            Run.AddRelic(AssetStore.Get<TG_SO_RelicData>("relic_bone_charm"));
+        Play("click Cursed Coin/CardButton");
+        Assert.Equal(TG_PlayerInventoryUI.SelectState.DISCARD, Map.worldMapUI.playerInventoryUI.selectState);
+    }
+
+    [Fact]
+    public void ReusedRewardAndDraftingButtonsTakeTheNewRewardsFlagAndCard()
+    {
+        NewRunPastTheForcedDraft();
+        // The forced reward's button comes back for a level-up that may be skipped: nothing opens by itself.
+        int souls = Run.Souls;
+        EventRewards("GET_LevelupSquad_Choose", "GET_Souls_Flat_15");
+        Assert.False(Map.worldMapUI.playerInventoryUI.gameObject.activeSelf);
+        Play("click RewardUI/SkipButton");
+        Assert.Equal(souls + 15, Run.Souls);
+
+        // The first draft's card button comes back for another squad: picking it gives that squad.
+        EventRewards("GET_Squad_Preset_squad_ghoul");
+        Play("click DraftingUI/Cards/Ghoul Pack/CardButton");
+        Assert.Equal("squad_ghoul", Run.SquadSaveData.Last().CardID);
+    }
+
+    [Fact]
+    public void ADowngradedSquadGetsItsOwnUniqueIdThatOutlastsSaveAndResume()
+    {
+        NewRunPastTheForcedDraft();
+        Run.SquadSaveData.Clear();
+        Run.AddSquad(AssetStore.Get<TG_SO_SquadData>("squad_skeleton_veteran"), 1);
+        Run.AddSquad(AssetStore.Get<TG_SO_SquadData>("squad_ghoul_bloated"), 2);
+        EventRewards("GET_LeveldownSquad_Random_Amount2");
+        Assert.Equal(new[] { "squad_skeleton", "squad_ghoul" }, Run.SquadSaveData.Select(s => s.CardID));
+        TG_SaveDataManager.SaveGameData(Run);
+        var ids = TG_SaveDataManager.LoadGameData(1, false, Application.version).SquadSaveData.Select(s => s.inventoryMiscData.uniqueID);
+        Assert.Equal(2, ids.Where(id => !string.IsNullOrEmpty(id)).Distinct().Count());
+    }
+
+    /// <summary>A battle from the persistents as the world map's battle node leaves them, then the scene change.</summary>
+    static void Battle(string deck)
+    {
+        Program.Boot();
+        var battle = Scenes.Asset<TG_SO_Persistents>("TG_SO_Persistents").battlePersistents;
+        battle.enemyArmyData = Scenes.Asset<TG_SO_EnemyArmyData>("Army_Undead_T1");
+        battle.enemySpawnPattern = Scenes.Asset<TG_SO_EnemySpawnPattern>("SpawnPattern_Steady");
+        battle.currentMapData = Scenes.Asset<TG_SO_MapData>("Map_Forest");
+        battle.remainingBaseHealth = battle.maxBaseHealth = 50;
+        battle.playerDeckList = deck.Split(',').Select(id => Scenes.Asset<TG_SO_CardData>(id)).ToList();
+        battle.m_ShowTutorialInBattle = false;
+        MyTools_GenericSingleton<TG_DeltaDNAManager>.Instance.ResetBattleResultAnalytics();
+        SceneManager.LoadNow(TG_SceneNames.BATTLESCENE);
+        for (int i = 0; i < 60 && Object.FindObjectOfType<TG_BattleSceneManager>().CurrentState.name != "BattleState_Battling"; i++) EngineLoop.Run(0.5f);
+        EngineLoop.Run(2f); // the starter hand lands
+    }
+
+    [Fact]
+    public void ASpellInHandConditionPassesOverEmptyHandSlotsAndALandmineHitsEveryEnemyInItsRadius()
+    {
+        Battle("squad_skeleton,squad_skeleton,squad_skeleton,squad_skeleton,squad_skeleton");
+        // Job 29: a perk's condition read while a played card has left its hand slot empty.
+        List<TG_BattleCard> hand = TG_PlayerBaseManager.Instance.InHand;
+        Play("wait 2", "drag " + Player.PathOf(hand[0].CardUI.transform) + " 960 700");
+        Assert.Contains(null, hand);
+        Assert.False(ScriptableObject.CreateInstance<TG_SO_PC_AnySpellCardInHand>().IsConditionMeet());
+
+        // Jobs 22/26: a landmine's tick under a crowd of weakened enemies kills them all, though each death shrinks the set.
+        List<TG_Unit> Enemies() => Object.FindObjectsOfType<TG_Unit>().Where(u => u.CompareTag("EnemyUnit") && !u.IsDead).ToList();
+        for (int i = 0; i < 60 && Enemies().Count < 3; i++) EngineLoop.Run(1f);
+        List<TG_Unit> enemies = Enemies();
+        Vector3 spot = enemies[0].GetPosition();
+        foreach (TG_Unit enemy in enemies)
+        {
+            enemy.transform.position = spot;
+            enemy.TakeDamage(enemy.GetCurrentHealth() - 1, TG_Allegiance.NEUTRAL, false, true);
+        }
+        Scenes.Asset<TG_SO_LandMineData>("LandMine_SoulStorm").ExecuteEffects(spot);
+        Assert.All(enemies, e => Assert.True(e.IsDead));
+    }
+}
