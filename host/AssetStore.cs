@@ -1,6 +1,6 @@
 // The host's asset database: ScriptableObject assets from their data files (Assets/Data, one JSON file an
 // asset, its fields by Unity's names, other assets and prefabs referenced by name), prefabs from the host's
-// builders, and blank placeholders for art and sound that the project does not ship.
+// builders, and blank placeholders for the art, sound and video that the project does not ship.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -90,15 +90,7 @@ public static class AssetStore
         return obj;
     }
 
-    static Texture2D LoadTexture(string name)
-    {
-        string file = Directory.Exists(Path.Combine(Application.dataPath, "Art"))
-            ? Directory.GetFiles(Path.Combine(Application.dataPath, "Art"), name + ".png", SearchOption.AllDirectories).FirstOrDefault() : null;
-        var tex = new Texture2D(2, 2);
-        if (file != null) tex.LoadImage(File.ReadAllBytes(file));
-        tex.name = name;
-        return tex;
-    }
+    static Texture2D LoadTexture(string name) => new Texture2D(2, 2) { name = name };
 
     public static Type FindType(string name)
     {
