@@ -263,19 +263,26 @@ public static partial class Scenes
         return sc;
     }
 
+    /// <summary>What every inventory screen (the player inventory, the shop) reads: parameters, the card and relic
+    /// databases, the relic persistents and the canvas.</summary>
+    public static void WireInventoryBase(TG_InventoryBaseUI ui, Canvas canvas)
+    {
+        ui.gameParameters = Asset<TG_SO_GameParameters>("TG_SO_GameParameters");
+        Set(ui, "squadDatabase", Asset<TG_SO_SquadDatabase>("TG_SO_SquadDatabase"));
+        Set(ui, "spellDatabase", Asset<TG_SO_SpellDatabase>("TG_SO_SpellDatabase"));
+        Set(ui, "utilityDatabase", Asset<TG_SO_UtilityCardDatabase>("TG_SO_UtilityCardDatabase"));
+        Set(ui, "relicDatabase", Asset<TG_SO_RelicDatabase>("TG_SO_RelicDatabase"));
+        Set(ui, "m_RelicPersistents", Asset<TG_SO_RelicPersistents>("TG_SO_RelicPersistents"));
+        ui.canvasMain = canvas;
+    }
+
     /// <summary>The player inventory (hidden): tab and type-filter toggle groups, the card grid, the card
     /// prefabs and the unit previews, the card detail panel (browse and discard) and the upgrade panel.</summary>
     public static TG_PlayerInventoryUI BuildPlayerInventoryUI(Transform parent, Canvas canvas, TG_UnitModelViewerManager viewers)
     {
         var inv = Add<TG_PlayerInventoryUI>("PlayerInventoryUI", parent);
         Transform t = inv.transform;
-        inv.gameParameters = Asset<TG_SO_GameParameters>("TG_SO_GameParameters");
-        Set(inv, "squadDatabase", Asset<TG_SO_SquadDatabase>("TG_SO_SquadDatabase"));
-        Set(inv, "spellDatabase", Asset<TG_SO_SpellDatabase>("TG_SO_SpellDatabase"));
-        Set(inv, "utilityDatabase", Asset<TG_SO_UtilityCardDatabase>("TG_SO_UtilityCardDatabase"));
-        Set(inv, "relicDatabase", Asset<TG_SO_RelicDatabase>("TG_SO_RelicDatabase"));
-        Set(inv, "m_RelicPersistents", Asset<TG_SO_RelicPersistents>("TG_SO_RelicPersistents"));
-        inv.canvasMain = canvas;
+        WireInventoryBase(inv, canvas);
         inv.unitModelViewerManager = viewers;
         inv.squadButtonPrefab = Asset<GameObject>("Prefab_SquadInventoryButton");
         inv.spellButtonPrefab = Asset<GameObject>("Prefab_SpellInventoryButton");
