@@ -263,6 +263,27 @@ public static partial class Scenes
         return sc;
     }
 
+    /// <summary>A card detail panel (hidden): base and upgrade details, the upgrade choices and the arrow.</summary>
+    public static TG_InfoPanel BuildInfoPanel(Transform parent, TG_UnitModelViewerManager viewers, TG_SquadModelViewerManager squadViewers)
+    {
+        var info = Add<TG_InfoPanel>("InfoPanel", parent);
+        info.unitModelViewerManager = viewers;
+        info.squadModelViewerManager = squadViewers;
+        info.squadButtonPrefab = Asset<GameObject>("Prefab_SquadInventoryButton");
+        info.spellButtonPrefab = Asset<GameObject>("Prefab_SpellInventoryButton");
+        info.utilityButtonPrefab = Asset<GameObject>("Prefab_UtilityInventoryButton");
+        Set(info, "backButton", Add<Button>("BackButton", info.transform));
+        info.baseDetailInfoUI = BuildItemDetailInfoUI("BaseDetail", info.transform);
+        info.upgradeDetailInfoUI = BuildItemDetailInfoUI("UpgradeDetail", info.transform);
+        info.upgradeDetailInfoUI.gameObject.SetActive(false);
+        var choices = MmGo("UpgradeChoices", info.transform, false);
+        Set(info, "upgradeChoiceObject", choices);
+        Set(info, "upgradeChoiceHolderTransform", choices.transform);
+        Set(info, "arrowImage", Add<Image>("Arrow", info.transform).gameObject);
+        info.gameObject.SetActive(false);
+        return info;
+    }
+
     /// <summary>What every inventory screen (the player inventory, the shop) reads: parameters, the card and relic
     /// databases, the relic persistents and the canvas.</summary>
     public static void WireInventoryBase(TG_InventoryBaseUI ui, Canvas canvas)
@@ -306,22 +327,7 @@ public static partial class Scenes
         Set(inv, "slotPanel", slots);
 
         var squadViewers = BuildSquadModelViewerManager();
-        var info = Add<TG_InfoPanel>("InfoPanel", t);
-        info.unitModelViewerManager = viewers;
-        info.squadModelViewerManager = squadViewers;
-        info.squadButtonPrefab = inv.squadButtonPrefab;
-        info.spellButtonPrefab = inv.spellButtonPrefab;
-        info.utilityButtonPrefab = inv.utilityButtonPrefab;
-        Set(info, "backButton", Add<Button>("BackButton", info.transform));
-        info.baseDetailInfoUI = BuildItemDetailInfoUI("BaseDetail", info.transform);
-        info.upgradeDetailInfoUI = BuildItemDetailInfoUI("UpgradeDetail", info.transform);
-        info.upgradeDetailInfoUI.gameObject.SetActive(false);
-        var choices = MmGo("UpgradeChoices", info.transform, false);
-        Set(info, "upgradeChoiceObject", choices);
-        Set(info, "upgradeChoiceHolderTransform", choices.transform);
-        Set(info, "arrowImage", Add<Image>("Arrow", info.transform).gameObject);
-        info.gameObject.SetActive(false);
-        Set(inv, "infoPanel", info);
+        Set(inv, "infoPanel", BuildInfoPanel(t, viewers, squadViewers));
 
         // The upgrade screen (rest): the owned card between its two choices, which slide out and to the centre.
         var upgrade = Add<TG_UpgradePanel>("UpgradePanel", t);
