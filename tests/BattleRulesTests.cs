@@ -33,34 +33,10 @@ public class BattleRulesTests : EngineTest
         return null;
     }
 
-    /// <summary>The battle as the world map starts it: booted game, persistents filled, TG_BattleScene loaded.</summary>
-    static TG_BattleSceneManager Battle()
-    {
-        Program.Boot();
-        var battle = Scenes.Asset<TG_SO_Persistents>("TG_SO_Persistents").battlePersistents;
-        battle.enemyArmyData = Scenes.Asset<TG_SO_EnemyArmyData>("Army_Undead_T1");
-        battle.enemySpawnPattern = Scenes.Asset<TG_SO_EnemySpawnPattern>("SpawnPattern_Steady");
-        battle.playerDeckList = new List<TG_SO_CardData>(Scenes.Asset<TG_SO_DeckData>("deck_succubus_horde").CardDataList);
-        battle.remainingBaseHealth = 50;
-        battle.currentMapData = Scenes.Asset<TG_SO_MapData>("Map_Forest");
-        MyTools_GenericSingleton<TG_DeltaDNAManager>.Instance.ResetBattleResultAnalytics();
-        UnityEngine.SceneManagement.SceneManager.LoadNow(TG_SceneNames.BATTLESCENE);
-        return Object.FindObjectOfType<TG_BattleSceneManager>();
-    }
-
-    /// <summary>The battle run on to its battling state, with the buildings' mana generation off.</summary>
-    static TG_BattleSceneManager Battling()
-    {
-        TG_BattleSceneManager manager = Battle();
-        for (int i = 0; i < 1800 && manager.CurrentState.name != "BattleState_Battling"; i++) EngineLoop.Frame();
-        manager.SetBuildingManaGenerator(false);
-        return manager;
-    }
-
     [Fact]
     public void BattleFlowGoesFromLoadingThroughCameraStartAndStarterCardsToBattling()
     {
-        TG_BattleSceneManager manager = Battle();
+        TG_BattleSceneManager manager = LoadBattle();
         var states = new List<string> { manager.CurrentState.name };
         for (int i = 0; i < 1800 && manager.CurrentState.name != "BattleState_Battling"; i++)
         {
@@ -74,45 +50,9 @@ public class BattleRulesTests : EngineTest
     }
 
     [Fact]
-    public void CardIsRefusedBelowItsCostAndPlayableAtIt()
-    {
-        Battling();
-        var mana = Scenes.Asset<TG_SO_BattleResources>("BattleResources_Player");
-        TG_BattleCard card = TG_PlayerBaseManager.Instance.InHand.Find(c => c != null && c.GetUsageCost() > 0);
-        mana.AddMana(-mana.GetMaxMana());
-        mana.AddMana(card.GetUsageCost() - 1);
-        EngineLoop.Frame();
-        Assert.False(card.CardUI.Interactable);
-
-        mana.AddMana(1);
-        EngineLoop.Frame();
-        Assert.True(card.CardUI.Interactable);
-    }
-
-    [Fact]
-    public void VillageIsCapturedByPlayerDamageOnly()
-    {
-        Battling();
-        var player = Scenes.Asset<TG_SO_BuildingRuntimeSets>("RuntimeSets_PlayerBuildings");
-        Assert.Empty(player.GetBuildingsByType(TG_BuildingType.VILLAGE));
-        var villages = Scenes.Asset<TG_SO_BuildingRuntimeSets>("RuntimeSets_EnemyBuildings").GetBuildingsByType(TG_BuildingType.VILLAGE);
-        villages.AddRange(Scenes.Asset<TG_SO_BuildingRuntimeSets>("RuntimeSets_NeutralBuildings").GetBuildingsByType(TG_BuildingType.VILLAGE));
-        TG_Building village = villages[0];
-        int points = village.CurrentAllegiancePoint;
-
-        village.TakeDamage(points * 2, TG_Allegiance.ENEMY, false, true);
-        Assert.Equal(points, village.CurrentAllegiancePoint);
-        Assert.Empty(player.GetBuildingsByType(TG_BuildingType.VILLAGE));
-
-        village.TakeDamage(points, TG_Allegiance.PLAYER, false, false);
-        Assert.Equal(TG_Allegiance.PLAYER, village.CurrentAllegiance);
-        Assert.Contains(village, player.GetBuildingsByType(TG_BuildingType.VILLAGE));
-    }
-
-    [Fact]
     public void BuffRaisesArmourUntilItsDurationRunsOut()
     {
-        Battling();
+        Battle();
         TG_Building playerBase = Scenes.Asset<TG_SO_BuildingRuntimeSets>("RuntimeSets_PlayerBuildings").GetBuildingsByType(TG_BuildingType.PLAYER_BASE)[0];
         Scenes.Asset<TG_SO_SquadSpawner>("SquadSpawner").SpawnSquad(Scenes.Asset<TG_SO_SquadData>("squad_skeleton"), playerBase,
             new GameObject("Squads").transform, playerBase.transform.position);

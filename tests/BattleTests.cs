@@ -9,8 +9,6 @@ using Xunit;
 
 public class BattleTests : EngineTest
 {
-    static void Play(params string[] lines) { foreach (string line in lines) Player.Execute(line); }
-
     static TG_BattleSceneManager Manager => Object.FindObjectOfType<TG_BattleSceneManager>();
     static TG_SO_BattleResources Mana => Scenes.Asset<TG_SO_BattleResources>("BattleResources_Player");
     static string State => Manager.CurrentState.name;
@@ -27,36 +25,12 @@ public class BattleTests : EngineTest
         return Mathf.RoundToInt(p.x) + " " + Mathf.RoundToInt(p.y);
     }
 
-    /// <summary>The battle as TG_WorldMap's battle node leaves the persistents, then the scene change.</summary>
-    static void Battle(string deck = null, System.Action setUp = null)
-    {
-        Program.Boot();
-        setUp?.Invoke();
-        var battle = Scenes.Asset<TG_SO_Persistents>("TG_SO_Persistents").battlePersistents;
-        battle.enemyArmyData = Scenes.Asset<TG_SO_EnemyArmyData>("Army_Undead_T1");
-        battle.enemySpawnPattern = Scenes.Asset<TG_SO_EnemySpawnPattern>("SpawnPattern_Steady");
-        battle.currentMapData = Scenes.Asset<TG_SO_MapData>("Map_Forest");
-        battle.remainingBaseHealth = 40;
-        battle.maxBaseHealth = 50;
-        battle.playerDeckList = deck == null
-            ? new List<TG_SO_CardData>(Scenes.Asset<TG_SO_DeckData>("deck_succubus_horde").CardDataList)
-            : deck.Split(',').Select(id => Scenes.Asset<TG_SO_CardData>(id)).ToList();
-        battle.m_ShowTutorialInBattle = false;
-        MyTools_GenericSingleton<TG_DeltaDNAManager>.Instance.ResetBattleResultAnalytics();
-        SceneManager.LoadNow(TG_SceneNames.BATTLESCENE);
-        for (int i = 0; i < 60 && State != "BattleState_Battling"; i++) EngineLoop.Run(0.5f);
-        Assert.Equal("BattleState_Battling", State);
-        EngineLoop.Run(2f); // the starter hand lands
-    }
-
     [Fact]
     public void AWorldMapBattleLoadsItsMapPlaysASquadAndTheWinGoesBackToTheMapWithTheBasesHealth()
     {
-        TG_SaveDataManager.DeleteGameDataByIndex(1);
-        Program.Boot();
         // The tutorial run's first event is a battle.
-        Play("click NewGameButton", "click MainButton", "click ContinueButton", "type SeedInput 1234", "toggle TutorialToggle",
-            "click StartGameButton", "wait 5", "click Prefab_EventChoiceButton(Clone)", "click BattleButton", "wait 3");
+        NewRun(tutorial: true);
+        Play("click Prefab_EventChoiceButton(Clone)", "click BattleButton", "wait 3");
         Assert.Equal(TG_SceneNames.BATTLESCENE, SceneManager.GetActiveScene().name);
 
         // Job 19: the map's grid, sized and scanned with its unwalkable cells, its signposts and buildings.
@@ -107,10 +81,11 @@ public class BattleTests : EngineTest
         Assert.True(enemy.GetCurrentHealth() < hp);
         Assert.True(Mana.GetCurrentMana() < mana);
 
-        // Too little mana: the card stays in the hand, disabled, and no squad comes.
-        Mana.AddMana(-Mana.GetCurrentMana());
+        // A mana short of its cost: the card stays in the hand, disabled, and no squad comes.
+        TG_BattleCard card = TG_PlayerBaseManager.Instance.InHand.First(c => c != null && c.CardUI is TG_SquadCardUI);
+        Mana.AddMana(card.GetUsageCost() - 1 - Mana.GetCurrentMana());
         Play("wait 0.1");
-        var wraiths = TG_PlayerBaseManager.Instance.InHand.First(c => c != null && c.CardUI is TG_SquadCardUI).CardUI;
+        var wraiths = card.CardUI;
         Assert.False(wraiths.Interactable);
         Play("drag " + Player.PathOf(wraiths.transform) + " 960 700");
         Assert.Empty(Units("PlayerUnit"));
@@ -169,7 +144,12 @@ public class BattleTests : EngineTest
             return Mana.GetCurrentMana();
         }
         float before = Gain();
-        Building(TG_BuildingType.VILLAGE).TakeDamage(1000, TG_Allegiance.PLAYER, false, false);
+        TG_Building village = Building(TG_BuildingType.VILLAGE);
+        int points = village.CurrentAllegiancePoint;
+        village.TakeDamage(1000, TG_Allegiance.ENEMY, false, true); // only the player's damage captures
+        Assert.Equal(points, village.CurrentAllegiancePoint);
+        village.TakeDamage(1000, TG_Allegiance.PLAYER, false, false);
+        Assert.Equal(TG_Allegiance.PLAYER, village.CurrentAllegiance);
         Assert.True(Gain() > before);
 
         TG_Building playerBase = Building(TG_BuildingType.PLAYER_BASE);

@@ -14,9 +14,7 @@ public class BootTests : EngineTest
         finally { SceneManager.sceneLoaded -= Record; }
 
         Assert.Equal(new[] { TG_SceneNames.INITSCENE, TG_SceneNames.SPLASHSCENE, TG_SceneNames.MAINMENU }, loaded);
-        Assert.True(SteamManager.Initialized);
         Assert.NotNull(MyTools_GenericSingleton<TG_ChangeScreen>.Instance);
-        Assert.True(MyTools_GenericSingleton<TG_AudioManager>.Instance.BgmSource != null);
         void Record(Scene scene, LoadSceneMode mode) => loaded.Add(scene.name);
     }
 

@@ -6,8 +6,6 @@ using Xunit;
 
 public class InventoryTests : EngineTest
 {
-    static void Play(params string[] lines) { foreach (string line in lines) Player.Execute(line); }
-
     static string Text(string path) => Player.Find(path).GetComponent<Text>().text;
 
     static string[] ListedCards() =>

@@ -9,11 +9,6 @@ public class LevelEditorTests : EngineTest
 {
     const int Width = 10;
 
-    static void Run(params string[] lines)
-    {
-        foreach (string line in lines) Player.Execute(line);
-    }
-
     /// <summary>The pointer over the middle of a cell of the flat map, as the editor camera sees it.</summary>
     static string Over(int x, int z)
     {
@@ -30,23 +25,23 @@ public class LevelEditorTests : EngineTest
     static void NewMap()
     {
         Program.Boot(TG_SceneNames.LEVELEDITOR);
-        Run("type WidthField " + Width, "type HeightField " + Width, "click CreateButton");
+        Play("type WidthField " + Width, "type HeightField " + Width, "click CreateButton");
     }
 
     [Fact]
     public void ExtrudeRaisesTheCellAndUndoRedoTakeItBackAndForth()
     {
         Program.Boot(TG_SceneNames.LEVELEDITOR);
-        Run("type WidthField ten", "type HeightField 10", "click CreateButton");
+        Play("type WidthField ten", "type HeightField 10", "click CreateButton");
         Assert.NotNull(Player.Find("NewMapWindow"));
 
-        Run("type WidthField 10", "click CreateButton", "click Brush_EXTRUDE", Over(3, 4), "press", "release");
+        Play("type WidthField 10", "click CreateButton", "click Brush_EXTRUDE", Over(3, 4), "press", "release");
         Assert.Throws<ArgumentException>(() => Player.Find("NewMapWindow"));
         Assert.Equal(new[] { 0.2f, 0.2f, 0.2f, 0.2f }, Heights(3, 4));
 
-        Run("key Z");
+        Play("key Z");
         Assert.Equal(new[] { 0f, 0f, 0f, 0f }, Heights(3, 4));
-        Run("key Y");
+        Play("key Y");
         Assert.Equal(new[] { 0.2f, 0.2f, 0.2f, 0.2f }, Heights(3, 4));
     }
 
@@ -54,7 +49,7 @@ public class LevelEditorTests : EngineTest
     public void AIEditorClicksDrawADirectionBetweenSignpostsAndRightClickDeletesOne()
     {
         NewMap();
-        Run("click AIEditorButton",
+        Play("click AIEditorButton",
             Over(1, 1), "press", "release", "key Escape",
             Over(7, 7), "press", "release", "key Escape",
             Over(1, 1), "press", "release", Over(4, 1), "press", "release", Over(7, 7), "press", "release");
@@ -65,7 +60,7 @@ public class LevelEditorTests : EngineTest
         Assert.Equal(signposts[1].SignpostGridIndexes, direction.NextSignpostGridIndexes);
         Assert.Equal(new[] { 14, 15, 24, 25 }, Assert.Single(direction.WaypointList).m_GridIndexes);
 
-        Run(Over(7, 7), "key Mouse1");
+        Play(Over(7, 7), "key Mouse1");
         signposts = TG_GridHelper.CurrentMapData.PlacedSignPostDataList;
         Assert.Empty(Assert.Single(signposts).DirectionDataList);
     }
@@ -74,14 +69,14 @@ public class LevelEditorTests : EngineTest
     public void TestPlayLoadsTheEditedMapIntoTheBattleAndQuitBringsItBackToTheEditor()
     {
         NewMap();
-        Run("click Brush_EXTRUDE", Over(5, 5), "press", "release", "click TestMapButton", "wait 2");
+        Play("click Brush_EXTRUDE", Over(5, 5), "press", "release", "click TestMapButton", "wait 2");
 
         Assert.Equal(TG_SceneNames.BATTLESCENE, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Null(UnityEngine.Object.FindObjectOfType<TG_LevelEditorManager>());
         TG_MapData battleMap = UnityEngine.Object.FindObjectOfType<TG_MapLoader>().LoadedMapData;
         Assert.Equal(0.2f, battleMap.Vertices[(5 * Width + 5) * 4].y);
 
-        Run("click QuitPreviewButton", "wait 1");
+        Play("click QuitPreviewButton", "wait 1");
         Assert.Equal(TG_SceneNames.LEVELEDITOR, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Equal(new[] { 0.2f, 0.2f, 0.2f, 0.2f }, Heights(5, 5));
     }
@@ -90,16 +85,16 @@ public class LevelEditorTests : EngineTest
     public void LoadWindowOpensBeforeAnySaveAndLoadsASavedMapBack()
     {
         NewMap();
-        Run("click LoadButton");
+        Play("click LoadButton");
         Assert.NotNull(Player.Find("LoadWindow"));
-        Run("click LoadWindow/CancelButton");
+        Play("click LoadWindow/CancelButton");
 
-        Run("click Brush_EXTRUDE", Over(2, 2), "press", "release",
+        Play("click Brush_EXTRUDE", Over(2, 2), "press", "release",
             "click SaveAsButton", "type MapNameField Hill", "click ConfirmButton",
             "click NewMapButton", "type WidthField 10", "type HeightField 10", "click CreateButton");
         Assert.Equal(0f, Heights(2, 2)[0]);
 
-        Run("click LoadButton", "click Maps/Prefab_MapDataButton");
+        Play("click LoadButton", "click Maps/Prefab_MapDataButton");
         Assert.Equal(0.2f, Heights(2, 2)[0]);
         Assert.Equal("Hill", Player.Find("MapNameText").GetComponent<UnityEngine.UI.Text>().text);
     }

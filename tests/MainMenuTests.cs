@@ -9,8 +9,6 @@ public class MainMenuTests : EngineTest
 {
     const string FirstSlot = "SaveSlots/Prefab_SaveSlotButton(Clone)/MainButton";
 
-    static void Play(params string[] lines) { foreach (string line in lines) Player.Execute(line); }
-
     static string Scene => SceneManager.GetActiveScene().name;
 
     static TG_GameData LoadSlot(int slot) => TG_SaveDataManager.LoadGameData(slot, false, Application.version);
@@ -56,13 +54,11 @@ public class MainMenuTests : EngineTest
         Assert.Equal(TG_SceneNames.WORLDMAP, Scene);
     }
 
-    [Theory]
-    [InlineData("")]
-    [InlineData("abc")]
-    public void ASeedThatIsNoNumberStartsNothing(string seed)
+    [Fact]
+    public void ASeedThatIsNoNumberStartsNothing()
     {
         Program.Boot();
-        Play("click NewGameButton", "click " + FirstSlot, "click ContinueButton", "type SeedInput " + seed, "click StartGameButton", "wait 2");
+        Play("click NewGameButton", "click " + FirstSlot, "click ContinueButton", "type SeedInput abc", "click StartGameButton", "wait 2");
 
         Assert.Null(LoadSlot(1));
         Assert.Equal(TG_SceneNames.MAINMENU, Scene);

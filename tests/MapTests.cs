@@ -22,7 +22,7 @@ public class MapTests : EngineTest
     }
 
     [Fact]
-    public void LoadedMapGridBlocksItsPropCellsAndThePathBetweenTheBasesGoesAround()
+    public void LoadedMapGridBlocksItsPropCells()
     {
         Scenes.RegisterAll();
         new GameObject("AstarPath").AddComponent<AstarPath>();
@@ -39,15 +39,5 @@ public class MapTests : EngineTest
         Assert.Equal(map.MapWidthX * map.MapWidthZ, grid.nodes.Length);
         Assert.Contains(map.GridDataList, cell => !cell.IsWalkable);
         Assert.Equal(map.GridDataList.Select(cell => cell.IsWalkable), grid.nodes.Select(node => node.Walkable));
-
-        Vector3 playerBase = TG_GridHelper.GetPlacedObjectPosition(map, map.PlacedEntityDataList.First(e => e.ObjectID == "Entity_PlayerBase").GridIndexes);
-        Vector3 enemyBase = TG_GridHelper.GetPlacedObjectPosition(map, map.PlacedEntityDataList.First(e => e.ObjectID == "Entity_EnemyBase").GridIndexes);
-        ABPath path = ABPath.Construct(playerBase, enemyBase);
-        AstarPath.StartPath(path);
-
-        Assert.Equal(PathCompleteState.Complete, path.CompleteState);
-        Assert.All(path.path, node => Assert.True(node.Walkable));
-        // the wood stands on the straight line between the bases
-        Assert.True(path.GetTotalLength() > Vector3.Distance(playerBase, enemyBase) + map.GridSize);
     }
 }

@@ -2,23 +2,15 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class SlipTests : EngineTest
 {
-    static void Play(params string[] lines) { foreach (string line in lines) Player.Execute(line); }
-
-    static TG_GameData Run => MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData;
-    static TG_WorldMap Map => MyTools_GenericSingleton<TG_WorldMap>.Instance;
-
     /// <summary>A new run (seed 1234) whose start event's forced reward, Skeleton Warriors, is drafted.</summary>
     static void NewRunPastTheForcedDraft()
     {
-        TG_SaveDataManager.DeleteGameDataByIndex(1);
-        Program.Boot();
-        Play("click NewGameButton", "click MainButton", "click ContinueButton", "type SeedInput 1234", "click StartGameButton", "wait 5",
-            "click Prefab_EventChoiceButton(Clone)#2", "wait 1", "click Skeleton Warriors/CardButton", "click ContinueButton");
+        NewRun();
+        Play("click Prefab_EventChoiceButton(Clone)#2", "wait 1", "click Skeleton Warriors/CardButton", "click ContinueButton");
     }
 
     /// <summary>An event's command tags as TG_EventUI applies them when its passage opens.</summary>
@@ -73,23 +65,6 @@ public class SlipTests : EngineTest
         TG_SaveDataManager.SaveGameData(Run);
         var ids = TG_SaveDataManager.LoadGameData(1, false, Application.version).SquadSaveData.Select(s => s.inventoryMiscData.uniqueID);
         Assert.Equal(2, ids.Where(id => !string.IsNullOrEmpty(id)).Distinct().Count());
-    }
-
-    /// <summary>A battle from the persistents as the world map's battle node leaves them, then the scene change.</summary>
-    static void Battle(string deck)
-    {
-        Program.Boot();
-        var battle = Scenes.Asset<TG_SO_Persistents>("TG_SO_Persistents").battlePersistents;
-        battle.enemyArmyData = Scenes.Asset<TG_SO_EnemyArmyData>("Army_Undead_T1");
-        battle.enemySpawnPattern = Scenes.Asset<TG_SO_EnemySpawnPattern>("SpawnPattern_Steady");
-        battle.currentMapData = Scenes.Asset<TG_SO_MapData>("Map_Forest");
-        battle.remainingBaseHealth = battle.maxBaseHealth = 50;
-        battle.playerDeckList = deck.Split(',').Select(id => Scenes.Asset<TG_SO_CardData>(id)).ToList();
-        battle.m_ShowTutorialInBattle = false;
-        MyTools_GenericSingleton<TG_DeltaDNAManager>.Instance.ResetBattleResultAnalytics();
-        SceneManager.LoadNow(TG_SceneNames.BATTLESCENE);
-        for (int i = 0; i < 60 && Object.FindObjectOfType<TG_BattleSceneManager>().CurrentState.name != "BattleState_Battling"; i++) EngineLoop.Run(0.5f);
-        EngineLoop.Run(2f); // the starter hand lands
     }
 
     [Fact]

@@ -8,21 +8,8 @@ using Xunit;
 
 public class WorldMapTests : EngineTest
 {
-    static void Play(params string[] lines) { foreach (string line in lines) Player.Execute(line); }
-
-    static TG_GameData Run => MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData;
-    static TG_WorldMap Map => MyTools_GenericSingleton<TG_WorldMap>.Instance;
     static int DeckSize => Run.SquadSaveData.Count + Run.SpellSaveData.Count + Run.UtilitySaveData.Count;
     static Button Button(string path) => Player.Find(path).GetComponent<Button>();
-
-    static void NewRun(bool tutorial = false)
-    {
-        TG_SaveDataManager.DeleteGameDataByIndex(1);
-        Program.Boot();
-        Play("click NewGameButton", "click MainButton", "click ContinueButton", "type SeedInput 1234");
-        if (tutorial) Play("toggle TutorialToggle");
-        Play("click StartGameButton", "wait 5");
-    }
 
     static string NodeTypes() => string.Join(",", Map.mapNodeManager.nodeArray.SelectMany(row => row)
         .Select(n => n == null ? "-" : n.nodeData.NodeType.ToString()));
@@ -103,13 +90,7 @@ public class WorldMapTests : EngineTest
         int exp = commanders.GetExpForCommander("commander_succubus");
         Run.BattleAmount_Count = 4; // four battles before this one: 5 x 20 = 100 experience, one level
         Play("click Prefab_EventChoiceButton(Clone)", "click BattleButton", "wait 3");
-        // The battle's end as TG_BattleSceneManager.Lose and TG_BattleEndUI leave it.
-        var battle = AssetStore.Get<TG_SO_Persistents>("TG_SO_Persistents").battlePersistents;
-        battle.haveDoneBattle = true;
-        battle.lastBattleResult = TG_BattlePersistents.BattleResult.LOSE;
-        battle.remainingBaseHealth = 0;
-        TG_ChangeScreen.Instance.ChangeScreen(TG_SceneNames.WORLDMAP);
-        EngineLoop.Run(10f);
+        EndBattle(TG_BattlePersistents.BattleResult.LOSE);
 
         Assert.Equal(TG_SceneNames.GAMEOVER, SceneManager.GetActiveScene().name);
         Assert.Equal(exp + 100, commanders.GetExpForCommander("commander_succubus"));
@@ -117,17 +98,6 @@ public class WorldMapTests : EngineTest
         Assert.Null(TG_SaveDataManager.LoadGameData(1, false, Application.version));
         Play("click MainMenuButton", "wait 5");
         Assert.Equal(TG_SceneNames.MAINMENU, SceneManager.GetActiveScene().name);
-    }
-
-    /// <summary>The battle's end as TG_BattleSceneManager.Win/Lose and TG_BattleEndUI leave it: back to the map.</summary>
-    static void EndBattle(TG_BattlePersistents.BattleResult result)
-    {
-        var battle = AssetStore.Get<TG_SO_Persistents>("TG_SO_Persistents").battlePersistents;
-        battle.haveDoneBattle = true;
-        battle.lastBattleResult = result;
-        battle.remainingBaseHealth = result == TG_BattlePersistents.BattleResult.WIN ? 30 : 0;
-        TG_ChangeScreen.Instance.ChangeScreen(TG_SceneNames.WORLDMAP);
-        EngineLoop.Run(10f);
     }
 
     [Fact]
