@@ -180,10 +180,6 @@ namespace UnityEngine
             }
         }
 
-        static readonly Dictionary<Type, Type> s_Concrete = new Dictionary<Type, Type>();
-        /// <summary>Which concrete widget fills a field of an abstract type (the UI and text stand-ins register theirs).</summary>
-        public static void RegisterConcrete(Type abstractType, Type concrete) => s_Concrete[abstractType] = concrete;
-
         /// <summary>Each null serialized field whose type is GameObject or an engine/UI component gets a blank child named after the field.</summary>
         public static void FillWidgets(Component owner)
         {
@@ -193,10 +189,7 @@ namespace UnityEngine
                 if (f.GetValue(owner) is Object o && o != null) continue;
                 if (t != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(t) && IsStubType(t))) continue;
                 if (t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))
-                {
-                    if (!s_Concrete.TryGetValue(t, out Type c)) continue;
-                    t = c;
-                }
+                    continue;
                 var child = new GameObject(f.Name);
                 child.transform.SetParent(owner.transform, false);
                 if (t == typeof(GameObject)) f.SetValue(owner, child);
