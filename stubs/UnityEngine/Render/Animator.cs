@@ -34,14 +34,12 @@ namespace UnityEngine
             get => m_Events.OrderBy(e => e.time).ToArray();
             set => m_Events = new List<AnimationEvent>(value ?? new AnimationEvent[0]);
         }
-        public void AddEvent(AnimationEvent evt) => m_Events.Add(evt);
     }
 
     /// <summary>The states are the clips, named by the clips' names; the first clip is the default state.</summary>
     public class RuntimeAnimatorController : Object
     {
         [SerializeField] private AnimationClip[] m_AnimationClips = new AnimationClip[0];
-        public AnimationClip[] animationClips { get => m_AnimationClips.ToArray(); set => m_AnimationClips = value?.ToArray() ?? new AnimationClip[0]; }
         internal AnimationClip Find(string name) => m_AnimationClips.FirstOrDefault(c => c != null && c.name == name);
         internal AnimationClip Default => m_AnimationClips.FirstOrDefault(c => c != null);
     }
@@ -59,7 +57,6 @@ namespace UnityEngine
         [SerializeField] private bool m_KeepAnimatorStateOnDisable;
 
         private readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
-        private readonly Dictionary<string, int> m_Ints = new Dictionary<string, int>();
         private readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
         private readonly HashSet<string> m_Triggers = new HashSet<string>();
 
@@ -82,12 +79,8 @@ namespace UnityEngine
         public bool keepAnimatorStateOnDisable { get => m_KeepAnimatorStateOnDisable; set => m_KeepAnimatorStateOnDisable = value; }
 
         public void SetBool(string name, bool value) => m_Bools[name] = value;
-        public bool GetBool(string name) => m_Bools.TryGetValue(name, out bool v) && v;
-        public void SetInteger(string name, int value) => m_Ints[name] = value;
-        public int GetInteger(string name) => m_Ints.TryGetValue(name, out int v) ? v : 0;
         public void SetFloat(string name, float value) => m_Floats[name] = value;
         public float GetFloat(string name) => m_Floats.TryGetValue(name, out float v) ? v : 0f;
-        public void ResetTrigger(string name) => m_Triggers.Remove(name);
 
         /// <summary>A trigger naming one of the controller's clips plays it at once (and is used up); any other stays set.</summary>
         public void SetTrigger(string name)
@@ -109,7 +102,7 @@ namespace UnityEngine
         {
             s_Running.Remove(this);
             if (m_KeepAnimatorStateOnDisable) return;
-            m_Bools.Clear(); m_Ints.Clear(); m_Floats.Clear(); m_Triggers.Clear();
+            m_Bools.Clear(); m_Floats.Clear(); m_Triggers.Clear();
             m_Clip = null; m_Events = new AnimationEvent[0];
         }
 

@@ -27,7 +27,6 @@ namespace UnityEngine
         public AudioClip clip { get => m_Clip; set => m_Clip = value; }
         public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
         public bool loop { get => m_Loop; set => m_Loop = value; }
-        public bool playOnAwake { get => m_PlayOnAwake; set => m_PlayOnAwake = value; }
         public bool isPlaying { get { Advance(); return m_Playing || Time.unscaledTime < m_OneShotsEnd; } }
         public float time { get { Advance(); return m_Position; } set { Advance(); m_Position = Mathf.Max(0f, value); } }
 
@@ -88,8 +87,6 @@ namespace UnityEngine.Audio
     public class AudioMixerSnapshot : ScriptableObject
     {
         [SerializeField] private AudioMixer m_AudioMixer;
-
-        public AudioMixer audioMixer { get => m_AudioMixer; set => m_AudioMixer = value; }
 
         /// <summary>Makes this its mixer's current snapshot (the blend time is not simulated).</summary>
         public void TransitionTo(float timeToReach)

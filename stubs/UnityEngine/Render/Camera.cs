@@ -1,8 +1,6 @@
 // Stand-in for UnityEngine.Camera: no drawing; screen/world conversions from its transform and projection.
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public class Camera : Behaviour
     {
         [SerializeField] private float m_FieldOfView = 60f;
@@ -11,9 +9,6 @@ namespace UnityEngine
         [SerializeField] private float m_NearClipPlane = 0.3f;
         [SerializeField] private float m_FarClipPlane = 1000f;
         [SerializeField] private float m_Depth;
-        [SerializeField] private int m_CullingMask = -1;
-        [SerializeField] private CameraClearFlags m_ClearFlags = CameraClearFlags.Skybox;
-        [SerializeField] private Color m_BackgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
         [SerializeField] private RenderTexture m_TargetTexture;
         private float m_Aspect = -1f;
 
@@ -37,15 +32,10 @@ namespace UnityEngine
             }
         }
 
-        public float fieldOfView { get => m_FieldOfView; set => m_FieldOfView = value; }
         public bool orthographic { get => m_Orthographic; set => m_Orthographic = value; }
         public float orthographicSize { get => m_OrthographicSize; set => m_OrthographicSize = value; }
-        public float nearClipPlane { get => m_NearClipPlane; set => m_NearClipPlane = value; }
         public float farClipPlane { get => m_FarClipPlane; set => m_FarClipPlane = value; }
         public float depth { get => m_Depth; set => m_Depth = value; }
-        public int cullingMask { get => m_CullingMask; set => m_CullingMask = value; }
-        public CameraClearFlags clearFlags { get => m_ClearFlags; set => m_ClearFlags = value; }
-        public Color backgroundColor { get => m_BackgroundColor; set => m_BackgroundColor = value; }
         public RenderTexture targetTexture { get => m_TargetTexture; set => m_TargetTexture = value; }
         public int pixelWidth => m_TargetTexture != null ? m_TargetTexture.width : Screen.width;
         public int pixelHeight => m_TargetTexture != null ? m_TargetTexture.height : Screen.height;

@@ -9,7 +9,6 @@ namespace UnityEngine
         [SerializeField] private Vector3[] m_Normals = new Vector3[0];
         [SerializeField] private Bounds m_Bounds;
 
-        public int vertexCount => m_Vertices.Length;
         /// <summary>Reads return copies, as in Unity; assigning vertices recomputes the bounds.</summary>
         public Vector3[] vertices
         {

@@ -60,7 +60,6 @@ namespace UnityEngine
         }
 
         public Color GetPixel(int x, int y) => m_Width <= 0 || m_Height <= 0 ? Color.clear : Pixels[Index(x, y)];
-        public void SetPixel(int x, int y, Color color) { if (m_Width > 0 && m_Height > 0) Pixels[Index(x, y)] = color; }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Compress(bool highQuality) { }
@@ -102,7 +101,6 @@ namespace UnityEngine
         public RenderTextureFormat format => m_Format;
         public bool Create() { m_Created = true; return true; }
         public void Release() => m_Created = false;
-        public bool IsCreated() => m_Created;
     }
 
     public class Sprite : Object

@@ -43,7 +43,6 @@ namespace UnityEngine.Video
         public double time => m_Time;
 
         public void SetTargetAudioSource(ushort trackIndex, AudioSource source) => m_TargetAudioSources[trackIndex] = source;
-        public AudioSource GetTargetAudioSource(ushort trackIndex) => m_TargetAudioSources.TryGetValue(trackIndex, out var s) ? s : null;
 
         public void Prepare()
         {
