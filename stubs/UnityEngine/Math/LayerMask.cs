@@ -22,15 +22,7 @@ namespace UnityEngine
         public static implicit operator int(LayerMask mask) => mask.m_Mask;
         public static implicit operator LayerMask(int mask) => new LayerMask { m_Mask = mask };
 
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : "";
         public static int NameToLayer(string name) => name == null ? -1 : Array.IndexOf(s_Names, name);
-
-        public static int GetMask(params string[] names)
-        {
-            int mask = 0;
-            foreach (var n in names) { int l = NameToLayer(n); if (l != -1) mask |= 1 << l; }
-            return mask;
-        }
 
         public override string ToString() => m_Mask.ToString();
     }

@@ -100,6 +100,5 @@ namespace UnityEngine
                 return new Quaternion(a * (float)Math.Sin(u2), a * (float)Math.Cos(u2), b * (float)Math.Sin(u3), b * (float)Math.Cos(u3));
             }
         }
-        public static Quaternion rotationUniform => rotation;
     }
 }
