@@ -43,7 +43,6 @@ namespace Pathfinding
         public bool isStopped { get; set; }
         public bool reachedEndOfPath { get; private set; }
         public bool hasPath => m_Points != null && m_Points.Count > 0;
-        public float remainingDistance => hasPath ? Remaining(transform.position) : float.PositiveInfinity;
 
         List<Vector3> m_Points;
         int m_Index;

@@ -28,8 +28,6 @@ namespace SimpleJSON
         {
             get { return bool.TryParse(Value, out bool b) ? b : !string.IsNullOrEmpty(Value); }
         }
-        public JSONArray AsArray { get { return this as JSONArray; } }
-        public JSONObject AsObject { get { return this as JSONObject; } }
 
         // Key/value pairs for objects; for arrays the key is null. Converts to JSONNode, so both
         // `foreach (JSONNode n in node)` and `foreach (KeyValuePair<string, JSONNode> kv in node)` work.

@@ -17,7 +17,6 @@ namespace UnityEngine
             get => fullScreenMode != FullScreenMode.Windowed;
             set => fullScreenMode = value ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed;
         }
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
         public static Resolution[] resolutions => new[]
         {
             new Resolution { width = 1280, height = 720, refreshRate = 60 },
@@ -39,13 +38,10 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        static int s_Level = 3;
         public static string[] names { get; } = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
-        public static int GetQualityLevel() => s_Level;
         public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
         public static void SetQualityLevel(int index, bool applyExpensiveChanges)
         {
-            if (index >= 0 && index < names.Length) s_Level = index;
         }
     }
 }

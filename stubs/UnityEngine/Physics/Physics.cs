@@ -127,9 +127,6 @@ namespace UnityEngine
         static Collider[] Overlap(Shape s, int layerMask, QueryTriggerInteraction q)
             => Candidates(layerMask, q).Where(c => Shape.Penetration(s, c.WorldShape(), out _) > 1e-5f).ToArray();
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers,
-            QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-            => Overlap(Shape.Sphere(position, radius), layerMask, queryTriggerInteraction);
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation, int layerMask = AllLayers,
             QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
             => Overlap(Shape.OrientedBox(center, orientation, halfExtents), layerMask, queryTriggerInteraction);

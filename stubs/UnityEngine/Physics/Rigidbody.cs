@@ -28,15 +28,12 @@ namespace UnityEngine
 
         public Rigidbody() { Physics.Track(this); }
 
-        public float mass { get => m_Mass; set => m_Mass = Math.Max(value, 1e-7f); }
         public float drag { get => m_Drag; set => m_Drag = value; }
         public bool useGravity { get => m_UseGravity; set => m_UseGravity = value; }
         public bool isKinematic { get => m_IsKinematic; set => m_IsKinematic = value; }
         public bool detectCollisions { get => m_DetectCollisions; set => m_DetectCollisions = value; }
-        public RigidbodyConstraints constraints { get => m_Constraints; set => m_Constraints = value; }
         public Vector3 velocity { get => m_Velocity; set => m_Velocity = value; }
         public Vector3 position { get => transform.position; set => transform.position = value; }
-        public void MovePosition(Vector3 position) => transform.position = position;
 
         // Force and Acceleration act over the next step; Impulse and VelocityChange at once.
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)

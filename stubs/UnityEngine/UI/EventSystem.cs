@@ -92,7 +92,6 @@ namespace UnityEngine.EventSystems
         public GameObject gameObject { get; set; }
         public int index;
         public Vector2 screenPosition;
-        public bool isValid => gameObject != null;
     }
 
     public interface IEventSystemHandler { }

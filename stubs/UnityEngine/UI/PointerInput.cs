@@ -108,15 +108,6 @@ namespace UnityEngine.EventSystems
             return true;
         }
 
-        // Moves the Slider on go to value (clamped and rounded by the slider) if it is active and interactable.
-        public static bool Slide(GameObject go, float value)
-        {
-            var slider = go != null ? go.GetComponent<Slider>() : null;
-            if (slider == null || !slider.IsClickable()) return false;
-            slider.value = value;
-            return true;
-        }
-
         // Forgets the pointer's state (a new scene or test).
         public static void Reset() { s_Data = null; IsPressed = false; EventSystem.hoveredObject = null; Input.SetButton(0, false); }
 
