@@ -53,7 +53,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool m_Started;
-        public bool useGUILayout { get; set; }
 
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine);
         public Coroutine StartCoroutine(string methodName, object value = null)
@@ -64,10 +63,8 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => Coroutines.Stop(this, routine);
         public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, routine);
         public void StopCoroutine(string methodName) => Coroutines.Stop(this, methodName);
-        public void StopAllCoroutines() => Coroutines.StopAll(this);
 
-        public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Invokes.Add(this, methodName, time, repeatRate);
+        public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time);
         public void CancelInvoke() => Invokes.Cancel(this, null);
         public void CancelInvoke(string methodName) => Invokes.Cancel(this, methodName);
         public bool IsInvoking() => Invokes.IsInvoking(this, null);
@@ -102,7 +99,5 @@ namespace UnityEngine
             Messages.Call(so, "OnEnable", null);
             return so;
         }
-
-        public void SetDirty() { }
     }
 }

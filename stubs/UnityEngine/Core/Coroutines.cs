@@ -47,7 +47,6 @@ namespace UnityEngine
     {
         public bool isDone { get; protected internal set; }
         public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         protected internal void Complete() { isDone = true; completed?.Invoke(this); }
@@ -164,11 +163,11 @@ namespace UnityEngine
 
     internal static class Invokes
     {
-        class Entry { public MonoBehaviour Owner; public string Method; public float At; public float Repeat; }
+        class Entry { public MonoBehaviour Owner; public string Method; public float At; }
         static readonly List<Entry> s_Entries = new List<Entry>();
 
-        internal static void Add(MonoBehaviour owner, string method, float time, float repeat)
-            => s_Entries.Add(new Entry { Owner = owner, Method = method, At = Time.time + time, Repeat = repeat });
+        internal static void Add(MonoBehaviour owner, string method, float time)
+            => s_Entries.Add(new Entry { Owner = owner, Method = method, At = Time.time + time });
         internal static void Cancel(MonoBehaviour owner, string method)
             => s_Entries.RemoveAll(e => ReferenceEquals(e.Owner, owner) && (method == null || e.Method == method));
         internal static bool IsInvoking(MonoBehaviour owner, string method)
@@ -180,8 +179,8 @@ namespace UnityEngine
             {
                 if (e.Owner == null) { s_Entries.Remove(e); continue; }
                 if (Time.time < e.At || !s_Entries.Contains(e)) continue;
-                if (e.Repeat > 0f) e.At += e.Repeat; else s_Entries.Remove(e);
-                if (e.Owner.gameObject.activeInHierarchy || e.Repeat <= 0f) Messages.Call(e.Owner, e.Method, null);
+                s_Entries.Remove(e);
+                Messages.Call(e.Owner, e.Method, null);
             }
         }
         internal static void Clear() => s_Entries.Clear();

@@ -17,7 +17,6 @@ namespace UnityEngine
         static readonly List<GameObject> s_Objects = new List<GameObject>();
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         static readonly List<(Object obj, float at)> s_DestroyQueue = new List<(Object, float)>();
-        internal static float s_LevelLoadTime;
         /// <summary>While a scene builder runs, new objects are collected here and woken after it.</summary>
         static List<GameObject> s_Building;
 
@@ -180,7 +179,6 @@ namespace UnityEngine
         {
             foreach (GameObject go in s_Objects.ToArray())
                 if (!go.m_Destroyed && go.transform.parent == null && !go.m_DontDestroy) DestroyNow(go);
-            s_LevelLoadTime = Time.time;
         }
 
         // ---- The frame ------------------------------------------------------------------------

@@ -35,7 +35,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool isStatic { get; set; }
         public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy => m_ActiveSelf && !m_Destroyed && (m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy);
         public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
@@ -112,8 +111,5 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string name) => EngineLoop.LiveObjects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject[] FindGameObjectsWithTag(string tag) => EngineLoop.LiveObjects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
         string m_Name = "";
 
         public virtual string name { get => m_Name; set => m_Name = value ?? ""; }
-        public HideFlags hideFlags { get; set; }
         public int GetInstanceID() => m_InstanceId;
 
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.m_Destroyed;

@@ -10,7 +10,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public bool isLoaded => name != null && SceneManager.s_Loaded.Contains(name);
-        public bool IsValid() => name != null;
         public int buildIndex => SceneManager.s_Order.IndexOf(name);
         public string path => name == null ? null : "Assets/Scenes/" + name + ".unity";
     }
@@ -25,7 +24,6 @@ namespace UnityEngine.SceneManagement
         static readonly List<(string name, AsyncOperation op)> s_Pending = new List<(string, AsyncOperation)>();
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static int sceneCount => s_Loaded.Count;
 
         public static void Register(string name, Action builder)
         {

@@ -10,12 +10,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float fixedTime { get; internal set; }
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
-        public static float smoothDeltaTime => deltaTime;
         public static float realtimeSinceStartup => unscaledTime;
-        public static float timeSinceLevelLoad => time - EngineLoop.s_LevelLoadTime;
         public static int frameCount { get; internal set; }
-        public static float maximumDeltaTime { get; set; } = 0.3333f;
         public static bool inFixedTimeStep { get; internal set; }
     }
 }
