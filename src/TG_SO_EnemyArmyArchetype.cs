@@ -11,6 +11,5 @@ public class TG_SO_EnemyArmyArchetype : ScriptableObject
     [SerializeField]
     string m_ArchetypeName;
 
-    public string ArchetypeID => m_ArchetypeID;
     public string ArchetypeName => m_ArchetypeName;
 }

@@ -13,7 +13,6 @@ public class TG_SO_MapData : ScriptableObject
 
     [SerializeField, Tooltip("file name under StreamingAssets/Maps, with its extension")]
     private string m_MapFileName;
-    public string MapFileName { get => m_MapFileName; set => m_MapFileName = value; }
 
     /// <summary>
     /// Reads a fresh copy every call, so a battle never changes the shipped map. Null when the file

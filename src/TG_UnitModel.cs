@@ -13,17 +13,12 @@ public class TG_UnitModel : MonoBehaviour
     [SerializeField] private SpriteRenderer m_ArmLRenderer;
     [SerializeField] private SpriteRenderer m_ArmRRenderer;
 
-    private TG_SO_UnitData m_UnitData;
-    public TG_SO_UnitData UnitData => m_UnitData;
-
     /// <summary>
     /// Dresses the rig as TG_Unit.Init does: a part without a sprite is hidden, and the unit's
     /// controller drives the Animator.
     /// </summary>
     public void Init(TG_SO_UnitData unitData)
     {
-        m_UnitData = unitData;
-
         SetPart(m_HeadRenderer, unitData.HeadSprite);
         SetPart(m_BodyRenderer, unitData.BodySprite);
         SetPart(m_ArmLRenderer, unitData.ArmLSprite);

@@ -11,7 +11,6 @@ public class TG_UnitModelViewer : TG_ModelViewer
     [SerializeField] private GameObject m_UnitModelPrefab;
 
     private TG_UnitModel m_UnitModel;
-    public TG_UnitModel UnitModel => m_UnitModel;
 
     /// <summary>
     /// The model is spawned on the first Init and dressed again on later ones. A paused model shows

@@ -14,9 +14,8 @@ namespace Rensarex.FFT.LevelEditor
         [SerializeField] private int[] m_GridIndexes = new int[0];
         [SerializeField, Tooltip("quarter turns around Y, 0 to 3")] private int m_Rotation;
 
-        public string ObjectID { get => m_ObjectID; set => m_ObjectID = value; }
-        public int[] GridIndexes { get => m_GridIndexes; set => m_GridIndexes = value; }
-        public int Rotation { get => m_Rotation; set => m_Rotation = value; }
+        public string ObjectID { get => m_ObjectID; }
+        public int[] GridIndexes { get => m_GridIndexes; }
 
         public TG_PlacedObjectData() { }
 
