@@ -121,6 +121,11 @@ public class TG_EventEditor : MonoBehaviour
         // before eventPreviewUI.Init.
         TG_GameData gameDataInfo = TG_SaveDataManager.CreateNewSaveData(-1, initiateGameDataManager, saveDataID, "commander_succubus", "scenario_01", false, null, null, null, null);
         MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.AssignGameData(gameDataInfo);
+        // The draft pools the events draw from, built for this save as TG_MainMenu.StartGame does (nothing unlocked).
+        squadDatabase.InitInGamePool(gameDataInfo.CommanderID, new List<TG_SO_CardData>());
+        spellDatabase.InitInGamePool(gameDataInfo.CommanderID, new List<TG_SO_CardData>());
+        utilityDatabase.InitInGamePool(gameDataInfo.CommanderID, new List<TG_SO_CardData>());
+        relicDatabase.InitInGamePool(gameDataInfo.CommanderID, new List<TG_SO_RelicData>());
 
         editorButtonListGameobject.SetActive(false);
 

@@ -28,6 +28,26 @@ public class EventEditorTests : EngineTest
     }
 
     [Fact]
+    public void EditorPreviewsEventsThatDrawFromTheDraftPools()
+    {
+        Program.Boot();
+        foreach (string line in new[] { "click EventEditorButton", "wait 2", "click EventsButton", "wait 1",
+                     "click Buttons/Prefab_EventEditorButton(Clone)#6" })
+            Player.Execute(line);
+
+        // Under ALL: event_random_spirit offers a random spell, event_gamestart_notutorial_1 a random relic.
+        var editor = Object.FindObjectOfType<TG_EventEditor>();
+        Player.Execute("click Buttons/Prefab_EventEditorButton(Clone)#8");
+        Assert.Equal("event_random_spirit", editor.eventPreviewUI.currentPassageName);
+        Assert.Equal(3, editor.eventPreviewUI.choiceButtonList.Count);
+
+        Player.Execute("click BackButton");
+        Player.Execute("click Buttons/Prefab_EventEditorButton(Clone)#32");
+        Assert.Equal("event_gamestart_notutorial_1", editor.eventPreviewUI.currentPassageName);
+        Assert.Equal(3, editor.eventPreviewUI.choiceButtonList.Count);
+    }
+
+    [Fact]
     public void ExpoScreenAppendsEachSentAddressAndSkipsAnEmptyOne()
     {
         Scenes.RegisterAll();
