@@ -386,6 +386,7 @@ public class TG_EventEditor : MonoBehaviour
                 FinishEvent();
                 break;
             case State.BROWSING_RELIC_INVENTORY:
+                ChangeState(State.PICKING_MODE);
                 break;
         }
     }

@@ -48,6 +48,17 @@ public class EventEditorTests : EngineTest
     }
 
     [Fact]
+    public void BackLeavesTheRelicInventoryForTheModePicker()
+    {
+        Program.Boot();
+        foreach (string line in new[] { "click EventEditorButton", "wait 2", "click RelicInventoryButton", "click BackButton" })
+            Player.Execute(line);
+
+        Assert.Equal(TG_EventEditor.State.PICKING_MODE, Object.FindObjectOfType<TG_EventEditor>().currState);
+        Assert.NotNull(Player.Find("ModePicker/EventsButton"));
+    }
+
+    [Fact]
     public void ExpoScreenAppendsEachSentAddressAndSkipsAnEmptyOne()
     {
         Scenes.RegisterAll();
