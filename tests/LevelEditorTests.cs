@@ -51,6 +51,18 @@ public class LevelEditorTests : EngineTest
     }
 
     [Fact]
+    public void SaveAsAfterUndoWritesTheMapAsShownNotTheUndoneStroke()
+    {
+        NewMap();
+        Run("click Brush_EXTRUDE", Over(2, 2), "press", "release", Over(6, 6), "press", "release", "key Z",
+            "click SaveAsButton", "type MapNameField Undone", "click ConfirmButton");
+
+        TG_MapData saved = TG_MapSaveLoad.LoadMap("Undone.map");
+        Assert.Equal(0.2f, saved.Vertices[(2 * Width + 2) * 4].y);
+        Assert.Equal(0f, saved.Vertices[(6 * Width + 6) * 4].y);
+    }
+
+    [Fact]
     public void AIEditorClicksDrawADirectionBetweenSignpostsAndRightClickDeletesOne()
     {
         NewMap();

@@ -189,7 +189,7 @@ namespace Rensarex.FFT.LevelEditor
 
         public TG_MapData GetLatestMapData()
         {
-            int index = m_MapChangesList.Count - 1;
+            int index = m_CurrentMapChangesIndex;
             // On an empty history the index is clamped to 0, and the list access below still
             // throws.
             if (index < 0)

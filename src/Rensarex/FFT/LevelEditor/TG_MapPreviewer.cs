@@ -53,7 +53,7 @@ namespace Rensarex.FFT.LevelEditor
 
         private void TestMap()
         {
-            // The newest history entry is what gets tested, not the one undo currently points at.
+            // The history entry undo/redo points at, the map as the player sees it, is what gets tested.
             MapToTest = MyTools_GenericSingleton<TG_LevelEditorManager>.Instance.GetLatestMapData();
             // Buttons are swapped before the scene load so only the quit button shows in the test
             // scene.
