@@ -1,30 +1,26 @@
-// The start: plays Unity's part. Loads TG_InitScene, runs frames until the game has booted to the main
-// menu by its own code, then reads player commands from standard input, one a line.
+// The start: plays Unity's part. Loads TG_InitScene (or the first scene --scene names), runs frames until the game
+// has booted to the main menu by its own code, then reads player commands from standard input, one a line.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    /// <summary>A fresh engine with every scene and prefab builder registered, booted from TG_InitScene.</summary>
+    /// <summary>A fresh engine with every scene and prefab builder registered, booted from TG_InitScene, or
+    /// from the first scene given (as Unity plays a scene that nothing loads: without TG_InitScene before it).</summary>
     public static void Boot(string firstScene = null, float maxSeconds = 60f)
     {
         EngineLoop.Reset();
         AssetStore.Clear();
         Scenes.RegisterAll();
-        SceneManager.LoadNow(TG_SceneNames.INITSCENE);
+        SceneManager.LoadNow(firstScene ?? TG_SceneNames.INITSCENE);
         float waited = 0f;
-        while (SceneManager.GetActiveScene().name != TG_SceneNames.MAINMENU && waited < maxSeconds)
+        while (firstScene == null && SceneManager.GetActiveScene().name != TG_SceneNames.MAINMENU && waited < maxSeconds)
         {
             EngineLoop.Run(0.5f);
             waited += 0.5f;
         }
         EngineLoop.Run(3f);
-        if (firstScene != null)
-        {
-            SceneManager.LoadScene(firstScene);
-            EngineLoop.Run(3f);
-        }
     }
 
     public static int Main(string[] args)

@@ -107,6 +107,8 @@ public static partial class Scenes
     static void LevelEditorScene()
     {
         Add<EventSystem>("EventSystem");
+        // Played as the first scene, the editor holds the audio manager its test battle plays through.
+        AudioManager();
 
         // A camera rig over the middle of a 10 x 10 map (2 units a cell), looking straight down; the middle
         // button drags it, as the left and right buttons edit.

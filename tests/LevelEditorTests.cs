@@ -1,5 +1,6 @@
 // Issue K: the level editor run as a user would, by mouse and keys (jobs 31-34).
 using System;
+using System.IO;
 using System.Linq;
 using Rensarex.FFT.LevelEditor;
 using UnityEngine;
@@ -96,6 +97,25 @@ public class LevelEditorTests : EngineTest
         Run("click QuitPreviewButton", "wait 1");
         Assert.Equal(TG_SceneNames.LEVELEDITOR, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Equal(new[] { 0.2f, 0.2f, 0.2f, 0.2f }, Heights(5, 5));
+    }
+
+    [Fact]
+    public void TestMapOfAMapWithBasesPlaysABattleOnTheShippedPersistentsUntilTheBaseFalls()
+    {
+        // A map with bases and lanes, saved before: the shipped forest map.
+        string maps = Path.Combine(Application.persistentDataPath, "Map");
+        Directory.CreateDirectory(maps);
+        File.Copy(Path.Combine(Application.streamingAssetsPath, "Maps", "Map_Forest.map"), Path.Combine(maps, "Map_Forest.map"));
+        Program.Boot(TG_SceneNames.LEVELEDITOR);
+        Run("click NewMapWindow/CancelButton", "click LoadButton", "click Maps/Prefab_MapDataButton", "click TestMapButton", "wait 15");
+
+        var manager = UnityEngine.Object.FindObjectOfType<TG_BattleSceneManager>();
+        Assert.Equal("BattleState_Battling", manager.CurrentState.name);
+        Assert.Equal(5, TG_PlayerBaseManager.Instance.InHand.Count(c => c != null));
+        Assert.Equal("50/50", Player.Find("PlayerBaseHealth/HealthText").GetComponent<UnityEngine.UI.Text>().text);
+        for (int i = 0; i < 120 && manager.CurrentState.name == "BattleState_Battling"; i++) Run("wait 1");
+        Assert.Equal("BattleState_Lost", manager.CurrentState.name);
+        Assert.DoesNotContain(Debug.TakeNewLines(), line => line.Contains("Exception"));
     }
 
     [Fact]
