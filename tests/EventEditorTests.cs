@@ -10,9 +10,8 @@ public class EventEditorTests : EngineTest
     public void EditorPreviewsAStoryEventWithItsTitleChoicesAndLanguage()
     {
         Program.Boot();
-        foreach (string line in new[] { "click EventEditorButton", "wait 2", "click EventsButton", "wait 1",
-                     "click Buttons/Prefab_EventEditorButton(Clone)#1", "click Buttons/Prefab_EventEditorButton(Clone)#3" })
-            Player.Execute(line);
+        Play("click EventEditorButton", "wait 2", "click EventsButton", "wait 1",
+            "click Buttons/Prefab_EventEditorButton(Clone)#1", "click Buttons/Prefab_EventEditorButton(Clone)#3");
 
         var editor = Object.FindObjectOfType<TG_EventEditor>();
         Assert.Equal(TG_EventEditor.State.DETAIL_EVENT, editor.currState);
@@ -21,8 +20,8 @@ public class EventEditorTests : EngineTest
         Assert.Equal(2, editor.eventPreviewUI.choiceButtonList.Count);
 
         // English -> Chinese -> German: the open passage is shown again in the new language.
-        Player.Execute("click NextLanguageButton");
-        Player.Execute("click NextLanguageButton");
+        Play("click NextLanguageButton");
+        Play("click NextLanguageButton");
         Assert.Equal("DEUTSCH", editor.languageText.text);
         Assert.Equal("Die verfallene Burg", editor.eventPreviewUI.titleText.text);
     }
@@ -31,18 +30,17 @@ public class EventEditorTests : EngineTest
     public void EditorPreviewsEventsThatDrawFromTheDraftPools()
     {
         Program.Boot();
-        foreach (string line in new[] { "click EventEditorButton", "wait 2", "click EventsButton", "wait 1",
-                     "click Buttons/Prefab_EventEditorButton(Clone)#6" })
-            Player.Execute(line);
+        Play("click EventEditorButton", "wait 2", "click EventsButton", "wait 1",
+            "click Buttons/Prefab_EventEditorButton(Clone)#6");
 
         // Under ALL: event_random_spirit offers a random spell, event_gamestart_notutorial_1 a random relic.
         var editor = Object.FindObjectOfType<TG_EventEditor>();
-        Player.Execute("click Buttons/Prefab_EventEditorButton(Clone)#8");
+        Play("click Buttons/Prefab_EventEditorButton(Clone)#8");
         Assert.Equal("event_random_spirit", editor.eventPreviewUI.currentPassageName);
         Assert.Equal(3, editor.eventPreviewUI.choiceButtonList.Count);
 
-        Player.Execute("click BackButton");
-        Player.Execute("click Buttons/Prefab_EventEditorButton(Clone)#32");
+        Play("click BackButton");
+        Play("click Buttons/Prefab_EventEditorButton(Clone)#32");
         Assert.Equal("event_gamestart_notutorial_1", editor.eventPreviewUI.currentPassageName);
         Assert.Equal(3, editor.eventPreviewUI.choiceButtonList.Count);
     }
@@ -51,8 +49,7 @@ public class EventEditorTests : EngineTest
     public void BackLeavesTheRelicInventoryForTheModePicker()
     {
         Program.Boot();
-        foreach (string line in new[] { "click EventEditorButton", "wait 2", "click RelicInventoryButton", "click BackButton" })
-            Player.Execute(line);
+        Play("click EventEditorButton", "wait 2", "click RelicInventoryButton", "click BackButton");
 
         Assert.Equal(TG_EventEditor.State.PICKING_MODE, Object.FindObjectOfType<TG_EventEditor>().currState);
         Assert.NotNull(Player.Find("ModePicker/EventsButton"));
@@ -64,9 +61,8 @@ public class EventEditorTests : EngineTest
         Scenes.RegisterAll();
         SceneManager.LoadNow(TG_SceneNames.ENDEXPOSCENE);
         EngineLoop.Run(1f);
-        foreach (string line in new[] { "click SubmitButton", "type EmailInput a@example.com", "click SubmitButton",
-                     "type EmailInput b@example.com", "click SubmitButton" })
-            Player.Execute(line);
+        Play("click SubmitButton", "type EmailInput a@example.com", "click SubmitButton",
+            "type EmailInput b@example.com", "click SubmitButton");
 
         string file = Path.Combine(Application.persistentDataPath, "Email", "email.txt");
         Assert.Equal(new[] { "a@example.com", "b@example.com" }, File.ReadAllLines(file));

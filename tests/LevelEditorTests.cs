@@ -50,7 +50,7 @@ public class LevelEditorTests : EngineTest
     public void SaveAsAfterUndoWritesTheMapAsShownNotTheUndoneStroke()
     {
         NewMap();
-        Run("click Brush_EXTRUDE", Over(2, 2), "press", "release", Over(6, 6), "press", "release", "key Z",
+        Play("click Brush_EXTRUDE", Over(2, 2), "press", "release", Over(6, 6), "press", "release", "key Z",
             "click SaveAsButton", "type MapNameField Undone", "click ConfirmButton");
 
         TG_MapData saved = TG_MapSaveLoad.LoadMap("Undone.map");
@@ -102,13 +102,13 @@ public class LevelEditorTests : EngineTest
         Directory.CreateDirectory(maps);
         File.Copy(Path.Combine(Application.streamingAssetsPath, "Maps", "Map_Forest.map"), Path.Combine(maps, "Map_Forest.map"));
         Program.Boot(TG_SceneNames.LEVELEDITOR);
-        Run("click NewMapWindow/CancelButton", "click LoadButton", "click Maps/Prefab_MapDataButton", "click TestMapButton", "wait 15");
+        Play("click NewMapWindow/CancelButton", "click LoadButton", "click Maps/Prefab_MapDataButton", "click TestMapButton", "wait 15");
 
         var manager = UnityEngine.Object.FindObjectOfType<TG_BattleSceneManager>();
         Assert.Equal("BattleState_Battling", manager.CurrentState.name);
         Assert.Equal(5, TG_PlayerBaseManager.Instance.InHand.Count(c => c != null));
         Assert.Equal("50/50", Player.Find("PlayerBaseHealth/HealthText").GetComponent<UnityEngine.UI.Text>().text);
-        for (int i = 0; i < 120 && manager.CurrentState.name == "BattleState_Battling"; i++) Run("wait 1");
+        for (int i = 0; i < 120 && manager.CurrentState.name == "BattleState_Battling"; i++) Play("wait 1");
         Assert.Equal("BattleState_Lost", manager.CurrentState.name);
         Assert.DoesNotContain(Debug.TakeNewLines(), line => line.Contains("Exception"));
     }
