@@ -53,14 +53,10 @@ public class TG_GameData
     [SerializeField] int m_RestAmount_Count;
     [SerializeField] int m_UpgradesDone_Count;
     [SerializeField] int lastDeckCardAcquiredOrderNumber;
-    /// <summary>
-    /// These lists are private and not marked SerializeField, so Unity serialization drops them and
-    /// they come back empty after loading.
-    /// </summary>
-    private List<string> m_UnlockedDraftableSquadCardId = new List<string>();
-    private List<string> m_UnlockedDraftableSpellCardId = new List<string>();
-    private List<string> m_UnlockedDraftableUtilityCardId = new List<string>();
-    private List<string> m_UnlockedDraftableRelicCardId = new List<string>();
+    [SerializeField] List<string> m_UnlockedDraftableSquadCardId = new List<string>();
+    [SerializeField] List<string> m_UnlockedDraftableSpellCardId = new List<string>();
+    [SerializeField] List<string> m_UnlockedDraftableUtilityCardId = new List<string>();
+    [SerializeField] List<string> m_UnlockedDraftableRelicCardId = new List<string>();
     public string ChosenStartingRelicID { get => m_ChosenStartingRelicID; set => m_ChosenStartingRelicID = value; }
     public float PlayTime { get => m_PlayTime; set => m_PlayTime = value; }
     public int BattleAmount_Count { get => m_BattleAmount_Count; set => m_BattleAmount_Count = value; }

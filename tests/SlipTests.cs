@@ -75,6 +75,18 @@ public class SlipTests : EngineTest
         Assert.Equal(2, ids.Where(id => !string.IsNullOrEmpty(id)).Distinct().Count());
     }
 
+    [Fact]
+    public void ACommandersDraftUnlocksOutlastSaveAndResume()
+    {
+        Program.Boot();
+        AssetStore.Get<TG_SO_CommanderManager>("TG_SO_CommanderManager").IncreaseCommanderExp("commander_succubus", 450); // level 3: every draft unlock
+        Play("click NewGameButton", "click MainButton", "click ContinueButton", "type SeedInput 1234", "click StartGameButton", "wait 5");
+        Program.Boot();
+        Play("click NewGameButton", "click MainButton", "wait 5");
+        Assert.Equal(new[] { "squad_wraith", "relic_bone_charm", "spell_soul_storm", "utility_dark_pact" }, Run.UnlockedDraftableSquadCardId
+            .Concat(Run.UnlockedDraftableRelicCardId).Concat(Run.UnlockedDraftableSpellCardId).Concat(Run.UnlockedDraftableUtilityCardId));
+    }
+
     /// <summary>A battle from the persistents as the world map's battle node leaves them, then the scene change.</summary>
     static void Battle(string deck)
     {
