@@ -1293,6 +1293,7 @@ public class TG_WorldMap : MyTools_GenericSingleton<TG_WorldMap>
     public void FinishUpgrade()
     {
         worldMapUI.playerInventoryUI.FinishUpgrading();
+        worldMapUI.playerInventoryUI.SetFilterButtonVisibility(true);
         worldMapUI.inventoryButton.gameObject.SetActive(true);
     }
 

@@ -87,6 +87,15 @@ public class SlipTests : EngineTest
             .Concat(Run.UnlockedDraftableRelicCardId).Concat(Run.UnlockedDraftableSpellCardId).Concat(Run.UnlockedDraftableUtilityCardId));
     }
 
+    [Fact]
+    public void TheInventorysTypeFiltersComeBackAfterAnUpgrade()
+    {
+        NewRunPastTheForcedDraft();
+        EventRewards("GET_LevelupSquad_Choose");
+        Play("click Deck/Skeleton Warriors/CardButton", "wait 1", "click LeftChoice/Veteran Skeletons/CardButton", "wait 10", "click InventoryButton");
+        Assert.True(Player.Find("PlayerInventoryUI/TypeFilterGroup").activeInHierarchy);
+    }
+
     /// <summary>A battle from the persistents as the world map's battle node leaves them, then the scene change.</summary>
     static void Battle(string deck)
     {
