@@ -30,4 +30,13 @@ public class TG_RelicManager : MonoBehaviour
     {
         m_RelicPersistents.UpdateActiveRelics();
     }
+
+    // The relics outlive the scene: their effects end with this battle and start again in the next.
+    private void OnDestroy()
+    {
+        for (int i = 0; i < m_RelicPersistents.ActiveRelics.Count; i++)
+        {
+            m_RelicPersistents.ActiveRelics[i].DeactivateRelic();
+        }
+    }
 }

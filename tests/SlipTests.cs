@@ -136,4 +136,16 @@ public class SlipTests : EngineTest
         Scenes.Asset<TG_SO_LandMineData>("LandMine_SoulStorm").ExecuteEffects(spot);
         Assert.All(enemies, e => Assert.True(e.IsDead));
     }
+
+    [Fact]
+    public void EveryBattleOfASessionStartsItsRelics()
+    {
+        Battle("squad_skeleton,squad_skeleton,squad_skeleton,squad_skeleton,squad_skeleton");
+        Scenes.Asset<TG_SO_RelicPersistents>("TG_SO_RelicPersistents").AddRelic(Scenes.Asset<TG_SO_RelicData>("relic_soul_lantern"));
+        Play("wait 1");
+        // The next battle of the session: the Soul Lantern's +2 on the starting 3 mana again.
+        SceneManager.LoadNow(TG_SceneNames.BATTLESCENE);
+        Play("wait 1");
+        Assert.Equal(5, Scenes.Asset<TG_SO_BattleResources>("BattleResources_Player").GetCurrentMana());
+    }
 }
