@@ -150,10 +150,10 @@ public class TG_GameOverScreen : MonoBehaviour
 
                 yield return null;
 
-                if (remainingExp <= 0)
+                if (remainingExp < 0)
                     break;
             }
-            while (remainingExp > 0);
+            while (remainingExp >= 0);
 
 
             if (currentLevel >= commanderManager.maxLevel - 1)
@@ -165,8 +165,8 @@ public class TG_GameOverScreen : MonoBehaviour
             }
             else
             {
-                // expProgressToShow is only set on the branch where the bar stays short of full,
-                // so the last partial level shows the right total.
+                // The loop ends on a pass whose bar stays short of full, even after a level-up that
+                // used the EXP exactly, so expProgressToShow and the need are the level reached.
                 expText.text = expProgressToShow + "/" + expNeededForNextLevel;
             }
 

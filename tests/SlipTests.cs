@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 public class SlipTests : EngineTest
@@ -94,6 +95,18 @@ public class SlipTests : EngineTest
         EventRewards("GET_LevelupSquad_Choose");
         Play("click Deck/Skeleton Warriors/CardButton", "wait 1", "click LeftChoice/Veteran Skeletons/CardButton", "wait 10", "click InventoryButton");
         Assert.True(Player.Find("PlayerInventoryUI/TypeFilterGroup").activeInHierarchy);
+    }
+
+    [Fact]
+    public void AGameOverLevelUpThatUsesTheExpExactlyShowsTheNextLevelsNeed()
+    {
+        NewRunPastTheForcedDraft();
+        var commanders = AssetStore.Get<TG_SO_CommanderManager>("TG_SO_CommanderManager");
+        Run.BattleAmount_Count = 2; // the run gains 40 EXP and 5 a node passed
+        commanders.IncreaseCommanderExp(Run.CommanderID, 100 - commanders.CountEXP()); // and ends Lv.1's 100 exactly
+        Map.GameOverLose();
+        Play("wait 10");
+        Assert.Equal("Lv.2 0/150", Player.Find("LevelText").GetComponent<Text>().text + " " + Player.Find("ExpText").GetComponent<Text>().text);
     }
 
     /// <summary>A battle from the persistents as the world map's battle node leaves them, then the scene change.</summary>
