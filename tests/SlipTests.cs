@@ -109,6 +109,17 @@ public class SlipTests : EngineTest
         Assert.Equal("Lv.2 0/150", Player.Find("LevelText").GetComponent<Text>().text + " " + Player.Find("ExpText").GetComponent<Text>().text);
     }
 
+    [Fact]
+    public void TheWraithsAbilityAndADiscardBehaviourReadTheirTerms()
+    {
+        NewRunPastTheForcedDraft();
+        Run.AddSquad(AssetStore.Get<TG_SO_SquadData>("squad_wraith"), 1);
+        Run.AddUtility(AssetStore.Get<TG_SO_UtilityCardData>("utility_dark_pact"), 1);
+        Play("click InventoryButton", "hover Deck/Wraiths/CardButton");
+        Assert.Equal("Ectoplasm", Player.Find("TextTooltips/Prefab_TooltipText/Title").GetComponent<Text>().text);
+        Assert.EndsWith("<b>Destroy</b>", Player.Find("Deck/Dark Pact/Desc").GetComponent<Text>().text);
+    }
+
     /// <summary>A battle from the persistents as the world map's battle node leaves them, then the scene change.</summary>
     static void Battle(string deck)
     {
