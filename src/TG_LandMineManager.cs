@@ -74,10 +74,9 @@ public class TG_LandMineManager : MyTools_GenericSingleton<TG_LandMineManager>
             for (int z = 1; z <= numOfPlacePossible; z++)
             {
                 RaycastHit _hit;
-                // Casts straight down from height 100 to 0 on the ground layer; a miss leaves the
-                // hit point at zero, which is still added.
-                Physics.Linecast(new Vector3(startingPointX + (landMineDiameter * x), 100, startingPointZ + (landMineDiameter * z)), new Vector3(startingPointX + (landMineDiameter * x), 0f, startingPointZ + (landMineDiameter * z)), out _hit, m_GroundLayer);
-                var point = _hit.point;
+                // Casts straight down from height 100 to 0 on the ground layer; a miss (off the map's
+                // edge) takes the midpoint instead, so every candidate lies where the mines were aimed.
+                var point = Physics.Linecast(new Vector3(startingPointX + (landMineDiameter * x), 100, startingPointZ + (landMineDiameter * z)), new Vector3(startingPointX + (landMineDiameter * x), 0f, startingPointZ + (landMineDiameter * z)), out _hit, m_GroundLayer) ? _hit.point : midPoint;
                 finalPoints.Add(point);
             }
         }

@@ -172,4 +172,15 @@ public class SlipTests : EngineTest
         Play("wait 1");
         Assert.Equal(5, Scenes.Asset<TG_SO_BattleResources>("BattleResources_Player").GetCurrentMana());
     }
+
+    [Fact]
+    public void ALandmineSpellCastNearTheMapsEdgeLaysEveryMineWhereItWasAimed()
+    {
+        Battle("spell_soul_storm,spell_soul_storm,spell_soul_storm,spell_soul_storm,spell_soul_storm");
+        Vector3 aim = new Vector3(1.3f, 0, 12), screen = Camera.main.WorldToScreenPoint(aim); // the storm's area crosses the edge at x = 0
+        Play("wait 2", "drag " + Player.PathOf(TG_PlayerBaseManager.Instance.InHand[0].CardUI.transform) + " " + (int)screen.x + " " + (int)screen.y, "wait 1");
+        TG_LandMineController[] mines = Object.FindObjectsOfType<TG_LandMineController>();
+        Assert.Equal(3, mines.Length);
+        Assert.All(mines, mine => Assert.True(Vector3.Distance(mine.transform.position, aim) < 5));
+    }
 }
