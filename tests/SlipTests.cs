@@ -2,6 +2,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 public class SlipTests : EngineTest
@@ -68,6 +70,50 @@ public class SlipTests : EngineTest
     }
 
     [Fact]
+    public void ACommandersDraftUnlocksOutlastSaveAndResume()
+    {
+        Program.Boot();
+        AssetStore.Get<TG_SO_CommanderManager>("TG_SO_CommanderManager").IncreaseCommanderExp("commander_succubus", 450); // level 3: every draft unlock
+        Play("click NewGameButton", "click MainButton", "click ContinueButton", "type SeedInput 1234", "click StartGameButton", "wait 5");
+        Program.Boot();
+        Play("click NewGameButton", "click MainButton", "wait 5");
+        Assert.Equal(new[] { "squad_wraith", "relic_bone_charm", "spell_soul_storm", "utility_dark_pact" }, Run.UnlockedDraftableSquadCardId
+            .Concat(Run.UnlockedDraftableRelicCardId).Concat(Run.UnlockedDraftableSpellCardId).Concat(Run.UnlockedDraftableUtilityCardId));
+    }
+
+    [Fact]
+    public void TheInventorysTypeFiltersComeBackAfterAnUpgrade()
+    {
+        NewRunPastTheForcedDraft();
+        EventRewards("GET_LevelupSquad_Choose");
+        Play("click Deck/Skeleton Warriors/CardButton", "wait 1", "click LeftChoice/Veteran Skeletons/CardButton", "wait 10", "click InventoryButton");
+        Assert.True(Player.Find("PlayerInventoryUI/TypeFilterGroup").activeInHierarchy);
+    }
+
+    [Fact]
+    public void AGameOverLevelUpThatUsesTheExpExactlyShowsTheNextLevelsNeed()
+    {
+        NewRunPastTheForcedDraft();
+        var commanders = AssetStore.Get<TG_SO_CommanderManager>("TG_SO_CommanderManager");
+        Run.BattleAmount_Count = 2; // the run gains 40 EXP and 5 a node passed
+        commanders.IncreaseCommanderExp(Run.CommanderID, 100 - commanders.CountEXP()); // and ends Lv.1's 100 exactly
+        Map.GameOverLose();
+        Play("wait 10");
+        Assert.Equal("Lv.2 0/150", Player.Find("LevelText").GetComponent<Text>().text + " " + Player.Find("ExpText").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void TheWraithsAbilityAndADiscardBehaviourReadTheirTerms()
+    {
+        NewRunPastTheForcedDraft();
+        Run.AddSquad(AssetStore.Get<TG_SO_SquadData>("squad_wraith"), 1);
+        Run.AddUtility(AssetStore.Get<TG_SO_UtilityCardData>("utility_dark_pact"), 1);
+        Play("click InventoryButton", "hover Deck/Wraiths/CardButton");
+        Assert.Equal("Ectoplasm", Player.Find("TextTooltips/Prefab_TooltipText/Title").GetComponent<Text>().text);
+        Assert.EndsWith("<b>Destroy</b>", Player.Find("Deck/Dark Pact/Desc").GetComponent<Text>().text);
+    }
+
+    [Fact]
     public void ASpellInHandConditionPassesOverEmptyHandSlotsAndALandmineHitsEveryEnemyInItsRadius()
     {
         Battle("squad_skeleton,squad_skeleton,squad_skeleton,squad_skeleton,squad_skeleton");
@@ -89,5 +135,28 @@ public class SlipTests : EngineTest
         }
         Scenes.Asset<TG_SO_LandMineData>("LandMine_SoulStorm").ExecuteEffects(spot);
         Assert.All(enemies, e => Assert.True(e.IsDead));
+    }
+
+    [Fact]
+    public void EveryBattleOfASessionStartsItsRelics()
+    {
+        Battle("squad_skeleton,squad_skeleton,squad_skeleton,squad_skeleton,squad_skeleton");
+        Scenes.Asset<TG_SO_RelicPersistents>("TG_SO_RelicPersistents").AddRelic(Scenes.Asset<TG_SO_RelicData>("relic_soul_lantern"));
+        Play("wait 1");
+        // The next battle of the session: the Soul Lantern's +2 on the starting 3 mana again.
+        SceneManager.LoadNow(TG_SceneNames.BATTLESCENE);
+        Play("wait 1");
+        Assert.Equal(5, Scenes.Asset<TG_SO_BattleResources>("BattleResources_Player").GetCurrentMana());
+    }
+
+    [Fact]
+    public void ALandmineSpellCastNearTheMapsEdgeLaysEveryMineWhereItWasAimed()
+    {
+        Battle("spell_soul_storm,spell_soul_storm,spell_soul_storm,spell_soul_storm,spell_soul_storm");
+        Vector3 aim = new Vector3(1.3f, 0, 12), screen = Camera.main.WorldToScreenPoint(aim); // the storm's area crosses the edge at x = 0
+        Play("wait 2", "drag " + Player.PathOf(TG_PlayerBaseManager.Instance.InHand[0].CardUI.transform) + " " + (int)screen.x + " " + (int)screen.y, "wait 1");
+        TG_LandMineController[] mines = Object.FindObjectsOfType<TG_LandMineController>();
+        Assert.Equal(3, mines.Length);
+        Assert.All(mines, mine => Assert.True(Vector3.Distance(mine.transform.position, aim) < 5));
     }
 }
