@@ -41,8 +41,8 @@ public class TG_LandMineManager : MyTools_GenericSingleton<TG_LandMineManager>
 
         List<Vector3> randomizedSpawnPoints = new List<Vector3>();
         // The midpoint always takes the first mine, so a count of 1 yields just the midpoint; it
-        // is removed from the candidates by exact value, which only matches if a ground hit equals
-        // it.
+        // is removed once from the candidates by exact value, which matches a ground hit equal to
+        // it or a cast that missed.
         randomizedSpawnPoints.Add(midPoint);
         possibleSpawnPoints.Remove(midPoint);
 
