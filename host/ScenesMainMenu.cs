@@ -339,6 +339,9 @@ public static partial class Scenes
         upgrade.leftDetailInfoUI = BuildItemDetailInfoUI("LeftChoice", upgrade.transform, 0f);
         upgrade.rightDetailInfoUI = BuildItemDetailInfoUI("RightChoice", upgrade.transform, 1f);
         Set(upgrade, "particleSystemGO", MmGo("UpgradeVfx", upgrade.transform, false));
+        var upgradeBack = Add<Button>("BackButton", upgrade.transform);
+        upgradeBack.onClick.AddListener(upgrade.HideUpgradePanel);
+        Set(upgrade, "backButton", upgradeBack);
         upgrade.gameObject.SetActive(false);
         Set(inv, "upgradePanel", upgrade);
 

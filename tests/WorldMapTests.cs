@@ -52,7 +52,9 @@ public class WorldMapTests : EngineTest
         Play("click CheatButton", "click Add1000SoulsButton", "click Add1000HealthButton", "click Wraiths/CardButton");
         Assert.Equal(930, Run.Souls);
         Play("click ShopUI/ExitButton", "click Prefab_MapNode(Clone)#10", "wait 3", "click UpgradeButton",
-            "click Firebolt/CardButton", "wait 1", "click LeftChoice/Twin Firebolt/CardButton", "wait 10");
+            "click Firebolt/CardButton", "wait 1", "click UpgradePanel/BackButton");
+        Assert.False(Map.worldMapUI.upgradePanel.gameObject.activeSelf);
+        Play("click Firebolt/CardButton", "wait 1", "click LeftChoice/Twin Firebolt/CardButton", "wait 10");
         Assert.Contains(Run.SpellSaveData, s => s.CardID == "spell_firebolt_twin");
         Vector2 restNode = Run.lastNodePosition;
 
