@@ -110,7 +110,7 @@ public class SlipTests : EngineTest
         Run.AddUtility(AssetStore.Get<TG_SO_UtilityCardData>("utility_dark_pact"), 1);
         Play("click InventoryButton", "hover Deck/Wraiths/CardButton");
         Assert.Equal("Ectoplasm", Player.Find("TextTooltips/Prefab_TooltipText/Title").GetComponent<Text>().text);
-        Assert.EndsWith("<b>Destroy</b>", Player.Find("Deck/Dark Pact/Desc").GetComponent<Text>().text);
+        Assert.EndsWith("later. <b>Destroy</b>", Player.Find("Deck/Dark Pact/Desc").GetComponent<Text>().text);
     }
 
     [Fact]
