@@ -37,10 +37,7 @@ public static partial class Scenes
         var editor = Add<TG_EventEditor>("TG_EventEditor");
         Set(editor, "initiateGameDataManager", Asset<TG_SO_InitiateGameDataManager>("TG_SO_InitiateGameDataManager"));
         Set(editor, "eventDatabase", Asset<TG_SO_EventDatabase>("TG_SO_EventDatabase"));
-        Set(editor, "squadDatabase", Asset<TG_SO_SquadDatabase>("TG_SO_SquadDatabase"));
-        Set(editor, "spellDatabase", Asset<TG_SO_SpellDatabase>("TG_SO_SpellDatabase"));
-        Set(editor, "utilityDatabase", Asset<TG_SO_UtilityCardDatabase>("TG_SO_UtilityCardDatabase"));
-        Set(editor, "relicDatabase", Asset<TG_SO_RelicDatabase>("TG_SO_RelicDatabase"));
+        SetCardDatabases(editor);
         Set(editor, "SO_Settings", Asset<TG_SO_Settings>("TG_SO_Settings"));
         editor.jsonManager = json;
         editor.eventEditorButtonPrefab = Asset<GameObject>("Prefab_EventEditorButton");

@@ -289,10 +289,7 @@ public static partial class Scenes
     public static void WireInventoryBase(TG_InventoryBaseUI ui, Canvas canvas)
     {
         ui.gameParameters = Asset<TG_SO_GameParameters>("TG_SO_GameParameters");
-        Set(ui, "squadDatabase", Asset<TG_SO_SquadDatabase>("TG_SO_SquadDatabase"));
-        Set(ui, "spellDatabase", Asset<TG_SO_SpellDatabase>("TG_SO_SpellDatabase"));
-        Set(ui, "utilityDatabase", Asset<TG_SO_UtilityCardDatabase>("TG_SO_UtilityCardDatabase"));
-        Set(ui, "relicDatabase", Asset<TG_SO_RelicDatabase>("TG_SO_RelicDatabase"));
+        SetCardDatabases(ui);
         Set(ui, "m_RelicPersistents", Asset<TG_SO_RelicPersistents>("TG_SO_RelicPersistents"));
         ui.canvasMain = canvas;
     }
@@ -392,10 +389,7 @@ public static partial class Scenes
 
         var menu = Add<TG_MainMenu>("TG_MainMenu");
         Set(menu, "commanderDatabase", Asset<TG_SO_CommanderDatabase>("TG_SO_CommanderDatabase"));
-        Set(menu, "squadDatabase", Asset<TG_SO_SquadDatabase>("TG_SO_SquadDatabase"));
-        Set(menu, "spellDatabase", Asset<TG_SO_SpellDatabase>("TG_SO_SpellDatabase"));
-        Set(menu, "utilityDatabase", Asset<TG_SO_UtilityCardDatabase>("TG_SO_UtilityCardDatabase"));
-        Set(menu, "relicDatabase", Asset<TG_SO_RelicDatabase>("TG_SO_RelicDatabase"));
+        SetCardDatabases(menu);
         Set(menu, "scenarioDatabase", Asset<TG_SO_ScenarioDatabase>("TG_SO_ScenarioDatabase"));
         Set(menu, "imageDatabase", Asset<TG_SO_ImageDatabase>("TG_SO_ImageDatabase"));
         Set(menu, "persistents", Asset<TG_SO_Persistents>("TG_SO_Persistents"));
