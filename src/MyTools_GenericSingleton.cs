@@ -25,7 +25,7 @@ public class MyTools_GenericSingleton<T> : MonoBehaviour where T : Component
 
 	public virtual void Awake()
 	{
-		if (instance == null)
+		if (instance == null || instance == this as T)
 		{
 			instance = this as T;
 
