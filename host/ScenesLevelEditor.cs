@@ -177,10 +177,7 @@ public static partial class Scenes
         Set(random, "m_Holder", LeGo("Range", random.transform, false));
         Set(random, "m_MinSlider", LeSlider("MinSlider", random.transform.GetChild(0), out Text minText));
         Set(random, "m_MinSliderText", minText);
-        var maxSlider = LeSlider("MaxSlider", random.transform.GetChild(0), out Text maxText);
-        maxSlider.maxValue = 5f;
-        maxSlider.value = 5f;
-        Set(random, "m_MaxSlider", maxSlider);
+        Set(random, "m_MaxSlider", LeSlider("MaxSlider", random.transform.GetChild(0), out Text maxText));
         Set(random, "m_MaxSliderText", maxText);
         Set(intensity, "m_RandomSlider", random);
         Set(grid, "m_BrushIntensityUI", intensity);

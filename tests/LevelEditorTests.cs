@@ -44,6 +44,11 @@ public class LevelEditorTests : EngineTest
         Assert.Equal(new[] { 0f, 0f, 0f, 0f }, Heights(3, 4));
         Play("key Y");
         Assert.Equal(new[] { 0.2f, 0.2f, 0.2f, 0.2f }, Heights(3, 4));
+
+        // Random height draws from the whole range the sliders show, 0 to 0.5.
+        Play("toggle RandomIntensityToggle");
+        for (int x = 0; x < Width; x++) Play(Over(x, 7), "press", "release");
+        Assert.Contains(Enumerable.Range(0, Width), x => Heights(x, 7)[0] > 0f);
     }
 
     [Fact]

@@ -28,10 +28,12 @@ namespace Rensarex.FFT.LevelEditor
 			m_MinSlider.minValue = m_MinValue;
 			m_MinSlider.maxValue = m_MaxValue;
 			m_MinSlider.wholeNumbers = true;
+			m_MinSlider.value = m_MinValue;
 
 			m_MaxSlider.minValue = m_MinValue;
 			m_MaxSlider.maxValue = m_MaxValue;
 			m_MaxSlider.wholeNumbers = true;
+			m_MaxSlider.value = m_MaxValue;
 
 			m_MinSlider.onValueChanged.RemoveAllListeners();
 			m_MinSlider.onValueChanged.AddListener(OnMinSliderChange);
