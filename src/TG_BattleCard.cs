@@ -146,6 +146,7 @@ public class TG_BattleCard
         increaseStatsMods.Add(Temp_IncreaseStatsMods);
 
         //Set Card Specific Mod
+        if (m_GlobalStatsMod)
         if (CardData.GetType() == typeof(TG_SO_SquadData))
         {
             increaseStatsMods.Add(m_GlobalStatsMod.CardSquad_IncreaseStatsMods);
@@ -167,6 +168,7 @@ public class TG_BattleCard
         multiplyStatsMods.Add(Temp_MultiplyStatsMods);
 
         //Set Card Specific Mod
+        if (m_GlobalStatsMod)
         if (CardData.GetType() == typeof(TG_SO_SquadData))
         {
             multiplyStatsMods.Add(m_GlobalStatsMod.CardSquad_MultiplyStatsMods);
