@@ -368,9 +368,9 @@ public abstract class TG_BattleCardUI : MonoBehaviour, IPointerDownHandler, IPoi
 
                 m_InSlowMo = false;
             }
-            // Uses the same threshold as OnDrag. Releasing at or above it plays the card, and
-            // anything lower snaps it back.
-            if (CardComponents.MainPanel.transform.localPosition.y - DefCardPosition.y >= MinPosYDistToActivate)
+            // Uses the same threshold as OnDrag. Releasing a drag at or above it plays the card, and
+            // anything else snaps it back.
+            if (eventData.dragging && CardComponents.MainPanel.transform.localPosition.y - DefCardPosition.y >= MinPosYDistToActivate)
             {
                 StartCoroutine(DoPlayCard(eventData.position));
             }

@@ -47,8 +47,12 @@ public class BattleTests : EngineTest
         Play("click NextButton", "click FinishButton", "wait 2");
         Assert.Equal("BattleState_Battling", State);
         Assert.Equal(5, TG_PlayerBaseManager.Instance.InHand.Count(c => c != null));
-        float mana = Mana.GetCurrentMana();
         Play("wait 2");
+        // A plain click on a hovered card plays nothing: the card stays in the hand and no squad comes.
+        Play("hover " + Card<TG_SquadCardUI>(), "wait 1", "click " + Card<TG_SquadCardUI>(), "wait 1");
+        Assert.Empty(Units("PlayerUnit"));
+        Assert.Equal(5, TG_PlayerBaseManager.Instance.InHand.Count(c => c != null && c.CardUI.gameObject.activeSelf));
+        float mana = Mana.GetCurrentMana();
         Play("drag " + Card<TG_SquadCardUI>() + " 960 700");
         List<TG_Unit> squad = Units("PlayerUnit");
         Assert.NotEmpty(squad);
