@@ -62,6 +62,14 @@ public class TG_BattleTutorialUI : MonoBehaviour
         // Each Show adds new pages on top of m_PageUIList without clearing it, so a second Show
         // doubles the page count.
         Init(m_BattleTutorialSettings.TutorialDataList);
+        m_OverlayImage.DOKill();
+        m_CanvasGroup.DOKill();
+        Color _OverlayColor = m_OverlayImage.color;
+        _OverlayColor.a = 0;
+        m_OverlayImage.color = _OverlayColor;
+        m_OverlayImage.gameObject.SetActive(false);
+        m_CanvasGroup.alpha = 1;
+        m_MainPanel.SetActive(true);
         gameObject.SetActive(true);
         m_IsTutorialActive = true;
     }

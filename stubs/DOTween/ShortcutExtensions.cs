@@ -8,6 +8,8 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
+        public static int DOKill(this Component target, bool complete = false) => TweenManager.KillAll(complete, target);
+
         // Transform
         public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false)
             => Snapped(DOTween.To(() => t.position, v => t.position = v, endValue, duration, t), snapping);

@@ -242,13 +242,14 @@ namespace DG.Tweening
             tweens.RemoveAll(t => !t.active || t.parent != null);
         }
 
-        internal static int KillAll(bool complete)
+        // Kills every running tween, or only those on target when one is given.
+        internal static int KillAll(bool complete, object target = null)
         {
             Tween[] now = tweens.ToArray();
             int n = 0;
             foreach (Tween t in now)
             {
-                if (!t.active || t.parent != null) continue;
+                if (!t.active || t.parent != null || (target != null && t.target != target)) continue;
                 if (complete) t.DoComplete();
                 t.DoKill();
                 n++;
