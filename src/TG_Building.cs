@@ -251,12 +251,13 @@ public class TG_Building : TG_StateController, TG_IDamageable, TG_ITargetable, T
     }
 
     /// <summary>
-    /// Allegiance is chosen from the serialized building type before the data type replaces it, so
-    /// the inspector value decides the starting side.
+    /// Allegiance is chosen from the building type in the data, so the data decides the starting
+    /// side.
     /// </summary>
     private void Awake()
     {
         m_MyTransform = transform;
+        m_BuildingType = m_BuildingData.BuildingType;
 
         if (m_BuildingType == TG_BuildingType.PLAYER_BASE)
         {
@@ -384,8 +385,9 @@ public class TG_Building : TG_StateController, TG_IDamageable, TG_ITargetable, T
                 m_BattleResourcesPlayer.AddMana(GetManaPerGeneration());
                 m_ManaGenerationRateCounter = 0;
                 
-                // Assumes a world UI has been set; the popup shows the amount just added.
-                m_BuildingUI.TextSpawner.SpawnText(GetManaPerGeneration().ToString());
+                // When a world UI is set, the popup shows the amount just added.
+                if (m_BuildingUI)
+                    m_BuildingUI.TextSpawner.SpawnText(GetManaPerGeneration().ToString());
             }
 
             else if (CurrentAllegiance == TG_Allegiance.ENEMY)

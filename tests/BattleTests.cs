@@ -39,6 +39,8 @@ public class BattleTests : EngineTest
         Assert.Equal(loaded.MapWidthX * loaded.MapWidthZ, grid.nodes.Length);
         Assert.Contains(grid.nodes, n => !n.Walkable);
         Assert.Equal(loaded.PlacedSignPostDataList.Count, Object.FindObjectsOfType<TG_Signpost>().Length);
+        // A village's starting side follows its data and the game's village rule: the enemy's, as it cannot recapture.
+        Assert.Equal(TG_Allegiance.ENEMY, Building(TG_BuildingType.VILLAGE).CurrentAllegiance);
 
         // Job 20-21: the banners and the camera pass, the tutorial's pages are read, the starter hand is dealt; a squad
         // card dragged up spawns its squad.
