@@ -56,13 +56,13 @@ public class TG_BuildingUI : TG_WorldObjectUI
 
         if (fillAmount <= 0)
         {
-            // At zero health the whole bar parent is hidden rather than drawn empty. Nothing here
-            // shows it again, so a bar that reached zero stays hidden until another call turns it
-            // back on.
+            // At zero health the whole bar parent is hidden rather than drawn empty. A later call
+            // with health above zero shows it again.
             m_HealthImage.transform.parent.gameObject.SetActive(false);
         }
         else
         {
+            m_HealthImage.transform.parent.gameObject.SetActive(true);
             m_HealthImage.fillAmount = fillAmount;
         }
     }
