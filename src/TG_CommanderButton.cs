@@ -12,11 +12,10 @@ public class TG_CommanderButton : MonoBehaviour {
         m_Togggle.group = toggleGroup;
 
         // Old listeners are removed so that calling Init again on a reused button does not fire
-        // earlier actions. The action runs on every value change, including when the toggle turns
-        // off.
+        // earlier actions. The action runs only when the toggle turns on.
         m_Togggle.onValueChanged.RemoveAllListeners();
         m_Togggle.onValueChanged.AddListener((v) => {
-            buttonAction();
+            if (v) buttonAction();
         });
         
         m_MainImage.sprite = buttonSprite;
