@@ -193,7 +193,7 @@ public class TG_EventUI : MonoBehaviour
         if(currentEvent.eventImageString != "")
         {
             eventImage.sprite = SO_ImageDatabase.GetEventSpriteByID(currentEvent.eventImageString);
-            eventImageFrame.gameObject.SetActive(false);
+            eventImageFrame.gameObject.SetActive(true);
         }
         else
         {
@@ -1501,6 +1501,10 @@ public class TG_EventUI : MonoBehaviour
                             int tier = System.Convert.ToInt32(tag_Split[4]);
                             return rewardResultManager.GetRandomRelicDataByRelicTier(_tempSeed, tier, activeRelics);
                         }
+                        else
+                        {
+                            return rewardResultManager.GetRandomRelicDataByRelicTier(_tempSeed, 0, activeRelics);
+                        }
                     }
                     else
                     {
@@ -1602,6 +1606,12 @@ public class TG_EventUI : MonoBehaviour
                     if (i != requirementdata.Length - 1)
                         relicID += "_";
                 }
+                bool hasRelic = false;
+                foreach (TG_RelicController relicController in relicPersistents.ActiveRelics)
+                {
+                    if (relicController.RelicData.RelicID == relicID) hasRelic = true;
+                }
+                if (!hasRelic) requireMetAll = false;
             }
             if (requirementdata[0].Equals("HaveDamageSpell"))
             {

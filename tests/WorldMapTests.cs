@@ -21,6 +21,7 @@ public class WorldMapTests : EngineTest
         Assert.Equal(TG_SceneNames.WORLDMAP, SceneManager.GetActiveScene().name);
         Assert.Equal(TG_NodeData.NODETYPE.BOSS, Map.mapNodeManager.FinalNode.nodeData.NodeType);
         Assert.All(Map.mapNodeManager.nodeArray[2].Where(n => n != null), n => Assert.Equal(TG_NodeData.NODETYPE.SHOP, n.nodeData.NodeType));
+        Assert.True(Player.Find("EventUI/EventImageFrame").activeInHierarchy);
         Play("click Prefab_EventChoiceButton(Clone)", "click ContinueButton");
         Assert.Equal(150, Run.Souls);
 
