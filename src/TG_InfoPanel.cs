@@ -216,6 +216,11 @@ public class TG_InfoPanel : MonoBehaviour
         {
             ShowUpgradeChoicesPanel();
 
+            for (var i = 0; i < possibleSpellUpgradeButtonList.Count; i++)
+                HideSpellButtonByIndex(i);
+            for (var i = 0; i < possibleUtilityUpgradeButtonList.Count; i++)
+                HideUtilityButtonByIndex(i);
+
             for (var i = 0; i < squadData.SquadUpgradeChoiceData.Count; i++)
                 AssignSquadToButton(i, squadData.SquadUpgradeChoiceData[i]);
 
@@ -353,6 +358,11 @@ public class TG_InfoPanel : MonoBehaviour
         {
             ShowUpgradeChoicesPanel();
 
+            for (var i = 0; i < possibleSquadUpgradeButtonList.Count; i++)
+                HideSquadButtonByIndex(i);
+            for (var i = 0; i < possibleUtilityUpgradeButtonList.Count; i++)
+                HideUtilityButtonByIndex(i);
+
             for (var i = 0; i < spellData.SpellUpgradeChoiceData.Count; i++)
                 AssignSpellToButton(i, spellData.SpellUpgradeChoiceData[i]);
 
@@ -480,6 +490,11 @@ public class TG_InfoPanel : MonoBehaviour
         {
             ShowUpgradeChoicesPanel();
 
+            for (var i = 0; i < possibleSquadUpgradeButtonList.Count; i++)
+                HideSquadButtonByIndex(i);
+            for (var i = 0; i < possibleSpellUpgradeButtonList.Count; i++)
+                HideSpellButtonByIndex(i);
+
             for (var i = 0; i < utilityCardData.UtilityUpgradeChoiceData.Count; i++)
                 AssignUtilityToButton(i, utilityCardData.UtilityUpgradeChoiceData[i]);
 
@@ -576,8 +591,10 @@ public class TG_InfoPanel : MonoBehaviour
         ShowInfoPanel();
         HideSquadDetailInfo();
         HideSpellDetailInfo();
+        HideUtilityDetailInfo();
         HideAllImages();
 
+        baseDetailInfoUI.RelicCardDetailUI.gameObject.SetActive(true);
         baseDetailInfoUI.RelicCardDetailUI.AssignStats(relicdata);
     }
 
