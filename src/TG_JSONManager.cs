@@ -109,10 +109,11 @@ public partial class TG_JSONManager : MonoBehaviour
     public void InitEvents(Action afterLoadingCompleteAction){
         _afterLoadingCompleteAction = afterLoadingCompleteAction;
 
-        // The event database is cleared here, but loadedEventIDList and contentJsonNodeList are
-        // not. A repeat call therefore skips IDs it has already seen and only registers them as
-        // starters.
+        // The event database is cleared here together with loadedEventIDList and
+        // contentJsonNodeList, so a repeat call rebuilds every event from the files.
         eventDatabase.ClearDatabase();
+        loadedEventIDList.Clear();
+        contentJsonNodeList.Clear();
 
         GetEventJSONFilePaths();
         StartCoroutine(ImportFiles());
