@@ -266,12 +266,17 @@ public class TG_MainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Convert.ToInt32 throws on an empty or non-numeric seed field, and PickMode clears that
-    /// field.
+    /// An empty or non-numeric seed field is given a fresh random seed first, and PickMode clears
+    /// that field.
     /// </summary>
     public void NewGame()
     {
-        int seed = System.Convert.ToInt32(scenarioSelectionUI.seedInputField.text);
+        int seed;
+        if (!int.TryParse(scenarioSelectionUI.seedInputField.text, out seed))
+        {
+            scenarioSelectionUI.RandomizeSeed();
+            seed = System.Convert.ToInt32(scenarioSelectionUI.seedInputField.text);
+        }
         string scenarioId = scenarioSelectionUI.currentSelectedScenario.scenario_id;
         List<TG_SO_RelicData> additionalRelicList = new List<TG_SO_RelicData>();
         additionalRelicList.Add(commanderSelectionUI.ChosenRelicData);

@@ -55,15 +55,15 @@ public class MainMenuTests : EngineTest
     }
 
     [Fact]
-    public void ASeedThatIsNoNumberStartsNothing()
+    public void ASeedThatIsNoNumberStartsTheRunOnAFreshRandomSeed()
     {
         Program.Boot();
-        Play("click NewGameButton", "click " + FirstSlot, "click ContinueButton", "type SeedInput abc", "click StartGameButton", "wait 2");
+        Play("click NewGameButton", "click " + FirstSlot, "click ContinueButton", "type SeedInput abc", "click StartGameButton");
+        int seed = int.Parse(Player.Find("SeedInput").GetComponent<InputField>().text);
+        Play("wait 5");
 
-        Assert.Null(LoadSlot(1));
-        Assert.Equal(TG_SceneNames.MAINMENU, Scene);
-        Play("click RandomizeSeedButton", "click StartGameButton", "wait 5");
-        Assert.NotNull(LoadSlot(1));
+        Assert.Equal(seed, LoadSlot(1).randomSeed);
+        Assert.Equal(TG_SceneNames.WORLDMAP, Scene);
     }
 
     [Fact]
