@@ -74,10 +74,10 @@ public class TG_MulliganButton : MonoBehaviour
 
         if(m_MulliganParameter.ReduceCooldownPrice)
         {
-            // Per-step decrement taken from Time.deltaTime at Start, so the cooldown price reaches
+            // Per-step decrement taken from Time.fixedDeltaTime at Start, so the cooldown price reaches
             // about zero when the cooldown ends. Example: price 30 over a 10 s cooldown at 0.02 s
             // steps gives 0.06 per step.
-            m_DecrementalValue = ((m_CurrentCooldownPrice / m_CurrentCooldown) * Time.deltaTime);
+            m_DecrementalValue = ((m_CurrentCooldownPrice / m_CurrentCooldown) * Time.fixedDeltaTime);
         }
     }
 
@@ -165,10 +165,10 @@ public class TG_MulliganButton : MonoBehaviour
 
         //PLUS USAGE COUNTER
         m_MulliganUsageCounter++;
-        UpdateMulliganPrice();
 
         //SET COOLDOWN
         UpdateCooldown();
+        UpdateMulliganPrice();
         m_CooldownCounter = m_CurrentCooldown;
 
         // A zero configured cooldown (plus zero increment) never enters the cooldown state.
@@ -193,7 +193,7 @@ public class TG_MulliganButton : MonoBehaviour
 
         if (m_MulliganParameter.ReduceCooldownPrice)
         {
-            m_DecrementalValue = ((m_CurrentCooldownPrice / m_CurrentCooldown) * Time.deltaTime);
+            m_DecrementalValue = ((m_CurrentCooldownPrice / m_CurrentCooldown) * Time.fixedDeltaTime);
         }
     }
 
