@@ -46,14 +46,16 @@ public class TG_PathfindingManager : MonoBehaviour
         {
             int nodeXCoord = nodes[i].XCoordinateInGrid;
             int nodeZCoord = nodes[i].ZCoordinateInGrid;
-            // Maps a node to a map cell by dividing by nodes per cell, e.g. modifier 2 gives four
-            // consecutive nodes per cell.
-            int index = i / ((int)nodeSizeModifier * (int)nodeSizeModifier);
+            // Maps a node to a map cell by dividing its coordinates by nodes per axis, e.g. modifier 2
+            // gives a 2x2 block of nodes per cell.
+            int cellXCoord = nodeXCoord / (int)nodeSizeModifier;
+            int cellZCoord = nodeZCoord / (int)nodeSizeModifier;
+            int index = cellZCoord * mapWidth + cellXCoord;
 
             Rensarex.FFT.LevelEditor.TG_GridData gridData = gridDataList[index];
-            Vector2 gridCellPos = Rensarex.FFT.LevelEditor.TG_GridHelper.IndexToGridPos(i, mapWidth);
+            Vector2 gridCellPos = Rensarex.FFT.LevelEditor.TG_GridHelper.IndexToGridPos(index, mapWidth);
 
-            if (nodeXCoord == gridCellPos.x && nodeZCoord == gridCellPos.y && !gridData.IsWalkable)
+            if (cellXCoord == gridCellPos.x && cellZCoord == gridCellPos.y && !gridData.IsWalkable)
             {
                 nodes[i].Walkable = false;
             }
