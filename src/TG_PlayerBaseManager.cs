@@ -146,14 +146,17 @@ public class TG_PlayerBaseManager : MyTools_GenericSingleton<TG_PlayerBaseManage
 
     /// <summary>
     /// Draws CARD_HAND_SIZE cards from the top. If the draw pile runs short, GetTopCardFromDrawPile
-    /// returns null and that null is passed to DrawCard.
+    /// returns null and that draw is skipped.
     /// </summary>
     public void DrawsInitialCards()
     {
         for (int i = 0; i < m_GameParameter.CARD_HAND_SIZE; i++)
         {
             TG_BattleCard battleCard = GetTopCardFromDrawPile();
-            DrawCard(battleCard, 1f);
+            if (battleCard != null)
+            {
+                DrawCard(battleCard, 1f);
+            }
         }
     }
 
@@ -517,7 +520,10 @@ public class TG_PlayerBaseManager : MyTools_GenericSingleton<TG_PlayerBaseManage
         for (int i = 0; i < m_GameParameter.CARD_HAND_SIZE; i++)
         {
             TG_BattleCard battleCard = GetTopCardFromDrawPile();
-            DrawCard(battleCard, 2f);
+            if (battleCard != null)
+            {
+                DrawCard(battleCard, 2f);
+            }
 
             yield return  new WaitForSeconds(0.3f);
         }

@@ -76,6 +76,14 @@ public class BattleTests : EngineTest
     }
 
     [Fact]
+    public void ADeckSmallerThanTheHandDealsEveryCardItHas()
+    {
+        Battle("squad_wraith,squad_wraith");
+        Assert.Equal(2, TG_PlayerBaseManager.Instance.InHand.Count(c => c != null));
+        Assert.DoesNotContain(Debug.TakeNewLines(), line => line.Contains("Exception"));
+    }
+
+    [Fact]
     public void ASpellAimedAtEnemiesHurtsThemAndACardCostingMoreThanTheManaIsRefused()
     {
         Battle("spell_firebolt,spell_firebolt,spell_firebolt,spell_firebolt,squad_wraith,squad_wraith");
