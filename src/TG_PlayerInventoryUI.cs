@@ -862,10 +862,10 @@ public class TG_PlayerInventoryUI : TG_InventoryBaseUI
                 // falls within the list. For example, with 3 choices the result is 0, 1 or 2.
                 int RandomPickValue = Random.Range(0, upgradableData.Count);
                 TG_SO_SquadData firstSquadData = upgradableData[RandomPickValue];
-                // The first pick is removed before the second draw, so the two offers are always
-                // different entries. For example, with 3 choices and a first pick of 1, the second
-                // draw is Range(0, 2) over the two that remain.
-                upgradableData.RemoveAt(RandomPickValue);
+                // With two or more choices, the first pick is removed before the second draw, so the
+                // two offers are different entries. For example, with 3 choices and a first pick of 1,
+                // the second draw is Range(0, 2) over the two that remain.
+                if (upgradableData.Count > 1) upgradableData.RemoveAt(RandomPickValue);
 
                 RandomPickValue = Random.Range(0, upgradableData.Count);
                 TG_SO_SquadData secondSquadData = upgradableData[RandomPickValue];
@@ -893,11 +893,11 @@ public class TG_PlayerInventoryUI : TG_InventoryBaseUI
                 var state = Random.state;
                 Random.InitState(tempSaveData.RandomSeed);
 
-                // The upper bound is exclusive, and the first pick is removed below so the second
-                // is a different entry.
+                // The upper bound is exclusive, and with two or more choices the first pick is
+                // removed below so the second is a different entry.
                 int RandomPickValue = Random.Range(0, upgradableData.Count);
                 TG_SO_SpellData firstSpellData = upgradableData[RandomPickValue];
-                upgradableData.RemoveAt(RandomPickValue);
+                if (upgradableData.Count > 1) upgradableData.RemoveAt(RandomPickValue);
 
                 RandomPickValue = Random.Range(0, upgradableData.Count);
                 TG_SO_SpellData secondSpellData = upgradableData[RandomPickValue];
@@ -920,11 +920,11 @@ public class TG_PlayerInventoryUI : TG_InventoryBaseUI
                 var state = Random.state;
                 Random.InitState(tempSaveData.RandomSeed);
 
-                // The upper bound is exclusive, and the first pick is removed below so the second
-                // is a different entry.
+                // The upper bound is exclusive, and with two or more choices the first pick is
+                // removed below so the second is a different entry.
                 int RandomPickValue = Random.Range(0, upgradableData.Count);
                 TG_SO_UtilityCardData firstUtilityCardData = upgradableData[RandomPickValue];
-                upgradableData.RemoveAt(RandomPickValue);
+                if (upgradableData.Count > 1) upgradableData.RemoveAt(RandomPickValue);
 
                 RandomPickValue = Random.Range(0, upgradableData.Count);
                 TG_SO_UtilityCardData secondUtilityCardData = upgradableData[RandomPickValue];
