@@ -258,11 +258,12 @@ public class TG_Projectile : MonoBehaviour
             if (!m_IsOnGround)
             {
                 // A motion that snaps onto the target resolves at once as a ground hit;
-                // DisableProjectile then clears m_IsInitialized, but the checks below still run in
-                // this same frame.
+                // DisableProjectile then clears m_IsInitialized, and the checks below are skipped
+                // for this frame.
                 if(m_IsTargetReached) //if target already reached the exact location, resolve now
                 {
                     ResolveHit(true);
+                    return;
                 }
 
                 // Only one of the two checks runs, so with this flag set, units and buildings in
@@ -329,8 +330,8 @@ public class TG_Projectile : MonoBehaviour
     {
         //Early check for units
         TG_Unit targetedUnit = null;
-        // This one value is shared by units and buildings, so a building is only picked if it is
-        // closer than the unit already chosen.
+        // This one value is shared by units and buildings; buildings are only checked when no
+        // unit was chosen.
         float closestDistanceOverall = float.MaxValue;      
         foreach (var target in TargetUnitRuntimeSets)
         {
@@ -351,9 +352,10 @@ public class TG_Projectile : MonoBehaviour
         }
         if (targetedUnit != null)
         {
-            // The unit hit resolves before the building loop, which can then call OnHit a second
-            // time in the same frame.
+            // The unit hit resolves before the building loop, and the building loop is then
+            // skipped so OnHit runs once per frame.
             OnHit(targetedUnit);
+            return;
         }
 
         //Check for buildings
