@@ -242,7 +242,7 @@ public class TG_SO_CardDatabase : ScriptableObject
     
     public List<T> GetCardDataListByFactionID<T>(string factionID) where T : TG_SO_CardData
     {
-        // Only the first entry is checked; the loop then casts every entry to TG_SO_SquadData. An
+        // Only the first entry is checked; the loop then skips entries that are not squads. An
         // empty catalogue throws here.
         if (cardListDatabase[0].GetType() != typeof(TG_SO_SquadData))
         {
@@ -253,7 +253,7 @@ public class TG_SO_CardDatabase : ScriptableObject
         List<T> cardList = new List<T>();
         foreach (TG_SO_CardData cardData in cardListDatabase)
         {
-            if (((TG_SO_SquadData)cardData).Faction.FactionID == factionID)
+            if (cardData is TG_SO_SquadData squadData && squadData.Faction.FactionID == factionID)
             {
                 cardList.Add((T)cardData);
             }
@@ -440,9 +440,9 @@ public class TG_SO_CardDatabase : ScriptableObject
         } 
         else
         {
-            // Unlike the single draw, this tier index is not clamped; a tier above the tier list
-            // count throws.
-            availableCards = new List<TG_SO_CardData>(currentDraftableCardPoolByTier[tier - 1]);
+            // As in the single draw, a tier above the tier list count is clamped to the last tier
+            // list.
+            availableCards = new List<TG_SO_CardData>(currentDraftableCardPoolByTier[Mathf.Min(tier, currentDraftableCardPoolByTier.Count) - 1]);
         }
 
         // Amount is capped at the pool size; each pick is removed from a copy, so the result has
@@ -521,8 +521,18 @@ public class TG_SO_CardDatabase : ScriptableObject
                 }
             }
 
-            // If the rolled category has no cards left, Random.Range returns 0 and indexing the
-            // empty list throws.
+            // If the rolled category has no cards left, the other category is used; if neither has
+            // cards left, the roll ends early.
+            if (availableTypeCards.Count == 0)
+            {
+                for (int j = availableCards.Count - 1; j >= 0; j--)
+                {
+                    if (isUpgrade ? availableCards[j].CardLevel == 1 : availableCards[j].CardLevel > 1)
+                        availableTypeCards.Add(availableCards[j]);
+                }
+                if (availableTypeCards.Count == 0)
+                    break;
+            }
             index = Random.Range(0, availableTypeCards.Count);
             randomCards.Add(availableTypeCards[index]);
             // Removes the chosen card from the remaining pool so the same shop roll never offers
