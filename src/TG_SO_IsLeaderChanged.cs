@@ -9,8 +9,8 @@ public class TG_SO_IsLeaderChanged : TG_SO_Condition
     public override bool IsConditionMeet(TG_StateController controller)
     {
         TG_Unit unitController = (TG_Unit)controller;
-        // The target is cast to TG_Unit, which throws when the target is a building or waypoint.
+        // The target is cast to TG_Unit, which gives null when the target is a building or waypoint.
         // The check is true when the target differs from the leader, compared against m_Value.
-        return (bool)((TG_Unit)unitController.GetCurrentTarget() != unitController.GetLeader()) == m_Value;
+        return (bool)((unitController.GetCurrentTarget() as TG_Unit) != unitController.GetLeader()) == m_Value;
     }
 }
