@@ -41,15 +41,15 @@ public class TG_SO_IsTargetUnitWithinAttackRange : TG_SO_IsTargetWithinAttackRan
 
                             Debug.DrawRay(unit.GetPosition(), normalizedDirToMiddle, Color.blue);
 
-                            // A leg counts as blocked when the ray hits nothing, so a false return
-                            // here means no collider lies along that direction.
-                            if (!Physics.Raycast(unit.GetPosition(), normalizedDirToMiddle))
+                            // A leg counts as blocked when the ray hits a collider before the peak,
+                            // so a false return here means something lies between the unit and the peak.
+                            if (Physics.Raycast(unit.GetPosition(), normalizedDirToMiddle, dist_to_middle))
                             {
                                 return false;
                             }
 
-                            // The second leg runs from the peak down to the target, and both legs
-                            // must register a hit for the result to be true.
+                            // The second leg runs from the peak down to the target, and it must
+                            // register a hit for the result to be true.
                             Vector3 dirFromMiddle = unit.TempTargetedUnit.GetPosition() - parabolicMiddle;
                             dist_to_middle = dirFromMiddle.magnitude;
                             Vector3 normalizedDirFromMiddle = dirFromMiddle / dist_to_middle;
@@ -108,7 +108,7 @@ public class TG_SO_IsTargetUnitWithinAttackRange : TG_SO_IsTargetWithinAttackRan
 
                         Debug.DrawRay(unit.GetPosition(), normalizedDirToMiddle, Color.blue);
 
-                        if (!Physics.Raycast(unit.GetPosition(), normalizedDirToMiddle))
+                        if (Physics.Raycast(unit.GetPosition(), normalizedDirToMiddle, dist_to_middle))
                         {
                             return false;
                         }
