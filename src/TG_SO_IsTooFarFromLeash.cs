@@ -25,7 +25,8 @@ public class TG_SO_IsTooFarFromLeash : TG_SO_Condition
         {
             if(unit.CurrentWaypointGroup == null || unit.CurrentWaypointGroupIndex >= unit.CurrentWaypointGroup.waypointList.Count)
             {
-                distanceToTarget = Vector3.Distance(unit.GetPosition(), unit.NextSignpost.GetPosition());
+                if (unit.NextSignpost != null)
+                    distanceToTarget = Vector3.Distance(unit.GetPosition(), unit.NextSignpost.GetPosition());
             }
             else
             {
@@ -37,7 +38,8 @@ public class TG_SO_IsTooFarFromLeash : TG_SO_Condition
             // Enemy units walk the list backward, so a negative index means the list is finished.
             if (unit.CurrentWaypointGroup == null || unit.CurrentWaypointGroupIndex < 0)
             {
-                distanceToTarget = Vector3.Distance(unit.GetPosition(), unit.NextSignpost.GetPosition());
+                if (unit.NextSignpost != null)
+                    distanceToTarget = Vector3.Distance(unit.GetPosition(), unit.NextSignpost.GetPosition());
             }
             else
             {
