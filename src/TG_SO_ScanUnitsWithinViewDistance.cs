@@ -18,10 +18,14 @@ public class TG_SO_ScanUnitsWithinViewDistance : TG_SO_ScanTargetWithinViewDista
         {
             targetRuntimeSets = GetRuntimeSetsByAllegiance(TG_Allegiance.PLAYER);
         }
+        else
+        {
+            return null;
+        }
 
         float unitViewDistance = unitController.GetViewDistance();
-        // The final argument is passed to GetUnitsWithinRange as true. An untagged unit leaves
-        // targetRuntimeSets null, and this call then throws.
+        // The final argument is passed to GetUnitsWithinRange as true. An untagged unit
+        // returns null above and never reaches this call.
         List<TG_Unit> targetUnitList = targetRuntimeSets.GetUnitsWithinRange(unitController.GetPosition(), unitViewDistance, true);
 
         TG_Unit nearestUnit = null;
