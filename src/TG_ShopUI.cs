@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Shop screen. Buttons are pooled in per-type lists and reused across visits. A button's list
-/// index must match the index captured in its buy delegate.
+/// index must match its itemButtonIndex, which its buy delegate reads.
 /// </summary>
 public class TG_ShopUI : TG_InventoryBaseUI
 {
@@ -164,7 +164,8 @@ public class TG_ShopUI : TG_InventoryBaseUI
         else
         {
             //Assign buyAction + other action on mouse enter + exit
-            squadButtonList[buttonIndex]._mouseClickAction = (clickedIndex, clickedData) => { BuySquad(buttonIndex, squadData); };
+            TG_SquadInventoryButton squadButton = squadButtonList[buttonIndex];
+            squadButtonList[buttonIndex]._mouseClickAction = (clickedIndex, clickedData) => { BuySquad(squadButton.itemButtonIndex, squadData); };
             squadButtonList[buttonIndex]._mouseEnterAction = (clickedIndex, clickedData) => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipSquad(squadData, false); };
             squadButtonList[buttonIndex]._mouseExitAction = () => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.HideTooltips(); };
 
@@ -174,7 +175,7 @@ public class TG_ShopUI : TG_InventoryBaseUI
             // current itemButtonIndex.
             squadButtonList[buttonIndex].ShowInfoButton(() =>
             {
-                OpenSquadInfoPanel(squadData, unitModelViewer, squadButtonList[buttonIndex]);
+                OpenSquadInfoPanel(squadData, unitModelViewer, squadButton);
             });
             squadButtonList[buttonIndex].HideDisabledImage();
             squadButtonList[buttonIndex].ItemInventoryUI.cardButton.interactable = true;
@@ -207,14 +208,15 @@ public class TG_ShopUI : TG_InventoryBaseUI
         else
         {
             //Assign buyAction + other action on mouse enter + exit
-            spellButtonList[buttonIndex]._mouseClickAction = (clickedIndex, clickedData) => { BuySpells(buttonIndex, spellData); };
+            TG_SpellInventoryButton spellButton = spellButtonList[buttonIndex];
+            spellButtonList[buttonIndex]._mouseClickAction = (clickedIndex, clickedData) => { BuySpells(spellButton.itemButtonIndex, spellData); };
             spellButtonList[buttonIndex]._mouseEnterAction = (clickedIndex, clickedData) => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipSpell(spellData, false); };
             spellButtonList[buttonIndex]._mouseExitAction = () => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.HideTooltips(); };
 
             spellButtonList[buttonIndex].ItemInventoryUI.cardPricePanel.gameObject.SetActive(true);
             spellButtonList[buttonIndex].ShowInfoButton(() =>
             {
-                OpenSpellInfoPanel(spellData, spellButtonList[buttonIndex]);
+                OpenSpellInfoPanel(spellData, spellButton);
             });
             spellButtonList[buttonIndex].HideDisabledImage();
             spellButtonList[buttonIndex].ItemInventoryUI.cardButton.interactable = true;
@@ -248,14 +250,15 @@ public class TG_ShopUI : TG_InventoryBaseUI
         else
         {
             //Assign buyAction + other action on mouse enter + exit
-            utilityButtonList[buttonIndex]._mouseClickAction = (clickedIndex, clickedData) => { BuyUtility(buttonIndex, utilityData); };
+            TG_UtilityInventoryButton utilityButton = utilityButtonList[buttonIndex];
+            utilityButtonList[buttonIndex]._mouseClickAction = (clickedIndex, clickedData) => { BuyUtility(utilityButton.itemButtonIndex, utilityData); };
             utilityButtonList[buttonIndex]._mouseEnterAction = (clickedIndex, clickedData) => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipUtility(utilityData, false); };
             utilityButtonList[buttonIndex]._mouseExitAction = () => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.HideTooltips(); };
 
             utilityButtonList[buttonIndex].ItemInventoryUI.cardPricePanel.gameObject.SetActive(true);
             utilityButtonList[buttonIndex].ShowInfoButton(() =>
             {
-                OpenUtilityInfoPanel(utilityData, utilityButtonList[buttonIndex]);
+                OpenUtilityInfoPanel(utilityData, utilityButton);
             });
             utilityButtonList[buttonIndex].HideDisabledImage();
             utilityButtonList[buttonIndex].ItemInventoryUI.cardButton.interactable = true;
@@ -289,7 +292,8 @@ public class TG_ShopUI : TG_InventoryBaseUI
         else
         {
             //Assign buyAction + other action on mouse enter + exit
-            relicButtonList[buttonIndex]._mouseClickAction = (clickedIndex, clickedData) => { BuyRelic(buttonIndex, relicData); };
+            TG_RelicInventoryButton relicButton = relicButtonList[buttonIndex];
+            relicButtonList[buttonIndex]._mouseClickAction = (clickedIndex, clickedData) => { BuyRelic(relicButton.itemButtonIndex, relicData); };
             relicButtonList[buttonIndex]._mouseEnterAction = (clickedIndex, clickedData) => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipRelic(relicData, false); };
             relicButtonList[buttonIndex]._mouseExitAction = () => { MyTools_GenericSingleton<TG_TooltipManager>.Instance.HideTooltips(); };
 
@@ -336,17 +340,24 @@ public class TG_ShopUI : TG_InventoryBaseUI
             // the type checks and list removal below.
             Destroy(currentShopButton.gameObject);
 
-            // An exact type match is used, so subclasses are not removed. Utility buttons are
-            // never removed from their list here.
+            // An exact type match is used, so subclasses are not removed.
             if (currentShopButton.GetType() == typeof(TG_SquadInventoryButton))
                 squadButtonList.Remove((TG_SquadInventoryButton)currentShopButton);
             if (currentShopButton.GetType() == typeof(TG_RelicInventoryButton))
                 relicButtonList.Remove((TG_RelicInventoryButton)currentShopButton);
             if (currentShopButton.GetType() == typeof(TG_SpellInventoryButton))
                 spellButtonList.Remove((TG_SpellInventoryButton)currentShopButton);
+            if (currentShopButton.GetType() == typeof(TG_UtilityInventoryButton))
+                utilityButtonList.Remove((TG_UtilityInventoryButton)currentShopButton);
 
-            // Only the squad list is reindexed after a removal.
+            // All button lists are reindexed after a removal.
             RearrangeSquadButtonListIndex();
+            for (int i = 0; i < spellButtonList.Count; i++)
+                spellButtonList[i].SetIndex(i);
+            for (int i = 0; i < relicButtonList.Count; i++)
+                relicButtonList[i].SetIndex(i);
+            for (int i = 0; i < utilityButtonList.Count; i++)
+                utilityButtonList[i].SetIndex(i);
 
             currentShopButton = null;
         }
@@ -358,6 +369,7 @@ public class TG_ShopUI : TG_InventoryBaseUI
         // charges 12.
         int currentSoul = MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.Souls;
         float buyCost = squadData.ShopCost; //The cost of buying a squad is from its card shop cost
+        TG_SquadInventoryButton boughtButton = squadButtonList[index];
 
         if (currentSoul >= buyCost)
         {
@@ -384,9 +396,7 @@ public class TG_ShopUI : TG_InventoryBaseUI
             //Else if no space
             else
             {
-                // On the full-deck path the button is destroyed and removed from the list. The VFX
-                // call below then reads squadButtonList[index], which may now be a different
-                // button or out of range.
+                // On the full-deck path the button is destroyed and removed from the list.
                 currentTransactionSoulsValue = (int)buyCost;
                 currentShopButton = squadButtonList[index];
                 FinishTransaction();
@@ -394,9 +404,8 @@ public class TG_ShopUI : TG_InventoryBaseUI
                 MyTools_GenericSingleton<TG_WorldMap>.Instance.StartSquadDiscard();
                 _boughtSquadCardIdList.Add(squadData.CardID);
             }
-            // This reads the position from the list after a possible removal (see the full-deck
-            // path).
-            m_CardDraftingVfx.PlayDraftCardVfx(squadButtonList[index].transform.position, Vector3.one, Vector3.zero, 1f);
+            // This reads the position from the button fetched before a possible removal.
+            m_CardDraftingVfx.PlayDraftCardVfx(boughtButton.transform.position, Vector3.one, Vector3.zero, 1f);
         }
         else
         {
@@ -408,6 +417,7 @@ public class TG_ShopUI : TG_InventoryBaseUI
     {
         int currentSoul = MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.Souls;
         float buyCost = spellData.ShopCost; //The cost of buying a spell is from its card shop cost
+        TG_SpellInventoryButton boughtButton = spellButtonList[index];
 
         if (currentSoul >= buyCost)
         {
@@ -441,9 +451,8 @@ public class TG_ShopUI : TG_InventoryBaseUI
                 _boughtSpellCardIdList.Add(spellData.CardID);
                 MyTools_GenericSingleton<TG_WorldMap>.Instance.StartSpellDiscard();
             }
-            // After FinishTransaction the list has shrunk, so this index can refer to a different
-            // button.
-            m_CardDraftingVfx.PlayDraftCardVfx(spellButtonList[index].transform.position, Vector3.one, Vector3.zero, 1f);
+            // This reads the position from the button fetched before a possible removal.
+            m_CardDraftingVfx.PlayDraftCardVfx(boughtButton.transform.position, Vector3.one, Vector3.zero, 1f);
         }
         else
         {
@@ -455,6 +464,7 @@ public class TG_ShopUI : TG_InventoryBaseUI
     {
         int currentSoul = MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.Souls;
         float buyCost = utilityData.ShopCost; //The cost of buying a utility is from its card shop cost
+        TG_UtilityInventoryButton boughtButton = utilityButtonList[index];
 
         if (currentSoul >= buyCost)
         {
@@ -482,15 +492,14 @@ public class TG_ShopUI : TG_InventoryBaseUI
                 Debug.Log("Utility inventory full, starts replacing");
                 currentTransactionSoulsValue = (int)buyCost;
                 currentShopButton = utilityButtonList[index];
+                // The button is marked sold out before FinishTransaction removes it from the list.
+                DisableUtilityButton(index);
                 FinishTransaction();
                 MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.AddUtility(utilityData, 1);
                 _boughtUtilityCardIdList.Add(utilityData.CardID);
-                // Utility buttons are not removed in FinishTransaction, so this index is still the
-                // one just bought.
-                DisableUtilityButton(index);
                 MyTools_GenericSingleton<TG_WorldMap>.Instance.StartUtilityDiscard();
             }
-            m_CardDraftingVfx.PlayDraftCardVfx(utilityButtonList[index].transform.position, Vector3.one, Vector3.zero, 1f);
+            m_CardDraftingVfx.PlayDraftCardVfx(boughtButton.transform.position, Vector3.one, Vector3.zero, 1f);
         }
         else
         {

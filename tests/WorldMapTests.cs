@@ -67,6 +67,22 @@ public class WorldMapTests : EngineTest
     }
 
     [Fact]
+    public void AShopBuyWithAFullDeckGoesThroughDiscardAndASquadListedAfterItStillBuysItself()
+    {
+        NewRun();
+        Play("click Prefab_EventChoiceButton(Clone)#2", "wait 1", "click Skeleton Warriors/CardButton", "click ContinueButton",
+            "click Prefab_MapNode(Clone)#2", "wait 3", "click Prefab_EventChoiceButton(Clone)#3", "click ContinueButton",
+            "click Prefab_MapNode(Clone)#5", "wait 3", "click ShopButton", "click CheatButton", "click Add1000SoulsButton");
+        var skeleton = AssetStore.Get<TG_SO_SquadData>("squad_skeleton");
+        while (DeckSize < Map.gameParameters.STARTING_MAX_INVENTORY_DECK) Run.AddSquad(skeleton, 1);
+        int archers = Run.SquadSaveData.Count(s => s.CardID == "squad_archer");
+        Play("click Ghoul Pack/CardButton", "click PlayerInventoryUI/SlotPanel/Deck/Soul Harvest/CardButton",
+            "click InfoPanel/BaseDetail/CommandButton", "click Skeleton Archers/CardButton");
+        Assert.Equal(archers + 1, Run.SquadSaveData.Count(s => s.CardID == "squad_archer"));
+        Assert.Contains(Run.SquadSaveData, s => s.CardID == "squad_ghoul");
+    }
+
+    [Fact]
     public void DraftingWithAFullDeckGoesThroughDiscardAndASkippedRewardGivesSouls()
     {
         NewRun();
