@@ -171,8 +171,14 @@ public class TG_SignpostManager : MonoBehaviour
         }
 
         TG_Signpost currentSignpost = startingSignpost;
-        while (currentSignpost != null)
+        HashSet<TG_Signpost> visitedSignposts = new HashSet<TG_Signpost>();
+        while (currentSignpost != null && currentSignpost.waypointController.playerDirectionWaypointList.Count > 0)
         {
+            // A route that leads back to a signpost already walked is drawn once and the walk ends.
+            if (!visitedSignposts.Add(currentSignpost))
+            {
+                break;
+            }
             currentSignpost.waypointController.currentWaypointGroup.waypointLine.enabled = true;
 
             // Stops at the final target, or at any endpoint that is not exactly a TG_Signpost.
