@@ -81,11 +81,12 @@ public class TG_SpellManager : MyTools_GenericSingleton<TG_SpellManager>
     public void ActivateSpell(Vector3 hitPoint)
     {
 
+        TG_SO_SpellData spellData = m_CurrentSpellData;
         Action activateSpellDelegate = () =>
         {
-            // m_CurrentSpellData is read when the delegate runs, so a spell picked during the
-            // effect's delay is the one used.
-            m_CurrentSpellData.ActivateSpell(hitPoint);
+            // The spell selected at cast time is captured, so a spell picked during the
+            // effect's delay does not replace it.
+            spellData.ActivateSpell(hitPoint);
         };
 
         SetMagicCircleVisibility(false);
