@@ -1471,6 +1471,7 @@ public class TG_WorldMap : MyTools_GenericSingleton<TG_WorldMap>
             {
                 worldMapUI.draftingUI.transform.SetSiblingIndex(worldMapUI.playerInventoryUI.transform.GetSiblingIndex());
             }
+            worldMapUI.draftingUI.StartCardDrafting(new List<TG_SO_CardData>(squadDraftTempDataList));
         }
         else
         {
@@ -1742,7 +1743,7 @@ public class TG_WorldMap : MyTools_GenericSingleton<TG_WorldMap>
 
             TG_SO_SquadData squadData = squadDatabase.GetCardDataById<TG_SO_SquadData>(squadSD.CardID);
 
-            List<TG_SO_SquadData> upgradeChoices = new List<TG_SO_SquadData>(squadData.GetUpgradeChoices());
+            List<TG_SO_SquadData> upgradeChoices = squadData.GetUpgradeChoices() != null ? new List<TG_SO_SquadData>(squadData.GetUpgradeChoices()) : null;
 
             if (upgradeChoices != null)
             {
@@ -1753,9 +1754,9 @@ public class TG_WorldMap : MyTools_GenericSingleton<TG_WorldMap>
                 int setRandomIndex1 = UnityEngine.Random.Range(0, upgradeChoices.Count);
                 TG_SO_SquadData squadSD1 = upgradeChoices[setRandomIndex1];
 
-                // The first pick is removed before the second draw, so the two options are always
-                // different entries.
-                upgradeChoices.RemoveAt(setRandomIndex1);
+                // With two or more choices, the first pick is removed before the second draw, so
+                // the two options are different entries.
+                if (upgradeChoices.Count > 1) upgradeChoices.RemoveAt(setRandomIndex1);
                 setRandomIndex1 = UnityEngine.Random.Range(0, upgradeChoices.Count);
                 TG_SO_SquadData squadSD2 = upgradeChoices[setRandomIndex1];
 
