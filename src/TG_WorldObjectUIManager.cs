@@ -28,16 +28,20 @@ public abstract class TG_WorldObjectUIManager<T, U> : MonoBehaviour where T : TG
 
     private void FixedUpdate()
     {
-        // Runs Init only when the total object count changes. An equal number of removals and
-        // additions within one step goes unnoticed.
+        // Runs Init when the total object count changes or any object is missing its panel.
         int t_currentObjectCount = 0;
+        bool t_anyMissingUI = false;
 
         for (int i = 0; i < m_RuntimeSetsList.Count; i++)
         {
             t_currentObjectCount += m_RuntimeSetsList[i].Count;
+            for (int j = 0; j < m_RuntimeSetsList[i].Count && !t_anyMissingUI; j++)
+            {
+                t_anyMissingUI = !m_RuntimeSetsList[i].GetObject(j).HaveWorldUI();
+            }
         }
 
-        if (t_currentObjectCount != m_lastObjectCount)
+        if (t_currentObjectCount != m_lastObjectCount || t_anyMissingUI)
         {
             Init();
             m_lastObjectCount = t_currentObjectCount;
@@ -80,7 +84,7 @@ public abstract class TG_WorldObjectUIManager<T, U> : MonoBehaviour where T : TG
         List<TG_WorldObjectUI> uiListInactive = new List<TG_WorldObjectUI>();
         for (int i = 0; i < m_UIList.Count; i++)
         {
-            if (!m_UIList[i].gameObject.activeInHierarchy)
+            if (!m_UIList[i].gameObject.activeSelf)
             {
                 uiListInactive.Add(m_UIList[i]);
             }
