@@ -51,13 +51,18 @@ public class TG_SO_ScanNextSignpostAndWaypoint : TG_SO_StateAction
                 {
                     unitController.CurrentWaypointGroup = newSignpostPosition.waypointController.currentWaypointGroup;
                     unitController.CurrentWaypointGroupIndex = 0;
-                    unitController.NextSignpost = (TG_Signpost)unitController.CurrentWaypointGroup.endPoint;
+                    if (unitController.CurrentWaypointGroup != null)
+                        unitController.NextSignpost = (TG_Signpost)unitController.CurrentWaypointGroup.endPoint;
                 }
                 else if (unitController.CompareTag("EnemyUnit"))
                 {
                     unitController.CurrentWaypointGroup = newSignpostPosition.waypointController.GetRandomEnemyWaypointGroup();
-                    unitController.CurrentWaypointGroupIndex = unitController.CurrentWaypointGroup.waypointList.Count - 1;
-                    unitController.NextSignpost = (TG_Signpost)unitController.CurrentWaypointGroup.startPoint;
+                    // A signpost with no enemy direction ends the route; the unit keeps it as its goal.
+                    if (unitController.CurrentWaypointGroup != null)
+                    {
+                        unitController.CurrentWaypointGroupIndex = unitController.CurrentWaypointGroup.waypointList.Count - 1;
+                        unitController.NextSignpost = (TG_Signpost)unitController.CurrentWaypointGroup.startPoint;
+                    }
                 }
             }
         }
