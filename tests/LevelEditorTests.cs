@@ -1,4 +1,4 @@
-// Issue K: the level editor run as a user would, by mouse and keys (jobs 31-34).
+// Jobs 31-34: the level editor run as a user would, by mouse and keys.
 using System;
 using System.IO;
 using System.Linq;

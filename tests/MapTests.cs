@@ -1,4 +1,4 @@
-// Issue H: the shipped battle maps in the level editor's format, and the battle's grid built from them (job 19).
+// Job 19: the shipped battle maps in the level editor's format, and the battle's grid built from them.
 using File = System.IO.File;
 using System.Linq;
 using Pathfinding;
