@@ -1,4 +1,4 @@
-// The GAPS.md slip candidates whose job ran wrong: each test fails without its mend in src.
+// Faults that once made a job run wrong, across the jobs: each test fails without its fix in src.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class SlipTests : EngineTest
+public class RegressionTests : EngineTest
 {
     /// <summary>A new run (seed 1234) whose start event's forced reward, Skeleton Warriors, is drafted.</summary>
     static void NewRunPastTheForcedDraft()
