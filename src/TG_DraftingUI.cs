@@ -647,10 +647,10 @@ public class TG_DraftingUI : MonoBehaviour
     /// </summary>
     public void ClearCards()
     {
-        foreach (TG_SquadInventoryButton fuck in squadDraftingCardUiList) fuck.gameObject.SetActive(false);
-        foreach (TG_SpellInventoryButton fuck in spellDraftingCardUiList) fuck.gameObject.SetActive(false);
-        foreach (TG_UtilityInventoryButton fuck in utilityDraftingCardUiList) fuck.gameObject.SetActive(false);
-        foreach (TG_RelicInventoryButton fuck in relicDraftingCardUiList) fuck.gameObject.SetActive(false);
+        foreach (TG_SquadInventoryButton button in squadDraftingCardUiList) button.gameObject.SetActive(false);
+        foreach (TG_SpellInventoryButton button in spellDraftingCardUiList) button.gameObject.SetActive(false);
+        foreach (TG_UtilityInventoryButton button in utilityDraftingCardUiList) button.gameObject.SetActive(false);
+        foreach (TG_RelicInventoryButton button in relicDraftingCardUiList) button.gameObject.SetActive(false);
 
         draftingCardUiList.Clear();
 

@@ -424,9 +424,9 @@ public class TG_EventEditor : MonoBehaviour
 
 
         List<TG_SO_CardData> cardList = new List<TG_SO_CardData>();
-        List<TG_SO_UtilityCardData> spellDataList = utilityDatabase.GetCardDataList<TG_SO_UtilityCardData>();
+        List<TG_SO_UtilityCardData> utilityDataList = utilityDatabase.GetCardDataList<TG_SO_UtilityCardData>();
 
-        cardList.AddRange(spellDataList);
+        cardList.AddRange(utilityDataList);
         playerInventoryUI.StartBrowsing(TG_PlayerInventoryUI.State.DECK);
         playerInventoryUI.AssignDeck(cardList, null);
     }

@@ -710,15 +710,15 @@ public class TG_EventUI : MonoBehaviour
                         {
                             string tier = TG_Localizer.GetRarityLocalization(System.Convert.ToInt32(_tagSplit[4]), SO_Settings.m_CurrentLanguage._LangName);
 
-                            string sellString = TG_Localizer.GetEventTagTranslation("GET_Squad_Random_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
-                            sellString = sellString.Replace("[X]", tier);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation("GET_Squad_Random_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
+                            tagString = tagString.Replace("[X]", tier);
+                            return tagString;
                         }
                     }
                     else
                     {
-                        string sellString = TG_Localizer.GetEventTagTranslation("GET_Squad_Random", SO_Settings.m_CurrentLanguage._LangName);
-                        return sellString;
+                        string tagString = TG_Localizer.GetEventTagTranslation("GET_Squad_Random", SO_Settings.m_CurrentLanguage._LangName);
+                        return tagString;
                     }
                 }
                 if (_tagSplit[2].Equals("RandomShown", System.StringComparison.OrdinalIgnoreCase))
@@ -729,20 +729,20 @@ public class TG_EventUI : MonoBehaviour
                         {
                             string tier = TG_Localizer.GetRarityLocalization(System.Convert.ToInt32(_tagSplit[4]), SO_Settings.m_CurrentLanguage._LangName);
 
-                            string sellString = TG_Localizer.GetEventTagTranslation("GET_Squad_RandomShown_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
-                            sellString = sellString.Replace("[X]", tier);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation("GET_Squad_RandomShown_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
+                            tagString = tagString.Replace("[X]", tier);
+                            return tagString;
                         }
                     }
                     else
                     {
-                        string sellString = TG_Localizer.GetEventTagTranslation("GET_Squad_RandomShown", SO_Settings.m_CurrentLanguage._LangName);
+                        string tagString = TG_Localizer.GetEventTagTranslation("GET_Squad_RandomShown", SO_Settings.m_CurrentLanguage._LangName);
                         // RandomShown names the card it will preview. That card is resolved
                         // through GetCommandCardResult from the same node seed that the choice
                         // tooltip uses.
                         TG_SO_SquadData squadResult = (TG_SO_SquadData)GetCommandCardResult(tag);
-                        sellString = sellString.Replace("[X]", TG_Localizer.GetSquadName(squadResult.CardID));
-                        return sellString;
+                        tagString = tagString.Replace("[X]", TG_Localizer.GetSquadName(squadResult.CardID));
+                        return tagString;
                     }
                 }
                 else
@@ -771,20 +771,20 @@ public class TG_EventUI : MonoBehaviour
                             {
                                 string tier = TG_Localizer.GetRarityLocalization(System.Convert.ToInt32(_tagSplit[4]), SO_Settings.m_CurrentLanguage._LangName);
 
-                                string sellString = TG_Localizer.GetEventTagTranslation("GET_Squad_Draft_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
-                                sellString = sellString.Replace("[X]", tier);
-                                return sellString;
+                                string tagString = TG_Localizer.GetEventTagTranslation("GET_Squad_Draft_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
+                                tagString = tagString.Replace("[X]", tier);
+                                return tagString;
                             }
                             else
                             {
-                                string sellString = TG_Localizer.GetEventTagTranslation("GET_Squad_Draft", SO_Settings.m_CurrentLanguage._LangName);
-                                return sellString;
+                                string tagString = TG_Localizer.GetEventTagTranslation("GET_Squad_Draft", SO_Settings.m_CurrentLanguage._LangName);
+                                return tagString;
                             }
                         }
                         else
                         {
-                            string sellString = TG_Localizer.GetEventTagTranslation("GET_Squad_Draft", SO_Settings.m_CurrentLanguage._LangName);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation("GET_Squad_Draft", SO_Settings.m_CurrentLanguage._LangName);
+                            return tagString;
                         }
                     }
                 }
@@ -800,15 +800,15 @@ public class TG_EventUI : MonoBehaviour
                         {
                             string tier = TG_Localizer.GetRarityLocalization(System.Convert.ToInt32(_tagSplit[4]), SO_Settings.m_CurrentLanguage._LangName);
 
-                            string sellString = TG_Localizer.GetEventTagTranslation("GET_Spell_Random_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
-                            sellString = sellString.Replace("[X]", tier);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation("GET_Spell_Random_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
+                            tagString = tagString.Replace("[X]", tier);
+                            return tagString;
                         }
                     }
                     else
                     {
-                        string sellString = TG_Localizer.GetEventTagTranslation("GET_Spell_Random", SO_Settings.m_CurrentLanguage._LangName);
-                        return sellString;
+                        string tagString = TG_Localizer.GetEventTagTranslation("GET_Spell_Random", SO_Settings.m_CurrentLanguage._LangName);
+                        return tagString;
                     }
                 }
                 if (_tagSplit[2].Equals("RandomShown", System.StringComparison.OrdinalIgnoreCase))
@@ -819,17 +819,17 @@ public class TG_EventUI : MonoBehaviour
                         {
                             string tier = TG_Localizer.GetRarityLocalization(System.Convert.ToInt32(_tagSplit[4]), SO_Settings.m_CurrentLanguage._LangName);
 
-                            string sellString = TG_Localizer.GetEventTagTranslation("GET_Spell_RandomShown_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
-                            sellString = sellString.Replace("[X]", tier);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation("GET_Spell_RandomShown_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
+                            tagString = tagString.Replace("[X]", tier);
+                            return tagString;
                         }
                     }
                     else
                     {
-                        string sellString = TG_Localizer.GetEventTagTranslation("GET_Spell_RandomShown", SO_Settings.m_CurrentLanguage._LangName);
-                        TG_SO_SpellData squadResult = (TG_SO_SpellData)GetCommandCardResult(tag);
-                        sellString = sellString.Replace("[X]", TG_Localizer.GetSpellName(squadResult.CardID));
-                        return sellString;
+                        string tagString = TG_Localizer.GetEventTagTranslation("GET_Spell_RandomShown", SO_Settings.m_CurrentLanguage._LangName);
+                        TG_SO_SpellData spellResult = (TG_SO_SpellData)GetCommandCardResult(tag);
+                        tagString = tagString.Replace("[X]", TG_Localizer.GetSpellName(spellResult.CardID));
+                        return tagString;
                     }
                 }
                 if (_tagSplit[2].Equals("Preset", System.StringComparison.OrdinalIgnoreCase))
@@ -854,15 +854,15 @@ public class TG_EventUI : MonoBehaviour
                         {
                             string tier = TG_Localizer.GetRarityLocalization(System.Convert.ToInt32(_tagSplit[4]), SO_Settings.m_CurrentLanguage._LangName);
 
-                            string sellString = TG_Localizer.GetEventTagTranslation("GET_Spell_Draft_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
-                            sellString = sellString.Replace("[X]", tier);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation("GET_Spell_Draft_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
+                            tagString = tagString.Replace("[X]", tier);
+                            return tagString;
                         }
                     }
                     else
                     {
-                        string sellString = TG_Localizer.GetEventTagTranslation("GET_Spell_Draft", SO_Settings.m_CurrentLanguage._LangName);
-                        return sellString;
+                        string tagString = TG_Localizer.GetEventTagTranslation("GET_Spell_Draft", SO_Settings.m_CurrentLanguage._LangName);
+                        return tagString;
                     }
                 }
             }
@@ -877,15 +877,15 @@ public class TG_EventUI : MonoBehaviour
                         {
                             string tier = TG_Localizer.GetRarityLocalization(System.Convert.ToInt32(_tagSplit[4]), SO_Settings.m_CurrentLanguage._LangName);
 
-                            string sellString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_Random_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
-                            sellString = sellString.Replace("[X]", tier);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_Random_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
+                            tagString = tagString.Replace("[X]", tier);
+                            return tagString;
                         }
                     }
                     else
                     {
-                        string sellString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_Random", SO_Settings.m_CurrentLanguage._LangName);
-                        return sellString;
+                        string tagString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_Random", SO_Settings.m_CurrentLanguage._LangName);
+                        return tagString;
                     }
                 }
                 if (_tagSplit[2].Equals("RandomShown", System.StringComparison.OrdinalIgnoreCase))
@@ -896,17 +896,17 @@ public class TG_EventUI : MonoBehaviour
                         {
                             string tier = TG_Localizer.GetRarityLocalization(System.Convert.ToInt32(_tagSplit[4]), SO_Settings.m_CurrentLanguage._LangName);
 
-                            string sellString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_RandomShown_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
-                            sellString = sellString.Replace("[X]", tier);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_RandomShown_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
+                            tagString = tagString.Replace("[X]", tier);
+                            return tagString;
                         }
                     }
                     else
                     {
-                        string sellString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_RandomShown", SO_Settings.m_CurrentLanguage._LangName);
-                        TG_SO_UtilityCardData squadResult = (TG_SO_UtilityCardData)GetCommandCardResult(tag);
-                        sellString = sellString.Replace("[X]", TG_Localizer.GetUtilityName(squadResult.CardID));
-                        return sellString;
+                        string tagString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_RandomShown", SO_Settings.m_CurrentLanguage._LangName);
+                        TG_SO_UtilityCardData utilityResult = (TG_SO_UtilityCardData)GetCommandCardResult(tag);
+                        tagString = tagString.Replace("[X]", TG_Localizer.GetUtilityName(utilityResult.CardID));
+                        return tagString;
                     }
                 }
                 if (_tagSplit[2].Equals("Preset", System.StringComparison.OrdinalIgnoreCase))
@@ -931,15 +931,15 @@ public class TG_EventUI : MonoBehaviour
                         {
                             string tier = TG_Localizer.GetRarityLocalization(System.Convert.ToInt32(_tagSplit[4]), SO_Settings.m_CurrentLanguage._LangName);
 
-                            string sellString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_Draft_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
-                            sellString = sellString.Replace("[X]", tier);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_Draft_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
+                            tagString = tagString.Replace("[X]", tier);
+                            return tagString;
                         }
                     }
                     else
                     {
-                        string sellString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_Draft", SO_Settings.m_CurrentLanguage._LangName);
-                        return sellString;
+                        string tagString = TG_Localizer.GetEventTagTranslation(_tagPrefix + "_Utility_Draft", SO_Settings.m_CurrentLanguage._LangName);
+                        return tagString;
                     }
                 }
             }
@@ -948,13 +948,13 @@ public class TG_EventUI : MonoBehaviour
             {
                 if (_tagSplit[2].Equals("Random", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_LevelupSquad_Random", SO_Settings.m_CurrentLanguage._LangName);
-                    return sellString;
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_LevelupSquad_Random", SO_Settings.m_CurrentLanguage._LangName);
+                    return tagString;
                 }
                 else if (_tagSplit[2].Equals("Choose", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_LevelupSquad_Choose", SO_Settings.m_CurrentLanguage._LangName);
-                    return sellString;
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_LevelupSquad_Choose", SO_Settings.m_CurrentLanguage._LangName);
+                    return tagString;
                 }
             }
             //leveldown
@@ -962,8 +962,8 @@ public class TG_EventUI : MonoBehaviour
             {
                 // Any LeveldownSquad tag gets the Random text. Its Amount segment is not part of
                 // the description.
-                string sellString = TG_Localizer.GetEventTagTranslation("GET_LeveldownSquad_Random", SO_Settings.m_CurrentLanguage._LangName);
-                return sellString;
+                string tagString = TG_Localizer.GetEventTagTranslation("GET_LeveldownSquad_Random", SO_Settings.m_CurrentLanguage._LangName);
+                return tagString;
             }
             //souls
             else if (_tagSplit[1].Equals("Souls", System.StringComparison.OrdinalIgnoreCase))
@@ -972,27 +972,27 @@ public class TG_EventUI : MonoBehaviour
                 {
                     string money = _tagSplit[3];
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_Souls_Flat_X", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_Souls_Flat_X", SO_Settings.m_CurrentLanguage._LangName);
                     // Positive amounts get a '+'. Negative amounts keep their own '-', and zero is
                     // shown with no sign. Example: GET_Souls_Flat_-30 shows "-30", and
                     // GET_Souls_Flat_30 shows "+30".
                     if (System.Convert.ToInt32(money) > 0) money = "+" + money;
-                    sellString = sellString.Replace("[X]", money.ToString());
-                    return sellString;
+                    tagString = tagString.Replace("[X]", money.ToString());
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("RandomFlat", System.StringComparison.OrdinalIgnoreCase))
                 {
                     string moneyMin = _tagSplit[3];
                     string moneyMax = _tagSplit[4];
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_Souls_RandomFlat_X_Y", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_Souls_RandomFlat_X_Y", SO_Settings.m_CurrentLanguage._LangName);
                     if (System.Convert.ToInt32(moneyMin) > 0) moneyMin = "+" + moneyMin;
-                    sellString = sellString.Replace("[X]", moneyMin);
+                    tagString = tagString.Replace("[X]", moneyMin);
 
                     if (System.Convert.ToInt32(moneyMax) > 0) moneyMax = "+" + moneyMax;
-                    sellString = sellString.Replace("[Y]", moneyMax);
+                    tagString = tagString.Replace("[Y]", moneyMax);
 
-                    return sellString;
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("Ratio", System.StringComparison.OrdinalIgnoreCase))
                 {
@@ -1003,12 +1003,12 @@ public class TG_EventUI : MonoBehaviour
                     // +15. Ratio -10 gives -15.
                     int _additionSoulValue = (int)((float)gameSoul * ((float)_ratio / 100f));
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_Souls_Ratio_X", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_Souls_Ratio_X", SO_Settings.m_CurrentLanguage._LangName);
                     string _soulString = "";
                     if (_additionSoulValue > 0) _soulString = "+" + _additionSoulValue.ToString();
                     else _soulString = _additionSoulValue.ToString();
-                    sellString = sellString.Replace("[X]", _soulString);
-                    return sellString;
+                    tagString = tagString.Replace("[X]", _soulString);
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("RandomRatio", System.StringComparison.OrdinalIgnoreCase))
                 {
@@ -1018,7 +1018,7 @@ public class TG_EventUI : MonoBehaviour
                     int _ratioMax = System.Convert.ToInt32(_tagSplit[4]);
                     int _additionSoulValueMax = (int)((float)gameSoul * ((float)_ratioMax / 100f));
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_Souls_RandomRatio_X_Y", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_Souls_RandomRatio_X_Y", SO_Settings.m_CurrentLanguage._LangName);
                     string _soulStringMin = "";
                     string _soulStringMax = "";
                     if (_additionSoulValueMin > 0) _soulStringMin = "+" + _additionSoulValueMin;
@@ -1027,10 +1027,10 @@ public class TG_EventUI : MonoBehaviour
                     if (_additionSoulValueMax > 0) _soulStringMax = "+" + _additionSoulValueMax;
                     else _soulStringMax = _additionSoulValueMax.ToString();
 
-                    sellString = sellString.Replace("[X]", _soulStringMin);
-                    sellString = sellString.Replace("[Y]", _soulStringMax);
+                    tagString = tagString.Replace("[X]", _soulStringMin);
+                    tagString = tagString.Replace("[Y]", _soulStringMax);
 
-                    return sellString;
+                    return tagString;
                 }
             }
             //health
@@ -1040,24 +1040,24 @@ public class TG_EventUI : MonoBehaviour
                 {
                     string healthMin = _tagSplit[3];
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_Health_Flat_X", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_Health_Flat_X", SO_Settings.m_CurrentLanguage._LangName);
                     if (System.Convert.ToInt32(healthMin) > 0) healthMin = "+" + healthMin;
-                    sellString = sellString.Replace("[X]", healthMin.ToString());
-                    return sellString;
+                    tagString = tagString.Replace("[X]", healthMin.ToString());
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("RandomFlat", System.StringComparison.OrdinalIgnoreCase))
                 {
                     string healthMin = _tagSplit[3];
                     string healthMax = _tagSplit[4];
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_Health_RandomFlat_X_Y", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_Health_RandomFlat_X_Y", SO_Settings.m_CurrentLanguage._LangName);
                     if (System.Convert.ToInt32(healthMin) > 0) healthMin = "+" + healthMin;
                     if (System.Convert.ToInt32(healthMax) > 0) healthMax = "+" + healthMax;
 
-                    sellString = sellString.Replace("[X]", healthMin);
-                    sellString = sellString.Replace("[Y]", healthMax);
+                    tagString = tagString.Replace("[X]", healthMin);
+                    tagString = tagString.Replace("[Y]", healthMax);
 
-                    return sellString;
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("RatioCurrent", System.StringComparison.OrdinalIgnoreCase))
                 {
@@ -1065,71 +1065,71 @@ public class TG_EventUI : MonoBehaviour
                     int _ratio = System.Convert.ToInt32(_tagSplit[3]);
                     // RatioCurrent is based on current health and RatioMax on maximum health.
                     // Example: 45 health at ratio 20 gives 9, shown as +9.
-                    int _additionGoldValue = (int)((float)gameHealth * ((float)_ratio / 100f));
+                    int _additionHealthValue = (int)((float)gameHealth * ((float)_ratio / 100f));
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_Health_RatioCurrent_X", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_Health_RatioCurrent_X", SO_Settings.m_CurrentLanguage._LangName);
                     string _healthString = "";
-                    if (_additionGoldValue > 0) _healthString = "+" + _additionGoldValue.ToString();
-                    else _healthString = _additionGoldValue.ToString();
-                    sellString = sellString.Replace("[X]", _healthString);
-                    return sellString;
+                    if (_additionHealthValue > 0) _healthString = "+" + _additionHealthValue.ToString();
+                    else _healthString = _additionHealthValue.ToString();
+                    tagString = tagString.Replace("[X]", _healthString);
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("RatioMax", System.StringComparison.OrdinalIgnoreCase))
                 {
                     int gameMaxHealth = MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.MaxHealth;
                     int _ratio = System.Convert.ToInt32(_tagSplit[3]);
-                    int _additionGoldValue = (int)((float)gameMaxHealth * ((float)_ratio / 100f));
+                    int _additionHealthValue = (int)((float)gameMaxHealth * ((float)_ratio / 100f));
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_Health_RatioMax_X", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_Health_RatioMax_X", SO_Settings.m_CurrentLanguage._LangName);
                     string _healthString = "";
-                    if (_additionGoldValue > 0) _healthString = "+" + _additionGoldValue.ToString();
-                    else _healthString = _additionGoldValue.ToString();
-                    sellString = sellString.Replace("[X]", _healthString);
-                    return sellString;
+                    if (_additionHealthValue > 0) _healthString = "+" + _additionHealthValue.ToString();
+                    else _healthString = _additionHealthValue.ToString();
+                    tagString = tagString.Replace("[X]", _healthString);
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("RandomRatioCurrent", System.StringComparison.OrdinalIgnoreCase))
                 {
                     int gameHealth = MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.Health;
                     int _ratioMin = System.Convert.ToInt32(_tagSplit[3]);
-                    int _additionGoldValueMin = (int)((float)gameHealth * ((float)_ratioMin / 100f));
+                    int _additionHealthValueMin = (int)((float)gameHealth * ((float)_ratioMin / 100f));
                     int _ratioMax = System.Convert.ToInt32(_tagSplit[4]);
-                    int _additionGoldValueMax = (int)((float)gameHealth * ((float)_ratioMax / 100f));
+                    int _additionHealthValueMax = (int)((float)gameHealth * ((float)_ratioMax / 100f));
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_Health_RandomRatioCurrent_X_Y", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_Health_RandomRatioCurrent_X_Y", SO_Settings.m_CurrentLanguage._LangName);
                     string _healthStringMin = "";
                     string _healthStringMax = "";
-                    if (_additionGoldValueMin > 0) _healthStringMin = "+" + _additionGoldValueMin;
-                    else _healthStringMin = _additionGoldValueMin.ToString();
+                    if (_additionHealthValueMin > 0) _healthStringMin = "+" + _additionHealthValueMin;
+                    else _healthStringMin = _additionHealthValueMin.ToString();
 
-                    if (_additionGoldValueMax > 0) _healthStringMax = "+" + _additionGoldValueMax;
-                    else _healthStringMax = _additionGoldValueMax.ToString();
+                    if (_additionHealthValueMax > 0) _healthStringMax = "+" + _additionHealthValueMax;
+                    else _healthStringMax = _additionHealthValueMax.ToString();
 
-                    sellString = sellString.Replace("[X]", _healthStringMin);
-                    sellString = sellString.Replace("[Y]", _healthStringMax);
+                    tagString = tagString.Replace("[X]", _healthStringMin);
+                    tagString = tagString.Replace("[Y]", _healthStringMax);
 
-                    return sellString;
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("RandomRatioMax", System.StringComparison.OrdinalIgnoreCase))
                 {
                     int gameHealth = MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.MaxHealth;
                     int _ratioMin = System.Convert.ToInt32(_tagSplit[3]);
-                    int _additionGoldValueMin = (int)((float)gameHealth * ((float)_ratioMin / 100f));
+                    int _additionHealthValueMin = (int)((float)gameHealth * ((float)_ratioMin / 100f));
                     int _ratioMax = System.Convert.ToInt32(_tagSplit[4]);
-                    int _additionGoldValueMax = (int)((float)gameHealth * ((float)_ratioMax / 100f));
+                    int _additionHealthValueMax = (int)((float)gameHealth * ((float)_ratioMax / 100f));
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_Health_RandomRatioMax_X_Y", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_Health_RandomRatioMax_X_Y", SO_Settings.m_CurrentLanguage._LangName);
                     string _healthStringMin = "";
                     string _healthStringMax = "";
-                    if (_additionGoldValueMin > 0) _healthStringMin = "+" + _additionGoldValueMin;
-                    else _healthStringMin = _additionGoldValueMin.ToString();
+                    if (_additionHealthValueMin > 0) _healthStringMin = "+" + _additionHealthValueMin;
+                    else _healthStringMin = _additionHealthValueMin.ToString();
 
-                    if (_additionGoldValueMax > 0) _healthStringMax = "+" + _additionGoldValueMax;
-                    else _healthStringMax = _additionGoldValueMax.ToString();
+                    if (_additionHealthValueMax > 0) _healthStringMax = "+" + _additionHealthValueMax;
+                    else _healthStringMax = _additionHealthValueMax.ToString();
 
-                    sellString = sellString.Replace("[X]", _healthStringMin);
-                    sellString = sellString.Replace("[Y]", _healthStringMax);
+                    tagString = tagString.Replace("[X]", _healthStringMin);
+                    tagString = tagString.Replace("[Y]", _healthStringMax);
 
-                    return sellString;
+                    return tagString;
                 }
             }
             //maxHealth
@@ -1139,24 +1139,24 @@ public class TG_EventUI : MonoBehaviour
                 {
                     string maxHealthMin = _tagSplit[3];
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_MaxHealth_Flat_X", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_MaxHealth_Flat_X", SO_Settings.m_CurrentLanguage._LangName);
                     if (System.Convert.ToInt32(maxHealthMin) > 0) maxHealthMin = "+" + maxHealthMin;
-                    sellString = sellString.Replace("[X]", maxHealthMin.ToString());
-                    return sellString;
+                    tagString = tagString.Replace("[X]", maxHealthMin.ToString());
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("RandomFlat", System.StringComparison.OrdinalIgnoreCase))
                 {
                     string maxHealthMin = _tagSplit[3];
                     string maxHealthMax = _tagSplit[4];
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_MaxHealth_RandomFlat_X_Y", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_MaxHealth_RandomFlat_X_Y", SO_Settings.m_CurrentLanguage._LangName);
                     if (System.Convert.ToInt32(maxHealthMin) > 0) maxHealthMin = "+" + maxHealthMin;
                     if (System.Convert.ToInt32(maxHealthMax) > 0) maxHealthMax = "+" + maxHealthMax;
 
-                    sellString = sellString.Replace("[X]", maxHealthMin);
-                    sellString = sellString.Replace("[Y]", maxHealthMax);
+                    tagString = tagString.Replace("[X]", maxHealthMin);
+                    tagString = tagString.Replace("[Y]", maxHealthMax);
 
-                    return sellString;
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("Ratio", System.StringComparison.OrdinalIgnoreCase))
                 {
@@ -1167,12 +1167,12 @@ public class TG_EventUI : MonoBehaviour
                     // health at ratio 25 gives +18.
                     int _additionMaxHealthValue = (int)((float)gameMaxHealth * ((float)_ratio / 100f));
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_MaxHealth_Ratio_X", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_MaxHealth_Ratio_X", SO_Settings.m_CurrentLanguage._LangName);
                     string _maxHealthString = "";
                     if (_additionMaxHealthValue > 0) _maxHealthString = "+" + _additionMaxHealthValue.ToString();
                     else _maxHealthString = _additionMaxHealthValue.ToString();
-                    sellString = sellString.Replace("[X]", _maxHealthString);
-                    return sellString;
+                    tagString = tagString.Replace("[X]", _maxHealthString);
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("RandomRatio", System.StringComparison.OrdinalIgnoreCase))
                 {
@@ -1182,7 +1182,7 @@ public class TG_EventUI : MonoBehaviour
                     int _ratioMax = System.Convert.ToInt32(_tagSplit[4]);
                     int _additionMaxHealthValueMax = (int)((float)gameMaxHealth * ((float)_ratioMax / 100f));
 
-                    string sellString = TG_Localizer.GetEventTagTranslation("GET_MaxHealth_RandomRatio_X_Y", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("GET_MaxHealth_RandomRatio_X_Y", SO_Settings.m_CurrentLanguage._LangName);
                     string _maxHealthStringMin = "";
                     string _maxHealthStringMax = "";
                     if (_additionMaxHealthValueMin > 0) _maxHealthStringMin = "+" + _additionMaxHealthValueMin;
@@ -1191,10 +1191,10 @@ public class TG_EventUI : MonoBehaviour
                     if (_additionMaxHealthValueMax > 0) _maxHealthStringMax = "+" + _additionMaxHealthValueMax;
                     else _maxHealthStringMax = _additionMaxHealthValueMax.ToString();
 
-                    sellString = sellString.Replace("[X]", _maxHealthStringMin);
-                    sellString = sellString.Replace("[Y]", _maxHealthStringMax);
+                    tagString = tagString.Replace("[X]", _maxHealthStringMin);
+                    tagString = tagString.Replace("[Y]", _maxHealthStringMax);
 
-                    return sellString;
+                    return tagString;
                 }
             }
             //relic
@@ -1208,20 +1208,20 @@ public class TG_EventUI : MonoBehaviour
                         {
                             string tier = TG_Localizer.GetRarityLocalization(System.Convert.ToInt32(_tagSplit[4]), SO_Settings.m_CurrentLanguage._LangName);
 
-                            string sellString = TG_Localizer.GetEventTagTranslation("GET_Relic_Random_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
-                            sellString = sellString.Replace("[X]", tier);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation("GET_Relic_Random_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
+                            tagString = tagString.Replace("[X]", tier);
+                            return tagString;
                         }
                         else
                         {
-                            string sellString = TG_Localizer.GetEventTagTranslation("GET_Relic_Random", SO_Settings.m_CurrentLanguage._LangName);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation("GET_Relic_Random", SO_Settings.m_CurrentLanguage._LangName);
+                            return tagString;
                         }
                     }
                     else
                     {
-                        string sellString = TG_Localizer.GetEventTagTranslation("GET_Relic_Random", SO_Settings.m_CurrentLanguage._LangName);
-                        return sellString;
+                        string tagString = TG_Localizer.GetEventTagTranslation("GET_Relic_Random", SO_Settings.m_CurrentLanguage._LangName);
+                        return tagString;
                     }
                 }
                 if (_tagSplit[2].Equals("RandomShown", System.StringComparison.OrdinalIgnoreCase))
@@ -1232,28 +1232,28 @@ public class TG_EventUI : MonoBehaviour
                         {
                             string tier = TG_Localizer.GetRarityLocalization(System.Convert.ToInt32(_tagSplit[4]), SO_Settings.m_CurrentLanguage._LangName);
 
-                            string sellString = TG_Localizer.GetEventTagTranslation("GET_Relic_RandomShown_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
-                            sellString = sellString.Replace("[X]", tier);
-                            return sellString;
+                            string tagString = TG_Localizer.GetEventTagTranslation("GET_Relic_RandomShown_Tier_X", SO_Settings.m_CurrentLanguage._LangName);
+                            tagString = tagString.Replace("[X]", tier);
+                            return tagString;
                         }
                         else
                         {
-                            string sellString = TG_Localizer.GetEventTagTranslation("GET_Relic_RandomShown", SO_Settings.m_CurrentLanguage._LangName);
+                            string tagString = TG_Localizer.GetEventTagTranslation("GET_Relic_RandomShown", SO_Settings.m_CurrentLanguage._LangName);
                             // A RandomShown relic with extra non-Tier segments still resolves and
                             // names a concrete relic.
                             string relName = TG_Localizer.GetRelicName(GetCommandRelicResult(tag).RelicID);
-                            sellString = sellString.Replace("[X]", relName);
-                            return sellString;
+                            tagString = tagString.Replace("[X]", relName);
+                            return tagString;
                         }
                     }
                     else
                     {
                         TG_SO_RelicData relicData = GetCommandRelicResult(tag);
 
-                        string sellString = TG_Localizer.GetEventTagTranslation("GET_Relic_RandomShown", SO_Settings.m_CurrentLanguage._LangName);
+                        string tagString = TG_Localizer.GetEventTagTranslation("GET_Relic_RandomShown", SO_Settings.m_CurrentLanguage._LangName);
                         string relName = TG_Localizer.GetRelicName(relicData.RelicID);
-                        sellString = sellString.Replace("[X]", relName);
-                        return sellString;
+                        tagString = tagString.Replace("[X]", relName);
+                        return tagString;
                     }
                 }
                 else
@@ -1268,14 +1268,14 @@ public class TG_EventUI : MonoBehaviour
                                 id += "_";
                         }
 
-                        string sellString = TG_Localizer.GetEventTagTranslation("GET_Relic_Preset_X", SO_Settings.m_CurrentLanguage._LangName);
+                        string tagString = TG_Localizer.GetEventTagTranslation("GET_Relic_Preset_X", SO_Settings.m_CurrentLanguage._LangName);
                         TG_SO_RelicData relic = relicDatabase.GetRelicDataByID(id);
                         string relicName = "";
                         // A preset relic missing from the database is shown by its raw ID.
                         if (relic == null) relicName = id;
                         else relicName = TG_Localizer.GetRelicName(relic.RelicID);
-                        sellString = sellString.Replace("[X]", relicName);
-                        return sellString;
+                        tagString = tagString.Replace("[X]", relicName);
+                        return tagString;
                     }
                 }
             }
@@ -1289,13 +1289,13 @@ public class TG_EventUI : MonoBehaviour
             {
                 if (_tagSplit[2].Equals("Random", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    string sellString = TG_Localizer.GetEventTagTranslation("REMOVE_Squad_Random", SO_Settings.m_CurrentLanguage._LangName);
-                    return sellString;
+                    string tagString = TG_Localizer.GetEventTagTranslation("REMOVE_Squad_Random", SO_Settings.m_CurrentLanguage._LangName);
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("Choose", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    string sellString = TG_Localizer.GetEventTagTranslation("REMOVE_Squad_Choose", SO_Settings.m_CurrentLanguage._LangName);
-                    return sellString;
+                    string tagString = TG_Localizer.GetEventTagTranslation("REMOVE_Squad_Choose", SO_Settings.m_CurrentLanguage._LangName);
+                    return tagString;
                 }
             }
             //remove card
@@ -1303,13 +1303,13 @@ public class TG_EventUI : MonoBehaviour
             {
                 if (_tagSplit[2].Equals("Random", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    string sellString = TG_Localizer.GetEventTagTranslation("REMOVE_Card_Random", SO_Settings.m_CurrentLanguage._LangName);
-                    return sellString;
+                    string tagString = TG_Localizer.GetEventTagTranslation("REMOVE_Card_Random", SO_Settings.m_CurrentLanguage._LangName);
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("Choose", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    string sellString = TG_Localizer.GetEventTagTranslation("REMOVE_Card_Choose", SO_Settings.m_CurrentLanguage._LangName);
-                    return sellString;
+                    string tagString = TG_Localizer.GetEventTagTranslation("REMOVE_Card_Choose", SO_Settings.m_CurrentLanguage._LangName);
+                    return tagString;
                 }
             }
             //remove relic
@@ -1317,12 +1317,12 @@ public class TG_EventUI : MonoBehaviour
             {
                 if (_tagSplit[2].Equals("Random", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    string sellString = TG_Localizer.GetEventTagTranslation("REMOVE_Relic_Random", SO_Settings.m_CurrentLanguage._LangName);
-                    return sellString;
+                    string tagString = TG_Localizer.GetEventTagTranslation("REMOVE_Relic_Random", SO_Settings.m_CurrentLanguage._LangName);
+                    return tagString;
                 }
                 if (_tagSplit[2].Equals("Preset", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    string sellString = TG_Localizer.GetEventTagTranslation("REMOVE_Relic_Preset_X", SO_Settings.m_CurrentLanguage._LangName);
+                    string tagString = TG_Localizer.GetEventTagTranslation("REMOVE_Relic_Preset_X", SO_Settings.m_CurrentLanguage._LangName);
                     string _relicID = _tagSplit[3];
 
                     TG_SO_RelicData relicData = relicDatabase.GetRelicDataByID(_relicID);
@@ -1336,8 +1336,8 @@ public class TG_EventUI : MonoBehaviour
                         _relicName = _relicID;
                     }
 
-                    sellString = sellString.Replace("[X]", _relicName);
-                    return sellString;
+                    tagString = tagString.Replace("[X]", _relicName);
+                    return tagString;
                 }
             }
         }
@@ -1351,8 +1351,8 @@ public class TG_EventUI : MonoBehaviour
             {
                 if (_tagSplit[2].Equals("Random", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    string sellString = TG_Localizer.GetEventTagTranslation("WORLDMAP_MoveUp_Random", SO_Settings.m_CurrentLanguage._LangName);
-                    return sellString;
+                    string tagString = TG_Localizer.GetEventTagTranslation("WORLDMAP_MoveUp_Random", SO_Settings.m_CurrentLanguage._LangName);
+                    return tagString;
                 }
             }
         }

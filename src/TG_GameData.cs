@@ -500,9 +500,9 @@ public class TG_GameData
     /// </summary>
     public void AddRelic(TG_SO_RelicData relicData)
     {
-        TG_RelicSaveData newUtilitySaveData = new TG_RelicSaveData(relicData.RelicID);
-        AssignMiscDataToSaveData(newUtilitySaveData);
-        RelicSaveData.Add(newUtilitySaveData);
+        TG_RelicSaveData newRelicSaveData = new TG_RelicSaveData(relicData.RelicID);
+        AssignMiscDataToSaveData(newRelicSaveData);
+        RelicSaveData.Add(newRelicSaveData);
     }
 
     /// <summary>

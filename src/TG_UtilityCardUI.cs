@@ -61,9 +61,9 @@ public class TG_UtilityCardUI : TG_BattleCardUI
     {
         if (m_CardData)
         {
-            var spellData = (TG_SO_UtilityCardData)m_CardData;
-            var cardName = TG_Localizer.GetUtilityName(spellData.CardID);
-            CardComponents.NameText.text = cardName != null ? cardName : spellData.CardName;
+            var utilityData = (TG_SO_UtilityCardData)m_CardData;
+            var cardName = TG_Localizer.GetUtilityName(utilityData.CardID);
+            CardComponents.NameText.text = cardName != null ? cardName : utilityData.CardName;
         }
     }
 
@@ -71,15 +71,15 @@ public class TG_UtilityCardUI : TG_BattleCardUI
     {
         if (m_CardData)
         {
-            var spellData = (TG_SO_UtilityCardData)m_CardData;
+            var utilityData = (TG_SO_UtilityCardData)m_CardData;
 
-            var cardDesc = TG_Localizer.GetUtilityDescription(spellData.CardID);
+            var cardDesc = TG_Localizer.GetUtilityDescription(utilityData.CardID);
             CardComponents.DescText.text = cardDesc;
             var cardEffect = "";
 
-            if (spellData.DiscardBehavior != null)
+            if (utilityData.DiscardBehavior != null)
             {
-                cardEffect = "<b>" + TG_Localizer.GetCardEffectTooltipName(spellData.DiscardBehavior.LocalizationID) + "</b>";
+                cardEffect = "<b>" + TG_Localizer.GetCardEffectTooltipName(utilityData.DiscardBehavior.LocalizationID) + "</b>";
             }
 
             if (!string.IsNullOrEmpty(cardEffect) && !string.IsNullOrEmpty(cardDesc))

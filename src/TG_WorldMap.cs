@@ -2304,7 +2304,7 @@ public class TG_WorldMap : MyTools_GenericSingleton<TG_WorldMap>
 
     public void AddMaxHealthRatioRandom(int minRatio, int maxRatio)
     {
-        int curSouls = MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.MaxHealth;
+        int curMaxHealth = MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.MaxHealth;
 
         UnityEngine.Random.State oldState = Random.state;
 
@@ -2314,7 +2314,7 @@ public class TG_WorldMap : MyTools_GenericSingleton<TG_WorldMap>
 
         Random.state = oldState;
 
-        int amount = (int)(curSouls * (ratio / 100f));
+        int amount = (int)(curMaxHealth * (ratio / 100f));
 
         MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.AddMaxHealth(amount);
         worldMapUI.ModifyHealthText(MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.Health, MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.MaxHealth);
@@ -2343,8 +2343,8 @@ public class TG_WorldMap : MyTools_GenericSingleton<TG_WorldMap>
         foreach (TG_RelicSaveData relicData in relicSaveDataList)
         {
 
-            TG_SO_RelicData squadData = relicDatabase.GetRelicDataByID(relicData.RelicID);
-            curEquippedRelicSOData.Add(squadData);
+            TG_SO_RelicData relicSOData = relicDatabase.GetRelicDataByID(relicData.RelicID);
+            curEquippedRelicSOData.Add(relicSOData);
 
         }
 
