@@ -177,8 +177,8 @@ namespace Rensarex.FFT.LevelEditor
                 uvs.AddRange(GetFaceUVs(gridData.TopUVs));
                 float[] heights = new float[] { top[0].y, top[1].y, top[2].y, top[3].y };
                 int iHigh = GetDifferentVertexIndex(heights);
-                AddTriangle(triangles, triangleGridIndexes, grid, start + iHigh, start + (iHigh + 1) % 4, start + (iHigh + 3) % 4);
-                AddTriangle(triangles, triangleGridIndexes, grid, start + (iHigh + 3) % 4, start + (iHigh + 1) % 4, start + (iHigh + 2) % 4);
+                AddTriangle(triangles, triangleGridIndexes, grid, start + iHigh, start + (iHigh + 1) % VERTICES_PER_GRID, start + (iHigh + 3) % VERTICES_PER_GRID);
+                AddTriangle(triangles, triangleGridIndexes, grid, start + (iHigh + 3) % VERTICES_PER_GRID, start + (iHigh + 1) % VERTICES_PER_GRID, start + (iHigh + 2) % VERTICES_PER_GRID);
 
                 // walls: own edge corners (a, b) face the neighbour's corners (na, nb)
                 Vector2 gridPos = IndexToGridPos(grid, widthX);
