@@ -247,7 +247,7 @@ public partial class TG_JSONManager : MonoBehaviour
             }
             else 
             {
-                Texture2D returnTexture = texDl.texture as Texture2D;
+                Texture2D returnTexture = texDl.texture;
                 returnTexture.filterMode = FilterMode.Point;
                 // The texture is compressed before the sprite is created. LoadEventBG does these
                 // two steps in the opposite order.
@@ -281,7 +281,7 @@ public partial class TG_JSONManager : MonoBehaviour
             }
             else 
             {
-                Texture2D returnTexture = texDl.texture as Texture2D;
+                Texture2D returnTexture = texDl.texture;
                 returnTexture.filterMode = FilterMode.Point;
                 Sprite sprite = Sprite.Create(returnTexture, new Rect(0.0f, 0.0f, returnTexture.width, returnTexture.height), Vector2.zero, 100.0f);
                 returnTexture.Compress(false);

@@ -12,7 +12,6 @@ public class TG_SO_IsTargetedBuildingFound : TG_SO_Condition
         TG_Unit unit = (TG_Unit)controller;
         // The result reads true when the presence of a targeted building matches m_Value, so one
         // asset type checks for both found and not found.
-        bool temp = unit.TempTargetedBuilding != null;
-        return temp == m_Value;
+        return (unit.TempTargetedBuilding != null) == m_Value;
     }
 }

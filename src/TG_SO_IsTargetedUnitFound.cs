@@ -17,14 +17,12 @@ public class TG_SO_IsTargetedUnitFound : TG_SO_Condition
         if(controller.GetType() == typeof(TG_Unit))
         {
             TG_Unit unit = (TG_Unit)controller;
-            bool temp = unit.TempTargetedUnit != null;
-            return temp == m_Value;
+            return (unit.TempTargetedUnit != null) == m_Value;
         }
         else if(controller.GetType() == typeof(TG_Building))
         {
             TG_Building unit = (TG_Building)controller;
-            bool temp = unit.TempTargetedUnit != null;
-            return temp == m_Value;
+            return (unit.TempTargetedUnit != null) == m_Value;
         }
         
         return false;

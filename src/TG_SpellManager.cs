@@ -51,8 +51,7 @@ public class TG_SpellManager : MyTools_GenericSingleton<TG_SpellManager>
     {
         m_CurrentSpellData = spellData;
         // Picking null clears the selection and hides the circle.
-        bool value = m_CurrentSpellData != null ? true : false;
-        SetMagicCircleVisibility(value);
+        SetMagicCircleVisibility(m_CurrentSpellData != null);
     }
 
     /// <summary>
