@@ -32,17 +32,17 @@ namespace Rensarex.FFT.LevelEditor
             m_RandomIntensityToggle.onValueChanged.AddListener(BrushRandomIntensityToggle);
 
             // intensity slider setup
-            const float m_RandomValue = 1f;
+            const float startValue = 1f;
             m_IntensitySlider.minValue = m_MinIntensity;
             // The slider runs over whole positions 0 to 5, so intensity ends up between 0 and 1 in
             // 0.2 steps.
             m_IntensitySlider.maxValue = m_MaxIntensity;
-            m_IntensitySlider.value = m_RandomValue;
+            m_IntensitySlider.value = startValue;
             m_IntensitySlider.wholeNumbers = true;
             m_IntensitySlider.onValueChanged.AddListener(BrushIntensitySlider);
             // Listeners do not fire on a direct value set, so the label and intensity are pushed
             // by hand once.
-            BrushIntensitySlider(m_RandomValue); // update label
+            BrushIntensitySlider(startValue); // update label
 
             // random slider ui
             m_RandomSlider.Init(m_MinIntensity,m_MaxIntensity);
