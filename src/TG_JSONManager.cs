@@ -109,10 +109,11 @@ public partial class TG_JSONManager : MonoBehaviour
     public void InitEvents(Action afterLoadingCompleteAction){
         _afterLoadingCompleteAction = afterLoadingCompleteAction;
 
-        // The event database is cleared here, but loadedEventIDList and contentJsonNodeList are
-        // not. A repeat call therefore skips IDs it has already seen and only registers them as
-        // starters.
+        // The event database is cleared here together with loadedEventIDList and
+        // contentJsonNodeList, so a repeat call rebuilds every event from the files.
         eventDatabase.ClearDatabase();
+        loadedEventIDList.Clear();
+        contentJsonNodeList.Clear();
 
         GetEventJSONFilePaths();
         StartCoroutine(ImportFiles());
@@ -246,7 +247,7 @@ public partial class TG_JSONManager : MonoBehaviour
             }
             else 
             {
-                Texture2D returnTexture = texDl.texture as Texture2D;
+                Texture2D returnTexture = texDl.texture;
                 returnTexture.filterMode = FilterMode.Point;
                 // The texture is compressed before the sprite is created. LoadEventBG does these
                 // two steps in the opposite order.
@@ -280,7 +281,7 @@ public partial class TG_JSONManager : MonoBehaviour
             }
             else 
             {
-                Texture2D returnTexture = texDl.texture as Texture2D;
+                Texture2D returnTexture = texDl.texture;
                 returnTexture.filterMode = FilterMode.Point;
                 Sprite sprite = Sprite.Create(returnTexture, new Rect(0.0f, 0.0f, returnTexture.width, returnTexture.height), Vector2.zero, 100.0f);
                 returnTexture.Compress(false);

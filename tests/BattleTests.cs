@@ -39,6 +39,8 @@ public class BattleTests : EngineTest
         Assert.Equal(loaded.MapWidthX * loaded.MapWidthZ, grid.nodes.Length);
         Assert.Contains(grid.nodes, n => !n.Walkable);
         Assert.Equal(loaded.PlacedSignPostDataList.Count, Object.FindObjectsOfType<TG_Signpost>().Length);
+        // A village's starting side follows its data and the game's village rule: the enemy's, as it cannot recapture.
+        Assert.Equal(TG_Allegiance.ENEMY, Building(TG_BuildingType.VILLAGE).CurrentAllegiance);
 
         // Job 20-21: the banners and the camera pass, the tutorial's pages are read, the starter hand is dealt; a squad
         // card dragged up spawns its squad.
@@ -47,8 +49,12 @@ public class BattleTests : EngineTest
         Play("click NextButton", "click FinishButton", "wait 2");
         Assert.Equal("BattleState_Battling", State);
         Assert.Equal(5, TG_PlayerBaseManager.Instance.InHand.Count(c => c != null));
-        float mana = Mana.GetCurrentMana();
         Play("wait 2");
+        // A plain click on a hovered card plays nothing: the card stays in the hand and no squad comes.
+        Play("hover " + Card<TG_SquadCardUI>(), "wait 1", "click " + Card<TG_SquadCardUI>(), "wait 1");
+        Assert.Empty(Units("PlayerUnit"));
+        Assert.Equal(5, TG_PlayerBaseManager.Instance.InHand.Count(c => c != null && c.CardUI.gameObject.activeSelf));
+        float mana = Mana.GetCurrentMana();
         Play("drag " + Card<TG_SquadCardUI>() + " 960 700");
         List<TG_Unit> squad = Units("PlayerUnit");
         Assert.NotEmpty(squad);
@@ -67,6 +73,14 @@ public class BattleTests : EngineTest
         Play("click MapButton", "wait 5");
         Assert.Equal(TG_SceneNames.WORLDMAP, SceneManager.GetActiveScene().name);
         Assert.Equal(health, MyTools_GenericSingleton<TG_SaveDataContainer>.Instance.gameData.Health);
+    }
+
+    [Fact]
+    public void ADeckSmallerThanTheHandDealsEveryCardItHas()
+    {
+        Battle("squad_wraith,squad_wraith");
+        Assert.Equal(2, TG_PlayerBaseManager.Instance.InHand.Count(c => c != null));
+        Assert.DoesNotContain(Debug.TakeNewLines(), line => line.Contains("Exception"));
     }
 
     [Fact]
