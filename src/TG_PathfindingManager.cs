@@ -50,12 +50,11 @@ public class TG_PathfindingManager : MonoBehaviour
             // gives a 2x2 block of nodes per cell.
             int cellXCoord = nodeXCoord / (int)nodeSizeModifier;
             int cellZCoord = nodeZCoord / (int)nodeSizeModifier;
-            int index = cellZCoord * mapWidth + cellXCoord;
+            int index = Rensarex.FFT.LevelEditor.TG_GridHelper.GridPosToIndex(cellXCoord, cellZCoord, mapWidth);
 
             Rensarex.FFT.LevelEditor.TG_GridData gridData = gridDataList[index];
-            Vector2 gridCellPos = Rensarex.FFT.LevelEditor.TG_GridHelper.IndexToGridPos(index, mapWidth);
 
-            if (cellXCoord == gridCellPos.x && cellZCoord == gridCellPos.y && !gridData.IsWalkable)
+            if (!gridData.IsWalkable)
             {
                 nodes[i].Walkable = false;
             }
