@@ -160,6 +160,20 @@ public class TG_InfoPanel : MonoBehaviour
         upgradeChoiceObject.gameObject.SetActive(false);
     }
 
+    /// <summary>
+    /// The three pools share one holder, so a card's choices are listed only after every pooled
+    /// button of any kind is hidden; the Assign calls show the ones they refill.
+    /// </summary>
+    private void HideAllUpgradeButtons()
+    {
+        for (var i = 0; i < possibleSquadUpgradeButtonList.Count; i++)
+            HideSquadButtonByIndex(i);
+        for (var i = 0; i < possibleSpellUpgradeButtonList.Count; i++)
+            HideSpellButtonByIndex(i);
+        for (var i = 0; i < possibleUtilityUpgradeButtonList.Count; i++)
+            HideUtilityButtonByIndex(i);
+    }
+
     #region Squad
 
     /// <summary>
@@ -216,10 +230,7 @@ public class TG_InfoPanel : MonoBehaviour
         {
             ShowUpgradeChoicesPanel();
 
-            for (var i = 0; i < possibleSpellUpgradeButtonList.Count; i++)
-                HideSpellButtonByIndex(i);
-            for (var i = 0; i < possibleUtilityUpgradeButtonList.Count; i++)
-                HideUtilityButtonByIndex(i);
+            HideAllUpgradeButtons();
 
             for (var i = 0; i < squadData.SquadUpgradeChoiceData.Count; i++)
                 AssignSquadToButton(i, squadData.SquadUpgradeChoiceData[i]);
@@ -358,10 +369,7 @@ public class TG_InfoPanel : MonoBehaviour
         {
             ShowUpgradeChoicesPanel();
 
-            for (var i = 0; i < possibleSquadUpgradeButtonList.Count; i++)
-                HideSquadButtonByIndex(i);
-            for (var i = 0; i < possibleUtilityUpgradeButtonList.Count; i++)
-                HideUtilityButtonByIndex(i);
+            HideAllUpgradeButtons();
 
             for (var i = 0; i < spellData.SpellUpgradeChoiceData.Count; i++)
                 AssignSpellToButton(i, spellData.SpellUpgradeChoiceData[i]);
@@ -490,10 +498,7 @@ public class TG_InfoPanel : MonoBehaviour
         {
             ShowUpgradeChoicesPanel();
 
-            for (var i = 0; i < possibleSquadUpgradeButtonList.Count; i++)
-                HideSquadButtonByIndex(i);
-            for (var i = 0; i < possibleSpellUpgradeButtonList.Count; i++)
-                HideSpellButtonByIndex(i);
+            HideAllUpgradeButtons();
 
             for (var i = 0; i < utilityCardData.UtilityUpgradeChoiceData.Count; i++)
                 AssignUtilityToButton(i, utilityCardData.UtilityUpgradeChoiceData[i]);
