@@ -11,6 +11,18 @@ public class WorldMapTests : EngineTest
     static int DeckSize => Run.SquadSaveData.Count + Run.SpellSaveData.Count + Run.UtilitySaveData.Count;
     static Button Button(string path) => Player.Find(path).GetComponent<Button>();
 
+    /// <summary>From seed 1234's start, past two events, into the shop of node #5.</summary>
+    static void ToTheFirstShop()
+        => Play("click Prefab_EventChoiceButton(Clone)#2", "wait 1", "click Skeleton Warriors/CardButton", "click ContinueButton",
+            "click Prefab_MapNode(Clone)#2", "wait 3", "click Prefab_EventChoiceButton(Clone)#3", "click ContinueButton",
+            "click Prefab_MapNode(Clone)#5", "wait 3", "click ShopButton");
+
+    static void FillTheDeck()
+    {
+        var skeleton = AssetStore.Get<TG_SO_SquadData>("squad_skeleton");
+        while (DeckSize < Map.gameParameters.STARTING_MAX_INVENTORY_DECK) Run.AddSquad(skeleton, 1);
+    }
+
     static string NodeTypes() => string.Join(",", Map.mapNodeManager.nodeArray.SelectMany(row => row)
         .Select(n => n == null ? "-" : n.nodeData.NodeType.ToString()));
 
@@ -38,9 +50,7 @@ public class WorldMapTests : EngineTest
     public void TheShopRefusesTooFewSoulsMarksABoughtItemSoldOutAndTheRestUpgradesACardAndTheRunResumes()
     {
         NewRun();
-        Play("click Prefab_EventChoiceButton(Clone)#2", "wait 1", "click Skeleton Warriors/CardButton", "click ContinueButton",
-            "click Prefab_MapNode(Clone)#2", "wait 3", "click Prefab_EventChoiceButton(Clone)#3", "click ContinueButton",
-            "click Prefab_MapNode(Clone)#5", "wait 3", "click ShopButton");
+        ToTheFirstShop();
         int deck = DeckSize;
         Play("click Wraiths/CardButton");
         Assert.Equal((100, deck), (Run.Souls, DeckSize));
@@ -70,11 +80,9 @@ public class WorldMapTests : EngineTest
     public void AShopBuyWithAFullDeckGoesThroughDiscardAndASquadListedAfterItStillBuysItself()
     {
         NewRun();
-        Play("click Prefab_EventChoiceButton(Clone)#2", "wait 1", "click Skeleton Warriors/CardButton", "click ContinueButton",
-            "click Prefab_MapNode(Clone)#2", "wait 3", "click Prefab_EventChoiceButton(Clone)#3", "click ContinueButton",
-            "click Prefab_MapNode(Clone)#5", "wait 3", "click ShopButton", "click CheatButton", "click Add1000SoulsButton");
-        var skeleton = AssetStore.Get<TG_SO_SquadData>("squad_skeleton");
-        while (DeckSize < Map.gameParameters.STARTING_MAX_INVENTORY_DECK) Run.AddSquad(skeleton, 1);
+        ToTheFirstShop();
+        Play("click CheatButton", "click Add1000SoulsButton");
+        FillTheDeck();
         int archers = Run.SquadSaveData.Count(s => s.CardID == "squad_archer");
         Play("click Ghoul Pack/CardButton", "click PlayerInventoryUI/SlotPanel/Deck/Soul Harvest/CardButton",
             "click InfoPanel/BaseDetail/CommandButton", "click Skeleton Archers/CardButton");
@@ -86,8 +94,7 @@ public class WorldMapTests : EngineTest
     public void DraftingWithAFullDeckGoesThroughDiscardAndASkippedRewardGivesSouls()
     {
         NewRun();
-        var skeleton = AssetStore.Get<TG_SO_SquadData>("squad_skeleton");
-        while (DeckSize < Map.gameParameters.STARTING_MAX_INVENTORY_DECK) Run.AddSquad(skeleton, 1);
+        FillTheDeck();
         Play("click Prefab_EventChoiceButton(Clone)#2", "wait 1");
         Assert.Throws<System.ArgumentException>(() => Player.Find("DraftingUI/SkipButton")); // a forced reward
         Play("click DraftingUI/Cards/Skeleton Warriors/CardButton",
