@@ -35,8 +35,8 @@ public class TG_LandMineManager : MyTools_GenericSingleton<TG_LandMineManager>
 
     public List<Vector3> GetRandomLandMinePos(Vector3 midPoint, float spawnAreaRadius, float landMineRadius, int landMineCount)
     {
-        // Radius values are doubled into diameters; the grid then covers twice the diameter on
-        // each side of the midpoint.
+        // Radius values are doubled into diameters; the grid then covers the spawn area's diameter,
+        // centred on the midpoint.
         var possibleSpawnPoints = GetPossibleSpawnPoints(midPoint, spawnAreaRadius * 2, landMineRadius * 2);
 
         List<Vector3> randomizedSpawnPoints = new List<Vector3>();
@@ -66,8 +66,9 @@ public class TG_LandMineManager : MyTools_GenericSingleton<TG_LandMineManager>
         // Cells per axis, e.g. area diameter 10 and mine diameter 2 give 5, so 25 candidate
         // points.
         int numOfPlacePossible = Mathf.RoundToInt(spawnAreaDiameter / landMineDiameter);
-        float startingPointX = midPoint.x - spawnAreaDiameter;
-        float startingPointZ = midPoint.z - spawnAreaDiameter;
+        // Half a cell before the area's edge, so the candidates are the cells' centres.
+        float startingPointX = midPoint.x - (spawnAreaDiameter + landMineDiameter) / 2;
+        float startingPointZ = midPoint.z - (spawnAreaDiameter + landMineDiameter) / 2;
 
         for (int x = 1; x <= numOfPlacePossible; x++)
         {

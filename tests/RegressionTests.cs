@@ -158,5 +158,13 @@ public class RegressionTests : EngineTest
         TG_LandMineController[] mines = Object.FindObjectsOfType<TG_LandMineController>();
         Assert.Equal(3, mines.Length);
         Assert.All(mines, mine => Assert.True(Vector3.Distance(mine.transform.position, aim) < 5));
+
+        // On open ground the mines spread around the aim, not only below and behind it.
+        aim = new Vector3(12, 0, 12); screen = Camera.main.WorldToScreenPoint(aim);
+        Scenes.Asset<TG_SO_BattleResources>("BattleResources_Player").AddMana(10);
+        Play("drag " + Player.PathOf(TG_PlayerBaseManager.Instance.InHand[1].CardUI.transform) + " " + (int)screen.x + " " + (int)screen.y, "wait 1");
+        mines = Object.FindObjectsOfType<TG_LandMineController>().Except(mines).ToArray();
+        Assert.Equal(3, mines.Length);
+        Assert.Contains(mines, mine => mine.transform.position.x > aim.x + 1 || mine.transform.position.z > aim.z + 1);
     }
 }
