@@ -143,6 +143,7 @@ public class TG_CommanderSelectionUI : MonoBehaviour
             else
             {
                 commanderCardButton = m_CommanderCardButtonList[i];
+                commanderCardButton.gameObject.SetActive(true);
             }
 
             // The closure captures the loop-local commanderData rather than i, so each card keeps
@@ -291,15 +292,15 @@ public class TG_CommanderSelectionUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Cycles with wraparound through the whole button pool, including hidden ones. It clicks the
-    /// button so the selection takes the same path as a mouse click.
+    /// Cycles with wraparound through the shown buttons, skipping the hidden ones at the pool's end.
+    /// It clicks the button so the selection takes the same path as a mouse click.
     /// </summary>
     public void OnClickNextCommanderButton()
     {
         if (m_CommanderCardButtonList.Count > 1)
         {
             chosenCommanderIndex++;
-            if (chosenCommanderIndex >= m_CommanderCardButtonList.Count)
+            if (chosenCommanderIndex >= m_CommanderCardButtonList.Count || !m_CommanderCardButtonList[chosenCommanderIndex].gameObject.activeSelf)
             {
                 chosenCommanderIndex = 0;
             }
@@ -315,6 +316,7 @@ public class TG_CommanderSelectionUI : MonoBehaviour
             if (chosenCommanderIndex < 0)
             {
                 chosenCommanderIndex = m_CommanderCardButtonList.Count - 1;
+                while (!m_CommanderCardButtonList[chosenCommanderIndex].gameObject.activeSelf) chosenCommanderIndex--;
             }
             m_CommanderCardButtonList[chosenCommanderIndex].GetComponent<Button>().onClick.Invoke();
         }
@@ -482,9 +484,8 @@ public class TG_CommanderSelectionUI : MonoBehaviour
                 relicDataList.Add(commanderRelicDataList[i].relicData);
                 TG_StarterRelicIconScript relicIcon = Instantiate(starterRelicButtonPrefab, starterRelicGroupTransform).gameObject.GetComponent<TG_StarterRelicIconScript>();
                 relicIcon.InitRelic(commanderRelicDataList[i].relicData.RelicIcon);
-                // Stores the index into the full relic list, which matches the filtered button and
-                // data lists only while every relic before it is also unlocked.
-                int relicButtonIndex = i;
+                // Stores the index into the filtered button and data lists, which skip locked relics.
+                int relicButtonIndex = relicDataList.Count - 1;
                 relicIcon.relicButton.onClick.RemoveAllListeners();
                 relicIcon.relicButton.onClick.AddListener(() => 
                 {
@@ -493,7 +494,7 @@ public class TG_CommanderSelectionUI : MonoBehaviour
                 });
                 relicIcon._mouseEnterAction = () =>
                 {
-                    MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipRelic(commanderRelicDataList[relicButtonIndex].relicData, false);
+                    MyTools_GenericSingleton<TG_TooltipManager>.Instance.ShowTooltipRelic(relicDataList[relicButtonIndex], false);
                 };
                 relicIcon._mouseExitAction = () =>
                 {
@@ -586,8 +587,8 @@ public class TG_CommanderSelectionUI : MonoBehaviour
             }
         }
 
-        currentCommanderUnlockedCardDraft = cardDataList;
-        currentCommanderUnlockedRelicDraft = relicDataList;
+        m_UnlockedCardDraftingList = cardDataList;
+        m_UnlockedRelicDraftingList = relicDataList;
     }
 
     public void AssignRelic(TG_SO_RelicData relicData)

@@ -55,6 +55,17 @@ public class MainMenuTests : EngineTest
     }
 
     [Fact]
+    public void AStarterRelicListedAfterALockedOneIsTheOneItsIconChooses()
+    {
+        Program.Boot();
+        AssetStore.Get<TG_SO_CommanderData>("commander_succubus").commanderRelicList.Reverse(); // the level 2 Dark Crown first
+        Play("click NewGameButton", "click " + FirstSlot, "click Prefab_StarterRelicIcon(Clone)#2", "click ContinueButton",
+            "type SeedInput 4242", "click StartGameButton", "wait 5");
+
+        Assert.Equal("relic_soul_lantern", LoadSlot(1).RelicSaveData.Single().RelicID);
+    }
+
+    [Fact]
     public void ASeedThatIsNoNumberStartsTheRunOnAFreshRandomSeed()
     {
         Program.Boot();
