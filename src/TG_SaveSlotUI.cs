@@ -49,6 +49,7 @@ public class TG_SaveSlotUI : MonoBehaviour
             if (saveSlotButtonList.Count < i + 1)
             {
                 saveSlotButton = Instantiate(saveSlotPrefab, saveSlotTransform).GetComponent<TG_SaveSlotButton>();
+                saveSlotButtonList.Add(saveSlotButton);
             }
             else
             {
@@ -56,10 +57,6 @@ public class TG_SaveSlotUI : MonoBehaviour
             }
             saveSlotButton.SaveDataIndex = i;
             saveSlotButton.AssignGameData(gameDataList[i]);
-            
-            // Adds the button even when it was reused, so calling this twice leaves duplicate
-            // entries in the list.
-            saveSlotButtonList.Add(saveSlotButton);
         }
     }
 
