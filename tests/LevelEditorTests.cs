@@ -127,12 +127,12 @@ public class LevelEditorTests : EngineTest
         Play("click LoadWindow/CancelButton");
 
         Play("click Brush_EXTRUDE", Over(2, 2), "press", "release",
-            "click SaveAsButton", "type MapNameField Hill", "click ConfirmButton",
+            "click SaveAsButton", "type MapNameField Hill 1.2", "click ConfirmButton", // a dot in the name
             "click NewMapButton", "type WidthField 10", "type HeightField 10", "click CreateButton");
         Assert.Equal(0f, Heights(2, 2)[0]);
 
         Play("click LoadButton", "click Maps/Prefab_MapDataButton");
         Assert.Equal(0.2f, Heights(2, 2)[0]);
-        Assert.Equal("Hill", Player.Find("MapNameText").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("Hill 1.2", Player.Find("MapNameText").GetComponent<UnityEngine.UI.Text>().text);
     }
 }

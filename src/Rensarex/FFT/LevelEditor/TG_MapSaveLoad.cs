@@ -49,8 +49,8 @@ namespace Rensarex.FFT.LevelEditor
         }
 
         /// <summary>
-        /// Returns full file names with extension; names with no dot or with more than one are left
-        /// out.
+        /// Returns full file names with extension; only .map files are listed, whatever dots their
+        /// names hold.
         /// </summary>
         public static string[] GetAllSavedMapNames()
         {
@@ -63,8 +63,7 @@ namespace Rensarex.FFT.LevelEditor
             foreach(FileInfo info in files)
             {
                 string name = info.Name;
-                string[] names = name.Split('.');
-                if(names.Length == 2)
+                if(info.Extension == m_MapFileType)
                 {
                     temp.Add(name);
                 }
