@@ -132,6 +132,7 @@ public class TG_CommanderSelectionUI : MonoBehaviour
         for (int i = 0; i < commanderDataList.Count; i++)
         {
             TG_SO_CommanderData commanderData = commanderDataList[i];
+            int commanderIndex = i;
             TG_CommanderButton commanderCardButton = null;
             // Only spawns a new button when the pool is smaller than the list. For example, with 3
             // pooled buttons and 5 commanders, indices 3 and 4 are instantiated.
@@ -146,9 +147,9 @@ public class TG_CommanderSelectionUI : MonoBehaviour
                 commanderCardButton.gameObject.SetActive(true);
             }
 
-            // The closure captures the loop-local commanderData rather than i, so each card keeps
-            // its own commander.
-            commanderCardButton.Init(m_ToggleGroup, () => OnClickCommanderCard(commanderData), commanderData.commanderCardIcon, commanderData.isPlayable);
+            // The closure captures the loop-local commanderData and index rather than i, so each card
+            // keeps its own commander, and a click on it moves the arrows' position there too.
+            commanderCardButton.Init(m_ToggleGroup, () => { chosenCommanderIndex = commanderIndex; OnClickCommanderCard(commanderData); }, commanderData.commanderCardIcon, commanderData.isPlayable);
         }
 
         // clean unused commander card button (if command list is lower than before)

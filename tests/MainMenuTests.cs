@@ -66,6 +66,15 @@ public class MainMenuTests : EngineTest
     }
 
     [Fact]
+    public void TheCommanderArrowsStepOnFromTheClickedCard()
+    {
+        Program.Boot();
+        Play("click NewGameButton", "click " + FirstSlot, "click Prefab_CommanderButton(Clone)#2", "click NextCommanderButton");
+
+        Assert.Equal("Lilith", Player.Find("CommanderSelectionUI/Name").GetComponent<Text>().text);
+    }
+
+    [Fact]
     public void ASeedThatIsNoNumberStartsTheRunOnAFreshRandomSeed()
     {
         Program.Boot();
