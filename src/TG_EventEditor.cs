@@ -160,11 +160,10 @@ public class TG_EventEditor : MonoBehaviour
         string lang = TG_Localizer.GetTranslation("languages/" + SO_Settings.m_CurrentLanguage._LangName, SO_Settings.m_CurrentLanguage._LangName);
         languageText.text = lang.ToUpper();
 
-        // The match compares the translated label with raw names, so languageIndex stays 0 when
-        // the translation differs.
+        // The match compares raw names, since the label may be translated.
         for (int i = 0; i < availableLanguageList.Count; i++)
         {
-            if (lang == availableLanguageList[i]._LangName)
+            if (SO_Settings.m_CurrentLanguage._LangName == availableLanguageList[i]._LangName)
             {
                 languageIndex = i;
                 break;
@@ -495,6 +494,7 @@ public class TG_EventEditor : MonoBehaviour
 
     public void ShowEventTitleEditor(EventType eventType)
     {
+        ChangeState(State.BROWSING_EVENT_TITLE);
         browsedEventType = eventType;
         switch (eventType)
         {

@@ -46,13 +46,28 @@ public class EventEditorTests : EngineTest
     }
 
     [Fact]
-    public void BackLeavesTheRelicInventoryForTheModePicker()
+    public void BackLeavesTheRelicInventoryForTheModePickerAndATitleListForItsTypes()
     {
         Program.Boot();
         Play("click EventEditorButton", "wait 2", "click RelicInventoryButton", "click BackButton");
 
-        Assert.Equal(TG_EventEditor.State.PICKING_MODE, Object.FindObjectOfType<TG_EventEditor>().currState);
+        var editor = Object.FindObjectOfType<TG_EventEditor>();
+        Assert.Equal(TG_EventEditor.State.PICKING_MODE, editor.currState);
         Assert.NotNull(Player.Find("ModePicker/EventsButton"));
+
+        Play("click EventsButton", "wait 1", "click Buttons/Prefab_EventEditorButton(Clone)#1", "click BackButton");
+        Assert.Equal(TG_EventEditor.State.BROWSING_EVENT_TYPE, editor.currState);
+    }
+
+    [Fact]
+    public void TheLanguagePickerStepsOnFromTheStoredLanguage()
+    {
+        Program.Boot();
+        Play("click SettingsButton", "click Language/NextButton", "click Language/NextButton", "click SettingsUI/BackButton",
+            "click EventEditorButton", "wait 2", "click SquadInventoryButton", "click NextLanguageButton");
+
+        // German's next is French.
+        Assert.Equal("FRENCH", Object.FindObjectOfType<TG_EventEditor>().languageText.text);
     }
 
     [Fact]
