@@ -509,6 +509,11 @@ public class TG_PlayerBaseManager : MyTools_GenericSingleton<TG_PlayerBaseManage
             {
                 continue;
             }
+            // As a played card's discard does, the card first takes back what it held in hand.
+            if (battleCard.CardData.InHandBehavior)
+            {
+                battleCard.CardData.InHandBehavior.OnDiscard();
+            }
             // Discard reset all stat mod of the battle card here so it's not needed later and we can pass the input as it is
             DiscardCard(battleCard, true);
 

@@ -148,6 +148,15 @@ public class BattleTests : EngineTest
     }
 
     [Fact]
+    public void AMulliganTakesBackWhatTheDiscardedCardsHeldInHand()
+    {
+        Battle("utility_dark_pact,squad_skeleton,squad_skeleton,squad_skeleton,squad_skeleton");
+        Play("wait 8", "click MulliganButton", "wait 3");
+        int pacts = TG_PlayerBaseManager.Instance.InHand.Count(c => c != null && c.CardData.CardID == "utility_dark_pact");
+        Assert.Equal(-0.5f * pacts, Mana.IncreaseManaGainMod); // Dark Pact lowers the mana gain while in hand
+    }
+
+    [Fact]
     public void ACapturedVillagesManaFlowsAndTheFallenEnemyBaseWins()
     {
         Battle();
