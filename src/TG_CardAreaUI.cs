@@ -218,7 +218,10 @@ public class TG_CardAreaUI : MonoBehaviour
 
         System.Action onComplete = () =>
         {
-            cardUI.DisplayDataOnCard(battleCard);
+            // A card that left the hand before it landed (a mulligan's discard) is not shown; it
+            // was never enabled, so it is given back to its pool here.
+            if (ActiveCards.Contains(cardUI)) cardUI.DisplayDataOnCard(battleCard);
+            else cardUI.CanBeReused = true;
             // Re-enables the layout that discarding turned off, so the hand only reflows after the
             // new card lands.
             AdjustLayoutGroup(true);

@@ -46,6 +46,8 @@ public class TG_PlayerBaseManager : MyTools_GenericSingleton<TG_PlayerBaseManage
     private List<TG_BattleCard> m_ExhaustedPile = new List<TG_BattleCard>();
     public List<TG_BattleCard> ExhaustedPile { get => m_ExhaustedPile; private set => m_ExhaustedPile = value; }
 
+    private Coroutine m_MulliganCoroutine;
+
     [Header("Next Card Stats"), SerializeField]
     private List<TG_NextCard_StatsMod> m_NextCardStatsModList = new List<TG_NextCard_StatsMod>();
     public List<TG_NextCard_StatsMod> NextCardStatsModList { get => m_NextCardStatsModList; set => m_NextCardStatsModList = value; }
@@ -495,7 +497,9 @@ public class TG_PlayerBaseManager : MyTools_GenericSingleton<TG_PlayerBaseManage
     public void Mulligan(int mulliganCost = 0)
     {
         m_PlayerResources.AddMana(-mulliganCost);
-        StartCoroutine(DoMulligan());
+        // A mulligan bought while the last one still deals stops it, so one hand is dealt.
+        if (m_MulliganCoroutine != null) StopCoroutine(m_MulliganCoroutine);
+        m_MulliganCoroutine = StartCoroutine(DoMulligan());
     }
 
     private IEnumerator DoMulligan()
@@ -504,6 +508,11 @@ public class TG_PlayerBaseManager : MyTools_GenericSingleton<TG_PlayerBaseManage
         // shifts later indices.
         for (int i = InHand.Count - 1; i >= 0; i--)
         {
+            // A card played meanwhile from an overdrawn hand removes its entry too.
+            if (i >= InHand.Count)
+            {
+                continue;
+            }
             TG_BattleCard battleCard = InHand[i];
             if (battleCard == null)
             {

@@ -137,6 +137,11 @@ public class BattleTests : EngineTest
         var hand = TG_PlayerBaseManager.Instance.InHand.ToList();
         Play("wait 8", "click MulliganButton", "wait 3");
         Assert.NotEqual(hand, TG_PlayerBaseManager.Instance.InHand);
+        // A second mulligan bought while the first still deals: one hand of five, every card shown in it.
+        Mana.AddMana(10);
+        Play("click MulliganButton", "wait 0.6", "click MulliganButton", "wait 5");
+        Assert.Equal(5, TG_PlayerBaseManager.Instance.InHand.Count(c => c != null));
+        Assert.Equal(5, Object.FindObjectsOfType<TG_BattleCardUI>().Count(u => u.gameObject.activeInHierarchy));
         Assert.True(Player.Find("EnrageUI/EnrageOverlay").activeInHierarchy);
         Assert.Equal("0", Player.Find("EnrageUI/m_TimerText").GetComponent<UnityEngine.UI.Text>().text);
 
