@@ -34,6 +34,7 @@ public class WorldMapTests : EngineTest
         Assert.Equal(TG_NodeData.NODETYPE.BOSS, Map.mapNodeManager.FinalNode.nodeData.NodeType);
         Assert.All(Map.mapNodeManager.nodeArray[2].Where(n => n != null), n => Assert.Equal(TG_NodeData.NODETYPE.SHOP, n.nodeData.NodeType));
         Assert.True(Player.Find("EventUI/EventImageFrame").activeInHierarchy);
+        Assert.Contains("[50%: Get a Common relic]", Player.Find("Prefab_EventChoiceButton(Clone)/Text#3").GetComponent<Text>().text);
         Play("click Prefab_EventChoiceButton(Clone)", "click ContinueButton");
         Assert.Equal(150, Run.Souls);
 
