@@ -73,8 +73,6 @@ public class TG_CommanderSelectionUI : MonoBehaviour
     [SerializeField] TG_PlayerInventoryUI playerInventoryUI;
     private List<TG_SO_DeckData> currentCommanderDeckDataList = new List<TG_SO_DeckData>();
     private List<TG_SO_RelicData> currentCommanderRelicDataList = new List<TG_SO_RelicData>();
-    private List<TG_SO_CardData> currentCommanderUnlockedCardDraft = new List<TG_SO_CardData>();
-    private List<TG_SO_RelicData> currentCommanderUnlockedRelicDraft = new List<TG_SO_RelicData>();
     private int spawnedLevelUpIconRewards = 0;
     public int currentCommanderLevel = 0;
     private int chosenCommanderIndex = 0;
